@@ -1,0 +1,12 @@
+using UnityEngine;
+using jalriNor.Unity.Res;
+
+[RequireComponent(typeof(Renderer))]
+public class MaterialLoader : AbsObjectLoader<Material> {
+
+    public override void Awake()
+    {
+        base.Awake();
+        GetComponent<Renderer>().sharedMaterial = instance;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class AchievementItem : MonoBehaviour
+{
+    public string achievementId;
+    public int condition;
+    public string groupType;
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// UITexture 材质加载类
+/// </summary>
+public class UITextureMaterialLoader : ObjectLoader<Material>
+{
+    public override void Awake() 
+    { 
+        base.Awake();
+        if (instance != null)
+        {
+            UITexture texture = GetComponent<UITexture>();
+            texture.material = instance;
+            texture.enabled = true;
+        }
+        else
+        {
+            UITexture texture = GetComponent<UITexture>();
+            texture.enabled = false;
+        }
+    }
+
+}

@@ -1,0 +1,77 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Timers;
+using UnityEngine;
+
+namespace belviren
+{
+	public class UIExitGame:UIBase<UIExitGame>
+	{
+		public UIExitGame()
+		{
+		}
+
+		public override void Init(GameObject panel)
+		{
+			base.Init(panel);
+			panel.SetActiveRecursively(false);
+		}
+
+		public override void HandleAction(NGUIClick uiEvent)
+		{
+			string name = ((UnityEngine.Object)uiEvent.gameObject).name;
+			switch (name)
+			{
+			case "Yes":
+			{
+				Application.Quit();
+				break;
+			}
+			case "No":
+			{
+				this.Hide();
+				break;
+			}
+			case "MoreGame":
+			{
+				DoodlePlatform.MoreGames();
+				break;
+			}
+			}
+		}
+
+		public void ChangeBtnPos()
+		{
+			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("MoreGame")).gameObject);
+			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("No")).gameObject);
+			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("Yes")).gameObject);
+			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("Statement")).gameObject);
+		}
+
+		public override void Show()
+		{
+			base.Show();
+			((Component)this.uiPanel.transform.Find("MoreGame")).GetComponent<TweenAnchor>().ResetToBeginning();
+			((Behaviour)((Component)this.uiPanel.transform.Find("MoreGame")).GetComponent<TweenAnchor>()).enabled = false;
+			((Component)this.uiPanel.transform.Find("No")).GetComponent<TweenAnchor>().ResetToBeginning();
+			((Behaviour)((Component)this.uiPanel.transform.Find("No")).GetComponent<TweenAnchor>()).enabled = false;
+			((Component)this.uiPanel.transform.Find("Yes")).GetComponent<TweenAnchor>().ResetToBeginning();
+			((Behaviour)((Component)this.uiPanel.transform.Find("Yes")).GetComponent<TweenAnchor>()).enabled = false;
+			((Component)this.uiPanel.transform.Find("Statement")).GetComponent<TweenAnchor>().ResetToBeginning();
+			((Behaviour)((Component)this.uiPanel.transform.Find("Statement")).GetComponent<TweenAnchor>()).enabled = false;
+			if (SingletonObject<LocalDataManager>.Instance.IsNotNeedShowAds || !DoodlePlatform.IsFullScreenSmallIsReady())
+			{
+				this.ChangeBtnPos();
+			}
+			DoodlePlatform.ShowExitAds();
+			Time.timeScale = 0f;
+		}
+
+		public override void Hide()
+		{
+			base.Hide();
+			DoodlePlatform.HideExitAds();
+			Time.timeScale = 1f;
+		}
+	}
+}
