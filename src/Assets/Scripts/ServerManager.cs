@@ -18,7 +18,7 @@ public class ServerManager : SingletonObject<ServerManager>
 
 	void Start()
 	{
-		
+		SinUpToNet();
 	}
 
 	//Init connection With Net 
@@ -191,11 +191,7 @@ public class ServerManager : SingletonObject<ServerManager>
     {
         int carId = 0;
         string carID_String = DataManager.Instance.dataPlayerInfo.m_Car_ID;
-        string tempCarIdString = carID_String.Substring(carID_String.Length - 1, 1);
-        if (int.Parse(tempCarIdString) == 0)
-            carId = 10;
-        else
-            carId = int.Parse(tempCarIdString);
+        carId = int.Parse(carID_String.Substring(carID_String.Length - 2, 2));
 
         DataVehicleOne dataVehicleInfo = DataManager.Instance.dataVehcile.getOneVehicle(carID_String);
         DataCarInfoOne dataCarInfoOne = DataManager.Instance.dataCarInfo.getOneCar(carID_String);
@@ -366,7 +362,7 @@ public class ServerManager : SingletonObject<ServerManager>
             tail = "Tail_10";
 
         string vehicleId = "Vehicle_01";
-        if (matcherRace.Car.CarID < 10 && matcherRace.Car.CarID > 0)
+        if (matcherRace.Car.CarID < 10 && matcherRace.Car.CarID >= 0)
             vehicleId = "Vehicle_0" + matcherRace.Car.CarID.ToString();
         if (matcherRace.Car.CarID >= 10)
             vehicleId = "Vehicle_" + matcherRace.Car.CarID.ToString();

@@ -266,6 +266,7 @@ namespace belviren
 			case "Promp_1_prompt_daily_05_bt":
 			case "Promp_1_prompt_daily_06_bt":
 			case "Promp_1_prompt_daily_07_bt":
+				this.RewardForDailyBonus( name[ 22 ] - '0' );
 				break;
 			case "Promp_1_prompt_daily_close_bt":
 				this.promptDaily.SetActiveRecursively( false );

@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Reflection;
-using PathologicalGames;
 
 public class GameContext : Singleton<GameContext>
 {

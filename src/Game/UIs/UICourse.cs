@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using DoodleServices;
 using Mono.Data.Sqlite;
 
 namespace belviren

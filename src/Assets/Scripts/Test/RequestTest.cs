@@ -5,15 +5,21 @@ public class RequestTest:MonoBehaviour{
 
     AsyncTcpRequest request;
     int counter;
+    RegisterHelper register;
 
     void Start()
     {
         request = new AsyncTcpRequest();
-        request.signUp("battle2");
+        register = request.signUp("battle2");
     }
 
     void Update()
     {
+        if (register != null && register.hasComplete)
+        {
+            onUserRegistered(register.getUuid());
+            register = null;
+        }
     }
 
     //For register new user test

@@ -740,6 +740,7 @@ namespace belviren{
 		public override void Hide ()
 		{
 			base.Hide ();
+			SingletonObject<CameraControlGarage>.Instance.SetGarageCameraState(GarageCameraState.AutoCamera);
 		}
 
 

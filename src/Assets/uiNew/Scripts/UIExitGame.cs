@@ -1,7 +1,7 @@
-using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Timers;
 using UnityEngine;
+using DoodleServices;
 
 namespace belviren
 {

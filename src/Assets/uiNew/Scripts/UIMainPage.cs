@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using UnityEngine;
+using DoodleServices;
 
 namespace belviren
 {
@@ -300,7 +300,7 @@ namespace belviren
 		private void OnGetServerTime(long time)
 		{
 			int days = (int)((time - SingletonObject<LocalDataManager>.Instance.DailyBonusLocalTime) / 86400f);
-			if (days <= 0)
+			if (days < 0)
 			{
 				SingletonObject<LocalDataManager>.Instance.DailyBonusLocalTime = time;
 			}

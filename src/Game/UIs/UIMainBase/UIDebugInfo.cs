@@ -94,11 +94,13 @@ namespace belviren
         public override void Show()
         {
             base.Show();
+            SingletonObject<UIManager>.Instance.k_onUiUpdate += UIUpdate;
         }
 
         public override void Hide()
         {
             base.Hide();
+            SingletonObject<UIManager>.Instance.k_onUiUpdate -= UIUpdate;
         }
 
 

@@ -186,7 +186,7 @@ public class DataCarInfo : DataBase
                 }
                 _values[i] = carInfoNow.m_Hub[i].ToString();
             }
-            _values[10] = carInfoNow.m_carShapeData.m_Hub;
+            _values[10] = SqlText(carInfoNow.m_carShapeData.m_Hub);
             Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateInto("CarInfo", _cols, _values, "Vehicle_ID", SqlText(carInfoNow.m_Vehicle_ID));
             _reader.Close();
         }
@@ -210,7 +210,7 @@ public class DataCarInfo : DataBase
                 }
                 _values[i] = carInfoNow.m_Tail[i].ToString();
             }
-            _values[10] = carInfoNow.m_carShapeData.m_Tail;
+            _values[10] = SqlText(carInfoNow.m_carShapeData.m_Tail);
             Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateInto("CarInfo", _cols, _values, "Vehicle_ID", SqlText(carInfoNow.m_Vehicle_ID));
             _reader.Close();
         }
@@ -234,7 +234,7 @@ public class DataCarInfo : DataBase
                 }
                 _values[i] = carInfoNow.m_Color_main[i].ToString();
             }
-            _values[10] = carInfoNow.m_carShapeData.m_Color_main;
+            _values[10] = SqlText(carInfoNow.m_carShapeData.m_Color_main);
             Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateInto("CarInfo", _cols, _values, "Vehicle_ID", SqlText(carInfoNow.m_Vehicle_ID));
             _reader.Close();
         }
@@ -258,7 +258,7 @@ public class DataCarInfo : DataBase
                 }
                 _values[i] = carInfoNow.m_License[i].ToString();
             }
-            _values[10] = carInfoNow.m_carShapeData.m_License;
+            _values[10] = SqlText(carInfoNow.m_carShapeData.m_License);
             Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateInto("CarInfo", _cols, _values, "Vehicle_ID", SqlText(carInfoNow.m_Vehicle_ID));
             _reader.Close();
         }

@@ -95,7 +95,7 @@ public class AsyncTcpClient : ClientBase {
     private void enableThread() {
         if (!threadAlive()) {
             lastRequestTime = DateTime.MaxValue;
-            networkThread = new Thread(DoRequest);
+            networkThread = new Thread(DoRequest) { IsBackground = true };
             networkThread.Start();
         }
     }
@@ -123,7 +123,7 @@ public class AsyncTcpClient : ClientBase {
 
     private void DoRequest() {
         while (true) {
-            semaphore.WaitOne();
+            if (requests.Count <= 0) semaphore.WaitOne();
             Request r;
             lock (requests) {
                 if (requests.Count <= 0) {

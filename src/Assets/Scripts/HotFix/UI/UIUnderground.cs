@@ -1,12 +1,9 @@
-using com.GameDataModel;
-using com.GameLogic;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using RacingClient;
 using com.doodle.request;
 using System;
-using RacingClient.Tools;
 
 namespace belviren
 {
@@ -387,6 +384,8 @@ namespace belviren
                 {
                     DataManager.Instance.dataPlayerInfo.m_Player_itemAll = 1;
                     DataManager.Instance.dataPlayerInfo.DataPlayerInfoUpdate("Player_itemAll", DataManager.Instance.dataPlayerInfo.m_Player_itemAll.ToString());
+                    DataManager.Instance.dataPlayerInfo.m_Player_itemTime = SingletonObject<LocalDataManager>.Instance.UTCTime + (86400L * 10000000L);
+                    DataManager.Instance.dataPlayerInfo.UpdatemPlayerItemTimeAll();
 
                 }
                 else if (DataManager.Instance.dataPlayerInfo.m_Player_itemAll == 0)

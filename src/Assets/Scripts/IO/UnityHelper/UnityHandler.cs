@@ -1,5 +1,4 @@
 using Dev;
-using Dev.Helper;
 using System;
 using UnityEngine;
 

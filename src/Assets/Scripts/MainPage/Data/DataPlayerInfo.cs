@@ -67,6 +67,7 @@ namespace belviren
         {
 
             var data = _db.SelectAll("PlayerInfo");
+            data.Read();
             m_RegularModeConstantFailureNum = (int)data["RegularModeConstantFailureNum"];
             m_CareerModeConstantFailureNum = (int)data["CareerModeConstantFailureNum"];
             var reward = (string)data["PerDay_Reward_State"];
@@ -303,17 +304,17 @@ namespace belviren
         }
         public void UpdateIsRacingCareerMode()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingCareerMode", "'" + m_IsRacingCareerMode.ToString() + "'");
+            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingCareerMode", "'" + (m_IsRacingCareerMode ? 1 : 0) + "'");
             data.Close();
         }
         public void UpdateIsRacingRegularMode()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingRegularMode", "'" + m_IsRacingRegularMode.ToString() + "'");
+            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingRegularMode", "'" + (m_IsRacingRegularMode ? 1 : 0) + "'");
             data.Close();
         }
         public void UpdateIsRacingDailyMode()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingDailyMode", "'" + m_IsRacingDailyMode.ToString() + "'");
+            var data = _db.UpdateIntoOne("PlayerInfo", "IsRacingDailyMode", "'" + (m_IsRacingDailyMode ? 1 : 0) + "'");
             data.Close();
         }
         public void UpdateScore()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DoodleServices;
 using System.Collections;
 using belviren;
 

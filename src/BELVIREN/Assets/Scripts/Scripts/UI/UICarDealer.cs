@@ -437,6 +437,7 @@ namespace belviren
                             Singleton<UICourse>.Instance.ShowBuyCarTip(false);
                             DataManager.Instance.dataPlayerInfo.CourseIndexAddOne();
                             DataManager.Instance.dataPlayerInfo.UpdateCourseIndex();
+                            Singleton<UICourse>.Instance.ShowCourse();
                         }
 
 						Singleton<FlurryLogger>.Instance.Cash_Consume( "BuyCar", dvo.m_Price_cash );
@@ -468,6 +469,7 @@ namespace belviren
                             Singleton<UICourse>.Instance.ShowBuyCarTip(false);
                             DataManager.Instance.dataPlayerInfo.CourseIndexAddOne();
                             DataManager.Instance.dataPlayerInfo.UpdateCourseIndex();
+                            Singleton<UICourse>.Instance.ShowCourse();
                         }
                         startCar();
                         SingletonObject<ServerManager>.Instance.UpdataCarInfoToServer();

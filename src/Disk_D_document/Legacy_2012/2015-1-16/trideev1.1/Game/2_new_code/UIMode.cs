@@ -1,4 +1,5 @@
 using UnityEngine;
+using DoodleServices;
 
 namespace belviren
 {
@@ -690,6 +691,10 @@ namespace belviren
                 uiPanel.transform.Find("mode1panel/mode1_mode1_daily").gameObject.SetActiveRecursively(false);
                 uiPanel.transform.Find("mode1panel/mode1_mode1_underground").gameObject.SetActiveRecursively(false);
                 uiPanel.transform.Find("mode1panel/mode1_mode1_repairman01").gameObject.SetActiveRecursively(false);
+                if (DataManager.Instance.dataPlayerInfo.m_CourseIndex == 14)
+                {
+                    Singleton<UICourse>.Instance.ShowNextCourse();
+                }
             }
         }
 
@@ -703,6 +708,7 @@ namespace belviren
 
                 if (SingletonObject<LocalDataManager>.Instance.IsFinishRegularModeGuid < 3)
                 {
+                    SingletonObject<LocalDataManager>.Instance.IsFinishRegularModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Regular);
                     racingDiff = RacingDifficulty.Easy;
                     SingletonObject<GameManager>.Instance.m_reqularDegree = 1;
@@ -713,6 +719,7 @@ namespace belviren
                 if (SingletonObject<LocalDataManager>.Instance.IsFinishRegularModeGuid == 3
                     && SingletonObject<LocalDataManager>.Instance.IsFinishDailyModeGuid < 3)
                 {
+                    SingletonObject<LocalDataManager>.Instance.IsFinishDailyModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Daily);
                     RefreshRacingDate(RacingMode.Daily);
                     return;
@@ -722,6 +729,7 @@ namespace belviren
                     && SingletonObject<LocalDataManager>.Instance.IsFinishDailyModeGuid == 3
                     && SingletonObject<LocalDataManager>.Instance.IsFinishUndergroundModeGuid < 3)
                 {
+                    SingletonObject<LocalDataManager>.Instance.IsFinishUndergroundModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Underground);
                     RefreshRacingDate(RacingMode.Underground);
                     return;

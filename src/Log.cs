@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace Dev
+{
+    public static class Log
+    {
+        public static void D(object message)
+        {
+            Debug.Log(message);
+        }
+
+        public static void E(object message)
+        {
+            Debug.LogError(message);
+        }
+    }
+}

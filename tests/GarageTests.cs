@@ -1,0 +1,81 @@
+using System.Linq;
+using Xunit;
+
+/// <summary>Plays as a player does.</summary>
+public static class Garage
+{
+    /// <summary>Runs the commands, a short pause after each click (NGUIClick ignores a click within 0.5 s of the last).</summary>
+    public static string Play(this Game g, params string[] commands)
+    {
+        return g.Do(commands.SelectMany(c => c.StartsWith("click") ? new[] { c, "wait 0.1" } : new[] { c }).ToArray());
+    }
+}
+
+public class GarageTests
+{
+    [Fact]
+    public void MainPageShowsMoneyAndCarAndItsButtonsOpenThePages()
+    {
+        using (Game g = new Game())
+        {
+            string s = g.Show();
+            Assert.Contains("money01: 5000", s);
+            Assert.Contains("money02: 20", s);
+            Assert.Contains("TopPanle_car_name: Hatch R", s);
+            Assert.Contains("CLASS D", s);
+            string[][] pages = { new[] { "MainPage_garage03", "CarDealer_CarDealer_03" }, new[] { "MainPage_customize03", "customize_all_c_t" },
+                new[] { "MainPage_upgrade03", "Update_UF" }, new[] { "MainPage_race02", "UIMode(Clone)" }, new[] { "MainPage_TopPanle_achieve2", "Car_Properties2_info_power_n" } };
+            foreach (string[] page in pages)
+            {
+                Assert.Contains(page[1], g.Play("click " + page[0], "wait 2", "show"));
+                Assert.Contains("MainPage_garage03", g.Play("click TopPanle_TopPanle_backbtn", "show"));
+            }
+            Assert.Contains("UIAchievement(Clone)", g.Play("click MainPage_TopPanle_achieve1", "show"));
+        }
+    }
+
+    [Fact]
+    public void CarInfoShowsTheCurrentCarsNameClassAndStats()
+    {
+        using (Game g = new Game())
+        {
+            string s = g.Play("click MainPage_TopPanle_achieve2", "wait 2", "show");
+            Assert.Contains("TopPanle_car_name: Hatch R", s);
+            Assert.Contains("CLASS D", s);
+            Assert.Contains("Car_Properties2_info_power_n: 1510", s);
+            Assert.Contains("Car_Properties2_info_weight_n: 1250", s);
+            Assert.Contains("TopPanle_TopPanle_backbtn", s);
+        }
+    }
+
+    [Fact]
+    public void DealerBrowsesClassesOpensTheShopWhenShortAndSellsACarThatStaysCurrent()
+    {
+        using (Game g = new Game())
+        {
+            Assert.Contains("CarDealer_CarDealer_02_105: Rally 2.0", g.Play("click MainPage_garage03", "click CarDealer_CarDealer_C_B", "show"));
+            Assert.Contains("CarDealer_CarDealer_02_105: Legend X", g.Play("click CarDealer_CarDealer_L_B", "show"));
+            Assert.Contains("Shop_shop_close", g.Play("click CarDealer_CarDealer_D_B", "click CarDealer_CarDealer_02_203", "click CarDealer_CarDealer_cash_01", "show"));
+            string s = g.Play("click Shop_shop_close", "click CarDealer_CarDealer_02_303", "show");
+            Assert.Contains("CarDealer_CarDealer_cash_02: 3000", s);
+            Assert.Contains("CarDealer_CarDealer_gold_02: 15", s);
+            Assert.Contains("Car_Properties_weight_number: 1300", s);
+            s = g.Play("click CarDealer_CarDealer_gold_01", "wait 2", "show");
+            Assert.Contains("MainPage_garage03", s);
+            Assert.Contains("money02: 5\n", s);
+            g.Restart();
+            Assert.Contains("TopPanle_car_name: Kart", g.Show());
+        }
+    }
+
+    [Fact]
+    public void DragOnTheDealerAndBackReturnsToTheMainPage()
+    {
+        using (Game g = new Game())
+        {
+            string s = g.Play("click MainPage_garage03", "wait 3", "drag CarDealer_dragArea 40 0", "drag CarDealer_dragArea 40 0", "click TopPanle_TopPanle_backbtn", "show");
+            Assert.Contains("MainPage_garage03", s);
+            Assert.DoesNotContain("CarDealer", s);
+        }
+    }
+}
