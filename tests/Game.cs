@@ -63,8 +63,10 @@ public sealed class Game : IDisposable
 
     void Stop()
     {
+        string error = player.LastError;
         player.Stop();
         AppDomain.Unload(domain);
+        Assert.True(error == null, error);
     }
 
     public void Dispose() { Stop(); }

@@ -1,16 +1,7 @@
-using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Plays as a player does.</summary>
-public static class Garage
-{
-    /// <summary>Runs the commands, a short pause after each click (NGUIClick ignores a click within 0.5 s of the last).</summary>
-    public static string Play(this Game g, params string[] commands)
-    {
-        return g.Do(commands.SelectMany(c => c.StartsWith("click") ? new[] { c, "wait 0.1" } : new[] { c }).ToArray());
-    }
-}
-
 public class GarageTests
 {
     [Fact]
@@ -27,10 +18,10 @@ public class GarageTests
                 new[] { "MainPage_upgrade03", "Update_UF" }, new[] { "MainPage_race02", "UIMode(Clone)" }, new[] { "MainPage_TopPanle_achieve2", "Car_Properties2_info_power_n" } };
             foreach (string[] page in pages)
             {
-                Assert.Contains(page[1], g.Play("click " + page[0], "wait 2", "show"));
-                Assert.Contains("MainPage_garage03", g.Play("click TopPanle_TopPanle_backbtn", "show"));
+                Assert.Contains(page[1], g.Do("click " + page[0], "wait 2", "show"));
+                Assert.Contains("MainPage_garage03", g.Do("click TopPanle_TopPanle_backbtn", "show"));
             }
-            Assert.Contains("UIAchievement(Clone)", g.Play("click MainPage_TopPanle_achieve1", "show"));
+            Assert.Contains("UIAchievement(Clone)", g.Do("click MainPage_TopPanle_achieve1", "show"));
         }
     }
 
@@ -39,7 +30,7 @@ public class GarageTests
     {
         using (Game g = new Game())
         {
-            string s = g.Play("click MainPage_TopPanle_achieve2", "wait 2", "show");
+            string s = g.Do("click MainPage_TopPanle_achieve2", "wait 2", "show");
             Assert.Contains("TopPanle_car_name: Hatch R", s);
             Assert.Contains("CLASS D", s);
             Assert.Contains("Car_Properties2_info_power_n: 1510", s);
@@ -53,14 +44,14 @@ public class GarageTests
     {
         using (Game g = new Game())
         {
-            Assert.Contains("CarDealer_CarDealer_02_105: Rally 2.0", g.Play("click MainPage_garage03", "click CarDealer_CarDealer_C_B", "show"));
-            Assert.Contains("CarDealer_CarDealer_02_105: Legend X", g.Play("click CarDealer_CarDealer_L_B", "show"));
-            Assert.Contains("Shop_shop_close", g.Play("click CarDealer_CarDealer_D_B", "click CarDealer_CarDealer_02_203", "click CarDealer_CarDealer_cash_01", "show"));
-            string s = g.Play("click Shop_shop_close", "click CarDealer_CarDealer_02_303", "show");
+            Assert.Contains("CarDealer_CarDealer_02_105: Rally 2.0", g.Do("click MainPage_garage03", "click CarDealer_CarDealer_C_B", "show"));
+            Assert.Contains("CarDealer_CarDealer_02_105: Legend X", g.Do("click CarDealer_CarDealer_L_B", "show"));
+            Assert.Contains("Shop_shop_close", g.Do("click CarDealer_CarDealer_D_B", "click CarDealer_CarDealer_02_203", "click CarDealer_CarDealer_cash_01", "show"));
+            string s = g.Do("click Shop_shop_close", "click CarDealer_CarDealer_02_303", "show");
             Assert.Contains("CarDealer_CarDealer_cash_02: 3000", s);
             Assert.Contains("CarDealer_CarDealer_gold_02: 15", s);
             Assert.Contains("Car_Properties_weight_number: 1300", s);
-            s = g.Play("click CarDealer_CarDealer_gold_01", "wait 2", "show");
+            s = g.Do("click CarDealer_CarDealer_gold_01", "wait 2", "show");
             Assert.Contains("MainPage_garage03", s);
             Assert.Contains("money02: 5\n", s);
             g.Restart();
@@ -68,12 +59,26 @@ public class GarageTests
         }
     }
 
+    static void CameraYaw() { Game.Answer((int)SingletonObject<CameraControlGarage>.Instance.transform.eulerAngles.y); }
+
+    static string DragTurns(Game g)
+    {
+        g.Do("wait 3");
+        string yaw = g.Eval(CameraYaw);
+        Assert.Equal(yaw, g.Eval(CameraYaw));
+        g.Do("drag MainPage_dragArea 40 0", "drag MainPage_dragArea 40 0");
+        return yaw;
+    }
+
     [Fact]
-    public void DragOnTheDealerAndBackReturnsToTheMainPage()
+    public void DragTurnsTheGarageCameraBeforeAndAfterCarInfoAndBackReturnsToTheMainPage()
     {
         using (Game g = new Game())
         {
-            string s = g.Play("click MainPage_garage03", "wait 3", "drag CarDealer_dragArea 40 0", "drag CarDealer_dragArea 40 0", "click TopPanle_TopPanle_backbtn", "show");
+            Assert.NotEqual(DragTurns(g), g.Eval(CameraYaw));
+            g.Do("click MainPage_TopPanle_achieve2", "wait 2", "click TopPanle_TopPanle_backbtn");
+            Assert.NotEqual(DragTurns(g), g.Eval(CameraYaw));
+            string s = g.Do("click MainPage_garage03", "wait 3", "drag CarDealer_dragArea 40 0", "click TopPanle_TopPanle_backbtn", "show");
             Assert.Contains("MainPage_garage03", s);
             Assert.DoesNotContain("CarDealer", s);
         }

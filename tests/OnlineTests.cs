@@ -58,8 +58,8 @@ public class OnlineTests
         {
             GameServer.Player me = Me(g);
             me.Rp = 100000;
-            g.Play(ToUnderground);
-            g.Play("click ChangeName", "type Topper", "click ChangeNameOK", "click mode_underground_u3_day_bt");
+            g.Do(ToUnderground);
+            g.Do("click ChangeName", "type Topper", "click ChangeNameOK", "click mode_underground_u3_day_bt");
             string s = Until(g, "Table/Row(Clone)/underground_top_mup1_name: Topper\n");
             Assert.Contains("Rankmine/underground_top_mup1_ranking: 1\n", s);
             Assert.Contains("Rankmine/underground_top_mup1_rp: 100000\n", s);
@@ -70,7 +70,7 @@ public class OnlineTests
             Game.Server.EndSeason();
             g.Restart();
             Until(g, "You got Rank 1 in Season " + (Game.Server.Season - 1) + ".");
-            g.Play("click Promp_1_prompt_rankp_bt");
+            g.Do("click Promp_1_prompt_rankp_bt");
             Assert.Equal("5000 120", g.Eval(Veteran.Money));
             Until(g, () => me.Prize == null);
             Assert.Null(me.Prize);
@@ -95,20 +95,20 @@ public class OnlineTests
         using (Game g = Veteran.Start())
         {
             g.Eval(AfterTwoWins);
-            g.Play(ToUnderground);
+            g.Do(ToUnderground);
             string s = Until(g, "mode_underground_u1_sf1: RP");
             Assert.Contains("mode_underground_u1_car1 [Vehicle_", s);
             Assert.Contains("mode_underground_u2_free05: Free", s);
-            s = g.Play("click ChangeNameOK", "click mode_underground_u2_bt01", "click mode_underground_u2_bt05", "click mode_underground_refresh", "show");
+            s = g.Do("click ChangeNameOK", "click mode_underground_u2_bt01", "click mode_underground_u2_bt05", "click mode_underground_refresh", "show");
             Assert.Contains("mode_underground_u2_pitchon01 [on]", s);
             Assert.Contains("mode_underground_u2_limits: 23:59:", s);
             Assert.Equal("5000 18", g.Eval(Veteran.Money));
-            Assert.Contains("Promp_bank/CashNow: 500\n", g.Play("click mode_underground_u3_bank_bt", "show"));
-            g.Play("click BankNow");
+            Assert.Contains("Promp_bank/CashNow: 500\n", g.Do("click mode_underground_u3_bank_bt", "show"));
+            g.Do("click BankNow");
             Assert.Equal("5500 18", g.Eval(Veteran.Money));
-            g.Play(ToUnderground.Skip(1).ToArray());
+            g.Do(ToUnderground.Skip(1).ToArray());
             Until(g, "mode_underground_u1_sf1: RP");
-            Assert.Contains("UIRacing(Clone)", g.Play("click mode_underground_u1_bt1", "click mode_underground_u2_race_bt", "wait 4", "show"));
+            Assert.Contains("UIRacing(Clone)", g.Do("click mode_underground_u1_bt1", "click mode_underground_u2_race_bt", "wait 4", "show"));
         }
     }
 

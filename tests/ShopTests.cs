@@ -41,18 +41,18 @@ public class ShopTests
     {
         using (Game g = Veteran.Start())
         {
-            string s = g.Play("click TopPanle_moneyGoldBtn", "show");
+            string s = g.Do("click TopPanle_moneyGoldBtn", "show");
             Assert.Contains("Shop_shopbuy_gold_2_n1: 60\n", s);
             Assert.Contains("Shop_shopbuy_gold_2_n3: $4.99\n", s);
-            s = g.Play("click Cash_bt", "show");
+            s = g.Do("click Cash_bt", "show");
             Assert.Contains("Shop_shopbuy_cash_3_n1: 70000\n", s);
             Assert.Contains("Shop_shopbuy_cash_3_n3: $9.99\n", s);
             g.Eval(Offer);
-            Assert.Contains("Shop_LimitTime_buy_n: 1.99\n", g.Play("wait 0.1", "click Limit_bt", "show"));
-            g.Play("click Cash_bt", "click Shop_shopbuy_cash_3_b", "wait 1");
+            Assert.Contains("Shop_LimitTime_buy_n: 1.99\n", g.Do("wait 0.1", "click Limit_bt", "show"));
+            g.Do("click Cash_bt", "click Shop_shopbuy_cash_3_b", "wait 1");
             Assert.Equal("5000 20", g.Eval(Veteran.Money));
             g.Eval(Pay);
-            g.Play("click Shop_shopbuy_cash_3_b", "click Gold_bt", "click Shop_shopbuy_gold_2_b", "wait 1");
+            g.Do("click Shop_shopbuy_cash_3_b", "click Gold_bt", "click Shop_shopbuy_gold_2_b", "wait 1");
             Assert.Equal("75000 80", g.Eval(Veteran.Money));
         }
     }
@@ -62,12 +62,12 @@ public class ShopTests
     {
         using (Game g = Veteran.Start())
         {
-            Assert.Contains("Promp_1_VideoAD/num: X1\n", g.Play("click VideoAdsMainPageF", "wait 16", "show"));
-            g.Play("click adsRewardBtn", "click TopPanle_moneyGoldBtn", "click VideoAdsShopF", "wait 16", "click adsRewardBtn", "click Shop_shop_close",
+            Assert.Contains("Promp_1_VideoAD/num: X1\n", g.Do("click VideoAdsMainPageF", "wait 16", "show"));
+            g.Do("click adsRewardBtn", "click TopPanle_moneyGoldBtn", "click VideoAdsShopF", "wait 16", "click adsRewardBtn", "click Shop_shop_close",
                 "click MainPage_race02", "click VideoAdsModeF", "wait 16", "click adsRewardBtn");
             Assert.Equal("5000 23", g.Eval(Veteran.Money));
-            Assert.Contains("Promp_1_VideoAD/num: X200\n", g.Play("click VideoAdsModeF", "wait 16", "show"));
-            g.Play("click adsRewardBtn");
+            Assert.Contains("Promp_1_VideoAD/num: X200\n", g.Do("click VideoAdsModeF", "wait 16", "show"));
+            g.Do("click adsRewardBtn");
             Assert.Equal("5200 23", g.Eval(Veteran.Money));
         }
     }
@@ -79,19 +79,19 @@ public class ShopTests
     {
         using (Game g = Veteran.Start())
         {
-            string s = g.Play("click MainPage_TopPanle_achieve3", "show");
+            string s = g.Do("click MainPage_TopPanle_achieve3", "show");
             Assert.Contains("Promp_1_prompt_daily_01_b1 [claimed]", s);
             Assert.Contains("Promp_1_prompt_daily_02_t2: +1500\n", s);
-            g.Play("click Promp_1_prompt_daily_01_bt", "click Promp_1_prompt_daily_close_bt", "click MainPage_TopPanle_achieve3");
+            g.Do("click Promp_1_prompt_daily_01_bt", "click Promp_1_prompt_daily_close_bt", "click MainPage_TopPanle_achieve3");
             Assert.Equal("6000 20", g.Eval(Veteran.Money));
             g.Eval(TenHoursLater);
             g.Eval(TenHoursLater);
             g.Restart();
-            g.Play("click MainPage_TopPanle_achieve3");
+            g.Do("click MainPage_TopPanle_achieve3");
             Assert.Equal("6000 20", g.Eval(Veteran.Money));
             g.Eval(TenHoursLater);
             g.Restart();
-            Assert.Contains("Promp_1_prompt_daily_02_b1 [claimed]", g.Play("click MainPage_TopPanle_achieve3", "show"));
+            Assert.Contains("Promp_1_prompt_daily_02_b1 [claimed]", g.Do("click MainPage_TopPanle_achieve3", "show"));
             Assert.Equal("7500 20", g.Eval(Veteran.Money));
         }
     }
@@ -101,18 +101,18 @@ public class ShopTests
     {
         using (Game g = Veteran.Start())
         {
-            string s = g.Play("click MainPage_TopPanle_achieve1", "wait 1", "show");
+            string s = g.Do("click MainPage_TopPanle_achieve1", "wait 1", "show");
             Assert.Contains("AchievementItem8/Achievement_Ach2_01/Achievement_Ach2_01_2: Have 50000 cash (5000)\n", s);
             Assert.DoesNotContain("Achievement_Ach2_01_bt", s);
             g.Eval(Pay);
-            s = g.Play("click Achievement_Ach_close", "click TopPanle_moneyCashBtn", "click Shop_shopbuy_cash_3_b", "wait 1", "click Shop_shop_close",
+            s = g.Do("click Achievement_Ach_close", "click TopPanle_moneyCashBtn", "click Shop_shopbuy_cash_3_b", "wait 1", "click Shop_shop_close",
                 "click MainPage_TopPanle_achieve1", "wait 1", "show");
             Assert.Contains("AchievementItem8/Achievement_Ach2_01/Achievement_Ach2_01_bt [claim]", s);
             Assert.Contains("Achievement_Achievement_p: 1\n", s);
-            s = g.Play("click AchievementItem8/Achievement_Ach2_01/Achievement_Ach2_01_bt", "show");
+            s = g.Do("click AchievementItem8/Achievement_Ach2_01/Achievement_Ach2_01_bt", "show");
             Assert.Contains("AchievementItem8/Achievement_Ach2_01/Achievement_Ach2_01_1: Tycoon\n", s);
             Assert.Equal("75000 25", g.Eval(Veteran.Money));
-            Assert.Contains("Achievement_Ach_name: Speedy\n", g.Play("click Achievement_Ach_rename", "type Speedy", "show"));
+            Assert.Contains("Achievement_Ach_name: Speedy\n", g.Do("click Achievement_Ach_rename", "type Speedy", "show"));
         }
     }
 
@@ -128,13 +128,13 @@ public class ShopTests
         using (Game g = Veteran.Start())
         {
             Assert.Equal("True True", g.Eval(Audio));
-            g.Play("click TopPanle_TopPanle_setbtn", "click Promp_1_prompt_setting_bt1_b", "click Promp_1_prompt_setting_bt2_b");
+            g.Do("click TopPanle_TopPanle_setbtn", "click Promp_1_prompt_setting_bt1_b", "click Promp_1_prompt_setting_bt2_b");
             g.Restart();
             Assert.Equal("False False", g.Eval(Audio));
-            string s = g.Play("click TopPanle_TopPanle_setbtn", "show");
+            string s = g.Do("click TopPanle_TopPanle_setbtn", "show");
             Assert.Contains("Promp_1_prompt_setting_bt1_off [off]", s);
             Assert.Contains("Promp_1_prompt_setting_bt2_off [off]", s);
-            g.Play("click Promp_1_prompt_setting_bt1_b");
+            g.Do("click Promp_1_prompt_setting_bt1_b");
             Assert.Equal("True False", g.Eval(Audio));
         }
     }
@@ -146,9 +146,9 @@ public class ShopTests
     {
         using (Game g = Veteran.Start())
         {
-            Assert.Contains("UIExitGame(Clone)/Yes []", g.Play("key Escape", "show"));
-            Assert.DoesNotContain("UIExitGame", g.Play("click No", "show"));
-            g.Play("key Escape", "click Yes");
+            Assert.Contains("UIExitGame(Clone)/Yes []", g.Do("key Escape", "show"));
+            Assert.DoesNotContain("UIExitGame", g.Do("click No", "show"));
+            g.Do("key Escape", "click Yes");
             Assert.Equal("True", g.Eval(Quit));
         }
     }

@@ -49,6 +49,9 @@ public class Player : MarshalByRefObject
         while (Time.realtimeSinceStartup < end && !Application.hasQuit);
     }
 
+    /// <summary>The last exception a script threw, as Player.log has it.</summary>
+    public string LastError { get { return Engine.LastException; } }
+
     public void Stop()
     {
         Engine.Reset();

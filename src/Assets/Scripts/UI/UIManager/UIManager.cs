@@ -144,17 +144,12 @@ public class UIManager : SingletonObject<UIManager>
     }
 
     /// <summary>
-    /// 比赛失败后的提示：职业赛失败推荐一次性优惠，正常赛失败提示可以升级
+    /// 比赛失败后，钱够升级时提示升级
     /// </summary>
     private void ShowRaceTips()
     {
         DataPlayerInfo player = DataManager.Instance.dataPlayerInfo;
-        if (player.m_CareerModeConstantFailureNum > 0 && DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_OneTimeOfferShowed == 0)
-        {
-            Singleton<UIPrompt>.Instance.ShowPromptOneTimeOfferTip();
-            return;
-        }
-        if (player.m_RegularModeConstantFailureNum == 0)
+        if (player.m_CareerModeConstantFailureNum + player.m_RegularModeConstantFailureNum == 0)
         {
             return;
         }

@@ -468,6 +468,8 @@ namespace belviren
                         carLevelNeed.gameObject.active = true;
                         carLevelNeed.text = "Need High Level Car";
                         m_mode_pmode[4].transform.Find("mode2_race_share/mode2_race_share_N").gameObject.active = false;
+                        if (modeCareerItem.m_OneTimeOfferShowed == 0)
+                            Singleton<UIPrompt>.Instance.ShowPromptOneTimeOfferTip();
                     }
                     else
                     {
