@@ -40,6 +40,13 @@ public class GameServer
 
     public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
 
+    /// <summary>Runs the server on the port given until the process is stopped.</summary>
+    public static void Main(string[] args)
+    {
+        new GameServer().Start(int.Parse(args[0]));
+        Thread.Sleep(Timeout.Infinite);
+    }
+
     public void Start(int port)
     {
         seasonEnd = DateTime.UtcNow.AddSeconds(SeasonLength);

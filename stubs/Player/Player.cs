@@ -2,6 +2,7 @@
 // the commands read from standard input (click, press, release, drag, key, type, wait, show, quit).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -9,9 +10,19 @@ using UnityEngine;
 
 public class Player : MarshalByRefObject
 {
-    public GameServer Server;
+    static bool Listening(string host, int port)
+    {
+        try
+        {
+            using (new System.Net.Sockets.TcpClient(host, port)) return true;
+        }
+        catch (System.Net.Sockets.SocketException)
+        {
+            return false;
+        }
+    }
 
-    /// <summary>Starts the game: settings, the stand-in game server, the first scene.</summary>
+    /// <summary>Starts the game: settings, the stand-in game server (in its own process, if none runs), the first scene.</summary>
     public Player(string dataPath)
     {
         Engine.Reset();
@@ -19,17 +30,10 @@ public class Player : MarshalByRefObject
         Application.persistentDataPath = Path.GetFullPath(dataPath);
         Engine.LogWriter = new StreamWriter(Path.Combine(Application.persistentDataPath, "Player.log"), true);
         string[] server = (Environment.GetEnvironmentVariable("RACING_SERVER") ?? "127.0.0.1:7010").Split(':');
-        if (server[0] == "127.0.0.1" || server[0] == "localhost")
+        if ((server[0] == "127.0.0.1" || server[0] == "localhost") && !Listening(server[0], int.Parse(server[1])))
         {
-            try
-            {
-                Server = new GameServer();
-                Server.Start(int.Parse(server[1]));
-            }
-            catch (System.Net.Sockets.SocketException)
-            {
-                Server = null;
-            }
+            Process.Start(new ProcessStartInfo("mono", "\"" + typeof(GameServer).Assembly.Location + "\" " + server[1]) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
+            for (int i = 0; i < 50 && !Listening(server[0], int.Parse(server[1])); i++) System.Threading.Thread.Sleep(100);
         }
         GC.KeepAlive(typeof(GameManager));
         GC.KeepAlive(typeof(com.unity3d.player.UnityPlayer));
@@ -57,7 +61,6 @@ public class Player : MarshalByRefObject
         Engine.Reset();
         Engine.LogWriter.Dispose();
         Engine.LogWriter = Console.Error;
-        if (Server != null) Server.Stop();
     }
 
     /// <summary>Runs one command and returns what it prints.</summary>
