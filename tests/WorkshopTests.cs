@@ -112,21 +112,14 @@ public class WorkshopTests
         }
     }
 
-    static void VeteranWithAWornCar()
-    {
-        belviren.DataPlayerInfo p = belviren.DataManager.Instance.dataPlayerInfo;
-        p.m_CourseIndex = 16;
-        p.UpdateCourseIndex();
-        p.UpdateIsFinishCourse();
-        belviren.DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(60f, "Vehicle_01");
-    }
+    static void WornCar() { belviren.DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(60f, "Vehicle_01"); }
 
     [Fact]
     public void AgentIsHiredForGoldForItsRacesAndStaysHired()
     {
-        using (Game g = new Game())
+        using (Game g = Veteran.Start())
         {
-            g.Eval(VeteranWithAWornCar);
+            g.Eval(WornCar);
             g.Restart();
             string s = g.Do("click MainPage_race02", "click mode1_mode1_repairman01", "click mode_assistant_agent_bt", "click mode_assistant_agent_gold2_bt", "show");
             Assert.Contains("agent_hire2: Sponsor will offer you abonus for another 5 races.", s);
@@ -138,7 +131,6 @@ public class WorkshopTests
 
     static void BrokenCarAfterALostRace()
     {
-        VeteranWithAWornCar();
         belviren.DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(95f, "Vehicle_01");
         belviren.DataManager.Instance.dataPlayerInfo.RefreshCareerModeConstantFailureNum();
     }
@@ -146,7 +138,7 @@ public class WorkshopTests
     [Fact]
     public void PromptsTipAnUpgradeAfterALossAndWarnOfDamageBeforeARace()
     {
-        using (Game g = new Game())
+        using (Game g = Veteran.Start())
         {
             g.Eval(BrokenCarAfterALostRace);
             g.Restart();
