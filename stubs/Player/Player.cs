@@ -1,7 +1,6 @@
 // Stand-in for the Unity player: it loads the first scene, runs frames on its own clock and plays
 // the commands read from standard input (click, press, release, drag, key, type, wait, show, quit).
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -30,10 +29,11 @@ public class Player : MarshalByRefObject
         Application.persistentDataPath = Path.GetFullPath(dataPath);
         Engine.LogWriter = new StreamWriter(Path.Combine(Application.persistentDataPath, "Player.log"), true);
         string[] server = (Environment.GetEnvironmentVariable("RACING_SERVER") ?? "127.0.0.1:7010").Split(':');
-        if ((server[0] == "127.0.0.1" || server[0] == "localhost") && !Listening(server[0], int.Parse(server[1])))
+        int port = int.Parse(server[1]);
+        if ((server[0] == "127.0.0.1" || server[0] == "localhost") && !Listening(server[0], port))
         {
-            Process.Start(new ProcessStartInfo("mono", "\"" + typeof(GameServer).Assembly.Location + "\" " + server[1]) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
-            for (int i = 0; i < 50 && !Listening(server[0], int.Parse(server[1])); i++) System.Threading.Thread.Sleep(100);
+            Process.Start(new ProcessStartInfo("mono", "\"" + typeof(GameServer).Assembly.Location + "\" " + port) { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true });
+            for (int i = 0; i < 50 && !Listening(server[0], port); i++) System.Threading.Thread.Sleep(100);
         }
         GC.KeepAlive(typeof(GameManager));
         GC.KeepAlive(typeof(com.unity3d.player.UnityPlayer));

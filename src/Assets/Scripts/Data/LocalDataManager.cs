@@ -23,40 +23,35 @@ public class LocalDataManager : SingletonObject<LocalDataManager>
         get { return startTicks + (long)((Time.realtimeSinceStartup - startTime) * 10000000L); }
     }
 
-    private int GetInt(string key, int value)
-    {
-        return PlayerPrefs.GetInt(key, value);
-    }
+    public int FreeGold { get { return PlayerPrefs.GetInt("FreeGold", 0); } set { PlayerPrefs.SetInt("FreeGold", value); } }
 
-    public int FreeGold { get { return GetInt("FreeGold", 0); } set { PlayerPrefs.SetInt("FreeGold", value); } }
+    public int FixSpeedCount { get { return PlayerPrefs.GetInt("FixSpeedCount", 0); } set { PlayerPrefs.SetInt("FixSpeedCount", value); } }
 
-    public int FixSpeedCount { get { return GetInt("FixSpeedCount", 0); } set { PlayerPrefs.SetInt("FixSpeedCount", value); } }
+    public int UpgradeSpeedCount { get { return PlayerPrefs.GetInt("UpgradeSpeedCount", 0); } set { PlayerPrefs.SetInt("UpgradeSpeedCount", value); } }
 
-    public int UpgradeSpeedCount { get { return GetInt("UpgradeSpeedCount", 0); } set { PlayerPrefs.SetInt("UpgradeSpeedCount", value); } }
+    public int Setting_notify { get { return PlayerPrefs.GetInt("Setting_notify", 1); } set { PlayerPrefs.SetInt("Setting_notify", value); } }
 
-    public int Setting_notify { get { return GetInt("Setting_notify", 1); } set { PlayerPrefs.SetInt("Setting_notify", value); } }
+    public int MaxDailyRewardDay { get { return PlayerPrefs.GetInt("MaxDailyRewardDay", 0); } set { PlayerPrefs.SetInt("MaxDailyRewardDay", value); } }
 
-    public int MaxDailyRewardDay { get { return GetInt("MaxDailyRewardDay", 0); } set { PlayerPrefs.SetInt("MaxDailyRewardDay", value); } }
+    public int ClickMoreGame { get { return PlayerPrefs.GetInt("ClickMoreGame", 0); } set { PlayerPrefs.SetInt("ClickMoreGame", value); } }
 
-    public int ClickMoreGame { get { return GetInt("ClickMoreGame", 0); } set { PlayerPrefs.SetInt("ClickMoreGame", value); } }
+    public int LoginGameNum { get { return PlayerPrefs.GetInt("LoginGameNum", 0); } set { PlayerPrefs.SetInt("LoginGameNum", value); } }
 
-    public int LoginGameNum { get { return GetInt("LoginGameNum", 0); } set { PlayerPrefs.SetInt("LoginGameNum", value); } }
+    public int RaceCountAfterFinishCoursh { get { return PlayerPrefs.GetInt("RaceCountAfterFinishCoursh", 0); } set { PlayerPrefs.SetInt("RaceCountAfterFinishCoursh", value); } }
 
-    public int RaceCountAfterFinishCoursh { get { return GetInt("RaceCountAfterFinishCoursh", 0); } set { PlayerPrefs.SetInt("RaceCountAfterFinishCoursh", value); } }
+    public int IsFinishNtoGuid { get { return PlayerPrefs.GetInt("IsFinishNtoGuid", 0); } set { PlayerPrefs.SetInt("IsFinishNtoGuid", value); } }
 
-    public int IsFinishNtoGuid { get { return GetInt("IsFinishNtoGuid", 0); } set { PlayerPrefs.SetInt("IsFinishNtoGuid", value); } }
+    public int IsFinishRegularModeGuid { get { return PlayerPrefs.GetInt("IsFinishRegularModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishRegularModeGuid", value); } }
 
-    public int IsFinishRegularModeGuid { get { return GetInt("IsFinishRegularModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishRegularModeGuid", value); } }
+    public int IsFinishDailyModeGuid { get { return PlayerPrefs.GetInt("IsFinishDailyModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishDailyModeGuid", value); } }
 
-    public int IsFinishDailyModeGuid { get { return GetInt("IsFinishDailyModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishDailyModeGuid", value); } }
+    public int IsFinishUndergroundModeGuid { get { return PlayerPrefs.GetInt("IsFinishUndergroundModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishUndergroundModeGuid", value); } }
 
-    public int IsFinishUndergroundModeGuid { get { return GetInt("IsFinishUndergroundModeGuid", 0); } set { PlayerPrefs.SetInt("IsFinishUndergroundModeGuid", value); } }
+    public bool IsFinishFirstChangeName { get { return PlayerPrefs.GetInt("IsFinishFirstChangeName", 0) == 1; } set { PlayerPrefs.SetInt("IsFinishFirstChangeName", value ? 1 : 0); } }
 
-    public bool IsFinishFirstChangeName { get { return GetInt("IsFinishFirstChangeName", 0) == 1; } set { PlayerPrefs.SetInt("IsFinishFirstChangeName", value ? 1 : 0); } }
+    public bool IsFinishAssistGuid { get { return PlayerPrefs.GetInt("IsFinishAssistGuid", 0) == 1; } set { PlayerPrefs.SetInt("IsFinishAssistGuid", value ? 1 : 0); } }
 
-    public bool IsFinishAssistGuid { get { return GetInt("IsFinishAssistGuid", 0) == 1; } set { PlayerPrefs.SetInt("IsFinishAssistGuid", value ? 1 : 0); } }
-
-    public bool IsNotNeedShowAds { get { return GetInt("IsNotNeedShowAds", 0) == 1; } set { PlayerPrefs.SetInt("IsNotNeedShowAds", value ? 1 : 0); } }
+    public bool IsNotNeedShowAds { get { return PlayerPrefs.GetInt("IsNotNeedShowAds", 0) == 1; } set { PlayerPrefs.SetInt("IsNotNeedShowAds", value ? 1 : 0); } }
 
     public long DailyBonusLocalTime
     {

@@ -56,13 +56,13 @@ public class UIManager : SingletonObject<UIManager>
         }
     }
 
-    private GameObject LoadPanel(string name)
+    /// <summary>
+    /// 加载界面的面板，交给界面初始化，并登记它的按钮事件
+    /// </summary>
+    private void Add(string name, Action<GameObject> init, Action<NGUIClick> click, Action<Vector2> drag = null, Action<GameObject, bool> press = null)
     {
-        return (GameObject)Instantiate(Resources.Load("UI/" + name));
-    }
-
-    private void Add(GameObject panel, Action<NGUIClick> click, Action<Vector2> drag = null, Action<GameObject, bool> press = null)
-    {
+        GameObject panel = (GameObject)Instantiate(Resources.Load("UI/" + name));
+        init(panel);
         screens.Add(new Screen { panel = panel, click = click, drag = drag, press = press });
     }
 
@@ -93,48 +93,35 @@ public class UIManager : SingletonObject<UIManager>
         SingletonObject<CarManager>.Instance.InitGarageCarInfo();
 
         UITop top = Singleton<UITop>.Instance;
-        top.Init(LoadPanel("UITop"));
-        Add(top.uiPanel, top.HandleAction);
+        Add("UITop", top.Init, top.HandleAction);
         UIMainPage mainPage = Singleton<UIMainPage>.Instance;
-        mainPage.Init(LoadPanel("UIMainPage"));
-        Add(mainPage.uiPanel, mainPage.HandleAction, mainPage.HandleDrag);
+        Add("UIMainPage", mainPage.Init, mainPage.HandleAction, mainPage.HandleDrag);
         UIGarage garage = Singleton<UIGarage>.Instance;
-        garage.Init(LoadPanel("UIGarage"));
+        Add("UIGarage", garage.Init, garage.HandleAction);
         UICarInfo carInfo = Singleton<UICarInfo>.Instance;
-        carInfo.Init(LoadPanel("UICarInfo"));
-        Add(carInfo.uiPanel, carInfo.HandleAction);
+        Add("UICarInfo", carInfo.Init, carInfo.HandleAction);
         UICarProperties carProperties = UICarProperties.Instance;
-        carProperties.Init(LoadPanel("UICarProperties"));
+        Add("UICarProperties", carProperties.Init, carProperties.HandleAction);
         UICarDealer carDealer = Singleton<UICarDealer>.Instance;
-        carDealer.Init(LoadPanel("UICarDealer"));
-        Add(carDealer.uiPanel, carDealer.HandleAction, carDealer.HandleDrag);
+        Add("UICarDealer", carDealer.Init, carDealer.HandleAction, carDealer.HandleDrag);
         UICustomize customize = Singleton<UICustomize>.Instance;
-        customize.Init(LoadPanel("UICustomize"));
-        Add(customize.uiPanel, customize.HandleAction, customize.HandleDrag);
+        Add("UICustomize", customize.Init, customize.HandleAction, customize.HandleDrag);
         UIUpdate update = UIUpdate.Instance;
-        update.Init(LoadPanel("UIUpdate"));
-        Add(update.uiPanel, update.HandleAction, update.HandleDrag);
+        Add("UIUpdate", update.Init, update.HandleAction, update.HandleDrag);
         UIOnetimeOffer onetimeOffer = Singleton<UIOnetimeOffer>.Instance;
-        onetimeOffer.Init(LoadPanel("UIOnetimeOffer"));
-        Add(onetimeOffer.uiPanel, onetimeOffer.HandleAction, onetimeOffer.HandleDrag);
+        Add("UIOnetimeOffer", onetimeOffer.Init, onetimeOffer.HandleAction, onetimeOffer.HandleDrag);
         UIMode mode = Singleton<UIMode>.Instance;
-        mode.Init(LoadPanel("UIMode"));
-        Add(mode.uiPanel, mode.HandleAction);
+        Add("UIMode", mode.Init, mode.HandleAction);
         UIUnderground underground = Singleton<UIUnderground>.Instance;
-        underground.Init(LoadPanel("UIUnderground"));
-        Add(underground.uiPanel, underground.HandleAction);
+        Add("UIUnderground", underground.Init, underground.HandleAction);
         UIRank rank = Singleton<UIRank>.Instance;
-        rank.Init(LoadPanel("UIRank"));
-        Add(rank.uiPanel, rank.HandleAction);
+        Add("UIRank", rank.Init, rank.HandleAction);
         UIAchievement achievement = Singleton<UIAchievement>.Instance;
-        achievement.Init(LoadPanel("UIAchievement"));
-        Add(achievement.uiPanel, achievement.HandleAction);
+        Add("UIAchievement", achievement.Init, achievement.HandleAction);
         UIAssistant assistant = Singleton<UIAssistant>.Instance;
-        assistant.Init(LoadPanel("UIAssistant"));
-        Add(assistant.uiPanel, assistant.HandleAction);
+        Add("UIAssistant", assistant.Init, assistant.HandleAction);
         UIShop shop = Singleton<UIShop>.Instance;
-        shop.Init(LoadPanel("UIShop"));
-        Add(shop.uiPanel, shop.HandleAction);
+        Add("UIShop", shop.Init, shop.HandleAction);
         LoadCommonUI();
 
         top.Show();
@@ -169,20 +156,17 @@ public class UIManager : SingletonObject<UIManager>
     private void LoadCommonUI()
     {
         UIPrompt prompt = Singleton<UIPrompt>.Instance;
-        prompt.Init(LoadPanel("UIPrompt"));
-        Add(prompt.uiPanel, prompt.HandleAction);
+        Add("UIPrompt", prompt.Init, prompt.HandleAction);
         UIExitGame exitGame = Singleton<UIExitGame>.Instance;
-        exitGame.Init(LoadPanel("UIExitGame"));
-        Add(exitGame.uiPanel, exitGame.HandleAction);
+        Add("UIExitGame", exitGame.Init, exitGame.HandleAction);
         UICourse course = Singleton<UICourse>.Instance;
-        course.Init(LoadPanel("UICourse"));
-        Add(course.uiPanel, course.HandleAction);
+        Add("UICourse", course.Init, course.HandleAction);
     }
 
     private void LoadLoadingUI()
     {
         UILoading loading = Singleton<UILoading>.Instance;
-        loading.Init(LoadPanel("UILoading"));
+        Add("UILoading", loading.Init, loading.HandleAction);
         if (SingletonObject<GameManager>.Instance.sceneTypeWant == GameScene.MainPage)
         {
             loading.HideRacingInfo();
@@ -203,17 +187,13 @@ public class UIManager : SingletonObject<UIManager>
     private void LoadRacingUI()
     {
         UIRacing racing = Singleton<UIRacing>.Instance;
-        racing.Init(LoadPanel("UIRacing"));
-        Add(racing.uiPanel, racing.HandleAction, null, racing.HandleActionPressed);
+        Add("UIRacing", racing.Init, racing.HandleAction, null, racing.HandleActionPressed);
         UIPause pause = Singleton<UIPause>.Instance;
-        pause.Init(LoadPanel("UIPause"));
-        Add(pause.uiPanel, pause.HandleAction);
+        Add("UIPause", pause.Init, pause.HandleAction);
         UIConclusion conclusion = Singleton<UIConclusion>.Instance;
-        conclusion.Init(LoadPanel("UIConclusion"));
-        Add(conclusion.uiPanel, conclusion.HandleAction);
+        Add("UIConclusion", conclusion.Init, conclusion.HandleAction);
         UIDebugInfo debugInfo = Singleton<UIDebugInfo>.Instance;
-        debugInfo.Init(LoadPanel("UIDebugInfo"));
-        Add(debugInfo.uiPanel, debugInfo.HandleAction);
+        Add("UIDebugInfo", debugInfo.Init, debugInfo.HandleAction);
         LoadCommonUI();
 
         SingletonObject<CarManager>.Instance.InitRacingCarInfo();
