@@ -440,7 +440,7 @@ namespace belviren
             string[] powerups =temp.Split(',');
             for (int i = 0; i < powerups.Length; i++)
             {
-                m_powerup[i] = float.Parse(powerups[i]);
+                m_powerup[i] = float.Parse(powerups[i], System.Globalization.CultureInfo.InvariantCulture);
             }
             m_Damage =(float)data["Damage"];
             m_Score = (int)data["Score"];

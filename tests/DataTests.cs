@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.IO;
 using belviren;
 using Xunit;
 
@@ -106,6 +108,47 @@ public class DataTests
         using (Game game = new Game())
         {
             Assert.Equal("1 D 400 7 True True True", game.Eval(Modes));
+        }
+    }
+
+    static string Invariant(float f) { return f.ToString(CultureInfo.InvariantCulture); }
+
+    static void SetRecords()
+    {
+        Player.m_RaceMile = 12.5f;
+        Player.UpdateRaceMile();
+        Player.m_BestTime_1_4 = 11.25f;
+        Player.UpdateBestTime_1_4();
+        DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(2.5f, "Vehicle_01");
+    }
+
+    static void Records()
+    {
+        Game.Answer(Invariant(Player.m_RaceMile), Invariant(Player.m_BestTime_1_4), Invariant(DataManager.Instance.dataCarInfo.getOneCar("Vehicle_01").m_Damage),
+            Invariant(DataManager.Instance.dataUpgrad.upgradInfo[new car_part_level("D", "Nitro", 1)].m_powerup[4]),
+            Invariant(DataManager.Instance.partManager.getOnePart("D", "Nitro", 1).m_powerup[4]));
+    }
+
+    [Fact]
+    public void FractionsAreKeptAndReadUnderACommaLocale()
+    {
+        using (Game game = new Game(null, "de-DE"))
+        {
+            game.Eval(SetRecords);
+            game.Restart();
+            Assert.Equal("12.5 11.25 2.5 0.05 0.05", game.Eval(Records));
+        }
+    }
+
+    [Fact]
+    public void AnEmptyDatabaseLeftByAFailedCopyIsCopiedAgain()
+    {
+        string path = Path.Combine(Path.GetTempPath(), "racing-test-" + System.Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(path);
+        File.WriteAllBytes(Path.Combine(path, "racing.db"), new byte[0]);
+        using (Game game = new Game(path))
+        {
+            Assert.Equal("5000 20", game.Eval(Money));
         }
     }
 }

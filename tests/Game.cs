@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,9 +14,11 @@ public sealed class Game : IDisposable
     AppDomain domain;
     Player player;
     public readonly string DataPath;
+    readonly string culture;
 
-    public Game(string dataPath = null)
+    public Game(string dataPath = null, string culture = null)
     {
+        this.culture = culture;
         if (server == null)
         {
             server = new GameServer();
@@ -30,7 +34,17 @@ public sealed class Game : IDisposable
     void Start()
     {
         domain = AppDomain.CreateDomain("game", null, AppDomain.CurrentDomain.SetupInformation);
+        if (culture != null)
+        {
+            domain.SetData("culture", culture);
+            domain.DoCallBack(SetCulture);
+        }
         player = (Player)domain.CreateInstanceFromAndUnwrap(typeof(Player).Assembly.Location, "Player", false, 0, null, new object[] { DataPath }, null, null);
+    }
+
+    static void SetCulture()
+    {
+        CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new CultureInfo((string)AppDomain.CurrentDomain.GetData("culture"));
     }
 
     /// <summary>Runs the commands and returns what they printed.</summary>

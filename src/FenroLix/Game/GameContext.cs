@@ -204,7 +204,7 @@ public class GameContext : Singleton<GameContext>
 
             float testFloat = -1234.5677f;
             float temFloat = GetKvPref<float>(key, testFloat);
-            if (temFloat - testFloat > 0.1f)
+            if (Mathf.Abs(temFloat - testFloat) > 0.1f)
             {
                 var getMethod = GetType().GetMethod("GetKvPref", new Type[] { typeof(string) });
                 method = getMethod.MakeGenericMethod(typeof(float));//添加泛参类型
@@ -278,7 +278,7 @@ public class GameContext : Singleton<GameContext>
 
             float testFloat = -1234.5677f;
             float temFloat = GetKvPref<float>(key, testFloat);
-            if (temFloat - testFloat > 0.1f)
+            if (Mathf.Abs(temFloat - testFloat) > 0.1f)
             {
                 name = "GetKvPref<float>";
                 methodNameDict[key] = name;
@@ -362,7 +362,7 @@ public class GameContext : Singleton<GameContext>
 
             float testFloat = -1234.5677f;
             float temFloat = GetKvPref<float>(key, testFloat);
-            if (temFloat - testFloat > 0.1f)
+            if (Mathf.Abs(temFloat - testFloat) > 0.1f)
             {
                 method = k => GetKvPref<float>(k);//添加泛参类型
                 methodDict[key] = method;
@@ -622,7 +622,6 @@ public class GameContext : Singleton<GameContext>
         if (listeners == null)
         {
             listeners = new List<Action<string, T, T, object[]>>();
-            kvListeners[key] = listeners;
         }
 
         return listeners;

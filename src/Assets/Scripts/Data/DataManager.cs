@@ -85,7 +85,7 @@ namespace belviren
         private DataManager()
         {
             string path = Application.persistentDataPath+"/racing.db";
-            if (!File.Exists(path))
+            if (!File.Exists(path) || new FileInfo(path).Length == 0)
             {
 				WWW w = new WWW("jar:file://" + Application.dataPath + "!/assets/racing.db");
 				while (!w.isDone)

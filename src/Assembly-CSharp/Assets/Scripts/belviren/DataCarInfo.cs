@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using belviren;
 using UnityEngine;
 namespace belviren
@@ -382,7 +383,7 @@ public class DataCarInfo : DataBase
     public void UpdateCarDamageInfo(float damage,string Vehicle_ID)
     {
         this.getOneCar(Vehicle_ID).m_Damage = damage;
-        Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateIntoOne("CarInfo", "Damage", (damage).ToString(), "Vehicle_ID", SqlText(Vehicle_ID));
+        Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateIntoOne("CarInfo", "Damage", (damage).ToString(CultureInfo.InvariantCulture), "Vehicle_ID", SqlText(Vehicle_ID));
         _reader.Close();
     }
 

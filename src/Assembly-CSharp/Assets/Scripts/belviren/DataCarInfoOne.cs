@@ -122,13 +122,13 @@ public class DataCarInfoOne
 
 
 
-        this.m_PartCount[1] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>("D", GameDefine.partName[1])];
-        this.m_PartCount[2] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>("D", GameDefine.partName[2])];
-        this.m_PartCount[3] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>("D", GameDefine.partName[3])];
-        this.m_PartCount[4] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>("D", GameDefine.partName[4])];
-        this.m_PartCount[5] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>("D", GameDefine.partName[5])];
-
         this.m_Vehicle = DataManager.Instance.dataVehcile.getOneVehicle(this.m_Vehicle_ID);
+        this.m_PartCount[1] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[1])];
+        this.m_PartCount[2] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[2])];
+        this.m_PartCount[3] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[3])];
+        this.m_PartCount[4] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[4])];
+        this.m_PartCount[5] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[5])];
+
         this.m_carShapeData = new CarShapeData(allcarShapeSData);
         this.m_carShapeData.m_Vehicle_ID = this.m_Vehicle_ID;
         this.m_carShapeData.m_IsHaveTail = m_Vehicle.m_IsHaveTail;
@@ -140,12 +140,12 @@ public class DataCarInfoOne
     {
         get
         {
-			m_DamageNeed = DataManager.Instance.dataCarInfo.carInfoNow.m_Damage_perRace;
+			m_DamageNeed = this.m_Damage_perRace;
             for (int i = 1; i <= 5; i++)
             {
                 for (int j = 1; j <= this.m_PartNow[i]; j++)
                 {
-                    onePart part = DataManager.Instance.partManager.getOnePart(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level, GameDefine.partName[i], j);
+                    onePart part = DataManager.Instance.partManager.getOnePart(this.m_Vehicle.m_Vehicle_level, GameDefine.partName[i], j);
                     if (part == null)
                     {
                         break;

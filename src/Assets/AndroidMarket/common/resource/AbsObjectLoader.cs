@@ -54,9 +54,9 @@ namespace jalriNor.Unity.Res
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception e)
             {
-                Debug.Log(pathHigh);
+                Debug.LogError((AndroidManager.Instance.IsHigherThan23() ? pathHigh : pathLow) + ": " + e);
             }
         }
     }

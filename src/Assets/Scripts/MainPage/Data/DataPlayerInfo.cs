@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 namespace belviren
 {
@@ -354,7 +355,7 @@ namespace belviren
         public void UpdatePlayerLevel()
         {
             var exp = m_Player_exp + m_expAdd;
-            while (exp > DataManager.Instance.dataLevel.levelDic[m_Player_level])
+            while (exp >= DataManager.Instance.dataLevel.levelDic[m_Player_level])
             {
                 if (m_Player_level < DataManager.Instance.dataLevel.levelDic.Keys.Last())
                 {
@@ -457,7 +458,7 @@ namespace belviren
         }
         public void UpdateRaceMile()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "RaceMile", m_RaceMile.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "RaceMile", m_RaceMile.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
         public void UpdateWinCountAndRacingCount()
@@ -476,29 +477,29 @@ namespace belviren
         }
         public void UpdateTopScore()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "TopScore", m_TopScore.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "TopScore", m_TopScore.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
         public void UpdateTopSpeed_1_2()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "TopSpeed_1_2", m_TopSpeed_1_2.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "TopSpeed_1_2", m_TopSpeed_1_2.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
 
         public void UpdateTopSpeed_1_4()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "TopSpeed_1_4", m_TopSpeed_1_4.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "TopSpeed_1_4", m_TopSpeed_1_4.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
        
         public void UpdateBestTime_1_4()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "BestTime_1_4", m_BestTime_1_4.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "BestTime_1_4", m_BestTime_1_4.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
         public void UpdateBestTime_1_2()
         {
-            var data = _db.UpdateIntoOne("PlayerInfo", "BestTime_1_2", m_BestTime_1_2.ToString());
+            var data = _db.UpdateIntoOne("PlayerInfo", "BestTime_1_2", m_BestTime_1_2.ToString(CultureInfo.InvariantCulture));
             data.Close();
         }
         public void refreshCash()

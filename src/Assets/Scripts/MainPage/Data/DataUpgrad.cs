@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace belviren
 {
@@ -66,7 +67,7 @@ namespace belviren
             var p = t.Split(',');
             for (int i = 0; i < p.Length; i++ )
             {
-                m_powerup[i] = float.Parse(p[i]);
+                m_powerup[i] = float.Parse(p[i], CultureInfo.InvariantCulture);
             }
             m_Damage = (float)data["Damage"];
             m_Score = (int)data["Score"];
