@@ -114,6 +114,28 @@ public class OnlineTests
 
     static void StartRequestTest() { new GameObject("RequestTest").AddComponent<RequestTest>(); }
 
+    static void MatchTime() { ServerManager s = SingletonObject<ServerManager>.Instance; Game.Answer(s.matcherRace.Car.Score, s.GetMatchPlayerRacingTime().ToString("F2")); }
+
+    static void ReportSlowCar() { ServerManager s = SingletonObject<ServerManager>.Instance; s.request.updateCar(s.playerUuid, new RacingClient.CarInfo(1, 1, "SLOW", 178, 1, 1, 1, new int[5])); }
+
+    [Fact]
+    public void AnOpponentScoringBelow200DrivesSlowerThanTheBaseTime()
+    {
+        using (Game rival = new Game())
+        {
+            Me(rival);
+            rival.Eval(ReportSlowCar);
+            Until(rival, () => Known(u => u.Car.Score == 178) != null);
+        }
+        lock (Game.Server.Players) foreach (var p in Game.Server.Players.Values.Where(p => p.Car == null || p.Car.Score != 178).ToList()) Game.Server.Players.Remove(p.Uuid);
+        using (Game g = Veteran.Start())
+        {
+            g.Do(ToUnderground);
+            Until(g, "mode_underground_u1_power1: [D]178");
+            Assert.Equal("178 16.95", g.Eval(MatchTime));
+        }
+    }
+
     static void Payment() { UnityEngine.Object.FindObjectOfType<RequestTest>().testPayment(); }
 
     [Fact]

@@ -45,7 +45,7 @@ public class ServerManager : SingletonObject<ServerManager>
 
 	public IEnumerator UpdateReward()
 	{
-		if(playerUuid == string.Empty)
+		while(playerUuid == string.Empty)
 		{ 
 			yield return null;
 		}
@@ -104,7 +104,7 @@ public class ServerManager : SingletonObject<ServerManager>
  
     IEnumerator MatchPlayer()
     {
-        if(playerUuid == string.Empty)
+        while(playerUuid == string.Empty)
         { 
             yield return null;
         }
@@ -137,7 +137,7 @@ public class ServerManager : SingletonObject<ServerManager>
 
     IEnumerator RefreshMatch()
     {
-        if (playerUuid == string.Empty)
+        while (playerUuid == string.Empty)
         {
             yield return null;
         }
@@ -300,7 +300,7 @@ public class ServerManager : SingletonObject<ServerManager>
         }
         else
         {
-            normalRacingTime = -Mathf.Sqrt((200 - Score) / 22f) + 15.95f;
+            normalRacingTime = Mathf.Sqrt((200 - Score) / 22f) + 15.95f;
         }
 
 		return normalRacingTime;

@@ -119,10 +119,14 @@ public class AsyncTcpClient : ClientBase {
 
     public void Disconnect() {
         mActive = false;
+        lock (requests) {
+            requests.Enqueue(new Request());
+            semaphore.Set();
+        }
     }
 
     private void DoRequest() {
-        while (true) {
+        while (networkThread == Thread.CurrentThread) {
             if (requests.Count <= 0) semaphore.WaitOne();
             Request r;
             lock (requests) {
@@ -133,19 +137,21 @@ public class AsyncTcpClient : ClientBase {
                 r = requests.Dequeue();
             }
             lastRequestTime = DateTime.Now;
-            if(r.builder != null){
-                Boolean ret = Send(r.code, r.builder.DataBuffer);
-                put(r.builder);
-                if (r.response != null) {
-                    if (ret) {
-                        FlatBuffers.ByteBuffer receiveByteBuffer = Receive();
-                        r.response.fillResponse(receiveByteBuffer);
-                    } else {
-                        r.response.fillResponse(null);
+            lock (semaphore) {
+                if(r.builder != null){
+                    Boolean ret = Send(r.code, r.builder.DataBuffer);
+                    put(r.builder);
+                    if (r.response != null) {
+                        if (ret) {
+                            FlatBuffers.ByteBuffer receiveByteBuffer = Receive();
+                            r.response.fillResponse(receiveByteBuffer);
+                        } else {
+                            r.response.fillResponse(null);
+                        }
                     }
-                }
-                if (!ret) {
-                    base.Disconnect();
+                    if (!ret) {
+                        base.Disconnect();
+                    }
                 }
             }
             if (requests.Count <= 0) {
@@ -162,10 +168,13 @@ public class AsyncTcpClient : ClientBase {
     public FlatBuffers.FlatBufferBuilder take()
     {
         FlatBuffers.FlatBufferBuilder builder = null;
-        if (kBuilderPool.Count>0)
+        lock (kBuilderPool)
         {
-            builder = kBuilderPool[kBuilderPool.Count - 1];
-            kBuilderPool.RemoveAt(kBuilderPool.Count - 1);
+            if (kBuilderPool.Count>0)
+            {
+                builder = kBuilderPool[kBuilderPool.Count - 1];
+                kBuilderPool.RemoveAt(kBuilderPool.Count - 1);
+            }
         }
         if (builder == null)
         {
@@ -177,7 +186,7 @@ public class AsyncTcpClient : ClientBase {
 
     private void put(FlatBuffers.FlatBufferBuilder fbb)
     {
-        kBuilderPool.Add(fbb); 
+        lock (kBuilderPool) kBuilderPool.Add(fbb);
     }
 }
 

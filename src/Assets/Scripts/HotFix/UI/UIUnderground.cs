@@ -150,6 +150,7 @@ namespace belviren
             if (DataManager.Instance.dataPlayerInfo.costGold(cost))
             {
                 DataManager.Instance.ConsumeGold(UseGoldReason.Refresh, cost);
+                Singleton<FlurryLogger>.Instance.Underground_Refresh_Consume(DataManager.Instance.dataPlayerInfo.m_Player_underNum);
                 if (competitorIndex > -1)
                 {
                     if (_playerContest[competitorIndex].active)
@@ -209,11 +210,11 @@ namespace belviren
             {
                 return;
             }
-            competitorIndex = index;
             if (raceMatchHelper.Competitors.Count < index + 1)
             {
                 return;
             }
+            competitorIndex = index;
             for (int i = 0; i < _playerContest.Length; i++)
             {
                  UISprite playerContestBg = _playerContest[i].transform.parent.Find("mode_underground_u1_bt" + (i + 1)).GetComponent<UISprite>();
@@ -629,7 +630,7 @@ namespace belviren
 
         private IEnumerator MatchNewCompetitors()
         {
-            if (SingletonObject<ServerManager>.Instance.playerUuid == string.Empty)
+            while (SingletonObject<ServerManager>.Instance.playerUuid == string.Empty)
             {
                 yield return null;
             }
@@ -641,7 +642,6 @@ namespace belviren
             if (raceMatchHelper.hasComplete)
             {
                 RefreshCompetitorsData();
-                Singleton<FlurryLogger>.Instance.Underground_Refresh_Consume(DataManager.Instance.dataPlayerInfo.m_Player_underNum);
             }
             else
             {
@@ -719,7 +719,7 @@ namespace belviren
         }
         private IEnumerator GetRankInfo()
         {
-            if (SingletonObject<ServerManager>.Instance.playerUuid == string.Empty)
+            while (SingletonObject<ServerManager>.Instance.playerUuid == string.Empty)
             {
                 yield return null;
             }
