@@ -173,7 +173,7 @@ public class CameraControlContest : MonoBehaviour {
             if (!isFinishNitrogenCameraReturn)
             {
                 m_CameraTrans.localPosition = Vector3.Lerp(m_CameraTrans.localPosition, originCameraLocalPos, deltaTime);
-                if (Vector3.Distance(m_CameraTrans.localPosition, originCameraLocalPos) <= float.Epsilon)
+                if (Vector3.Distance(m_CameraTrans.localPosition, originCameraLocalPos) <= 0.01f)
                 {
                     isFinishNitrogenCameraReturn = true;
                 }

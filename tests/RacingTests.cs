@@ -65,6 +65,11 @@ public class RacingTests
         }
     }
 
+    /// <summary>Sets the race camera's swing curve as the scene would; the swing runs once the camera is back from the nitro's view.</summary>
+    static void LoopingCamera() { UnityEngine.GameObject.Find("CameraGO").GetComponent<CameraControlContest>().posLoopCurve = new UnityEngine.AnimationCurve(new UnityEngine.Keyframe(0f, 1f)); }
+
+    static void CameraZ() { Game.Answer(UnityEngine.GameObject.Find("camera").transform.localPosition.z); }
+
     [Fact]
     public void RaceCountsDownLaunchesShiftsFiresNitroAndTheFinishDecides()
     {
@@ -77,7 +82,10 @@ public class RacingTests
             Assert.Contains("Racing-lauch_perfect_launch: Perfect Launch", Race(g, true, "Racing-lauch_perfect_launch"));
             Assert.Contains("Racing-lauch_lauch_04: 2", Race(g, true, "Perfect Shift"));
             Assert.Contains("Fire the nitro", Race(g, true, "Course_NitroCourse"));
+            g.Eval(LoopingCamera);
             Assert.Contains("Racing-lauch_ybp_n2o [n2o_on]", g.Do("click Racing-lauch_N2O01", "show"));
+            Race(g, true, "Racing-lauch_lauch_01: 12.");
+            Assert.True(float.Parse(g.Eval(CameraZ)) > 4f);
             s = Race(g);
             Assert.Contains("conclusion_panleyouwin: You Win", s);
             Assert.Contains("conclusion_otpart01: 15.420", s);
@@ -100,6 +108,24 @@ public class RacingTests
             Assert.DoesNotContain(time, s);
             Assert.Contains("Racing-lauch_lauch_01: 0.000", g.Do("click Racing-lauch_ybp_Pause", "click pause_prompt_pause_bt_restart", "show"));
             Assert.Contains("MainPage_race02", g.Do("wait 2", "click Racing-lauch_ybp_Pause", "click pause_prompt_pause_bt_quit", "wait 3", "show"));
+        }
+    }
+
+    [Fact]
+    public void PauseKeepsTheSoundSettingOnOrOff()
+    {
+        using (Game g = InTutorialRace())
+        {
+            g.Do("click NextBtn", "click NextBtn");
+            Race(g, false, "Racing-lauch_countdown_go: GO");
+            g.Do("wait 0.5", "click Racing-lauch_ybp_Pause");
+            g.Restart();
+            Assert.Contains("Promp_1_prompt_setting_bt2_on [on]", g.Do("click TopPanle_TopPanle_setbtn", "show"));
+            g.Do("click Promp_1_prompt_setting_bt2_b", "click Promp_1_prompt_setting_close_bt",
+                "click MainPage_race02", "click mode1_mode1_career02", "click mode2_mode2_race", "wait 3", "click NextBtn", "click NextBtn");
+            Race(g, false, "Racing-lauch_countdown_go: GO");
+            g.Do("wait 0.5", "click Racing-lauch_ybp_Pause", "click pause_prompt_pause_bt_continue", "click Racing-lauch_ybp_Pause", "click pause_prompt_pause_bt_quit", "wait 3");
+            Assert.Contains("Promp_1_prompt_setting_bt2_off [off]", g.Do("click TopPanle_TopPanle_setbtn", "show"));
         }
     }
 

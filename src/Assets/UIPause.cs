@@ -32,6 +32,7 @@ namespace belviren
 				break;
 			case "pause_prompt_pause_bt_continue":
 				OnPause(false);
+				Hide();
 				break;
 			case "pause_prompt_pause_bt_quit":
 				OnQuitGame();
@@ -78,7 +79,9 @@ namespace belviren
             {
                 DoodlePlatform.HideExitAds();
             }
-            AudioManager.Instance.SetPlaySound(!value);
+            bool isOpenSound = PlayerPrefs.GetInt("IsOpenSound") == 1;
+            AudioManager.Instance.SetPlaySound(!value && isOpenSound);
+            PlayerPrefs.SetInt("IsOpenSound", isOpenSound ? 1 : 0);
         }
 
         public override void Show()

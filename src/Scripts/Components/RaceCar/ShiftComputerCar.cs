@@ -56,22 +56,27 @@ public class ShiftComputerCar : ComputerCar
 		{
 			if (this._racingTime <= this.t1Percent * this.m_RaceTime)
 			{
+				this.m_V = this.v1;
 				this.Pos = this.v1 * this._racingTime;
 			}
 			else if (this._racingTime <= (this.t1Percent + this.t2Percent) * this.m_RaceTime)
 			{
+				this.m_V = this.v2;
 				this.Pos = this.v2 * (this._racingTime - this.t1Percent * this.m_RaceTime) + this.dis1Percent * CarMove.END_M;
 			}
 			else if (this._racingTime <= (this.t1Percent + this.t2Percent + this.t3Percent) * this.m_RaceTime)
 			{
+				this.m_V = this.v3;
 				this.Pos = this.v3 * (this._racingTime - (this.t1Percent + this.t2Percent) * this.m_RaceTime) + (this.dis1Percent + this.dis2Percent) * CarMove.END_M;
 			}
 			else if (this._racingTime <= (this.t1Percent + this.t2Percent + this.t3Percent + this.t4Percent) * this.m_RaceTime)
 			{
+				this.m_V = this.v4;
 				this.Pos = this.v4 * (this._racingTime - (this.t1Percent + this.t2Percent + this.t3Percent) * this.m_RaceTime) + (this.dis1Percent + this.dis2Percent + this.dis3Percent) * CarMove.END_M;
 			}
 			else if (this._racingTime <= (this.t1Percent + this.t2Percent + this.t3Percent + this.t4Percent + this.t5Percent) * this.m_RaceTime)
 			{
+				this.m_V = this.v5;
 				this.Pos = this.v5 * (this._racingTime - (this.t1Percent + this.t2Percent + this.t3Percent + this.t4Percent) * this.m_RaceTime) + (this.dis1Percent + this.dis2Percent + this.dis3Percent + this.dis4Percent) * CarMove.END_M;
 			}
 			else

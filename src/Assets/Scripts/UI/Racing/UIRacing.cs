@@ -411,6 +411,7 @@ public class UIRacing : UIBase<UIRacing>
     public override void Show()
     {
         base.Show();
+        isAnim = true;
         SingletonObject<UIManager>.Instance.StartCoroutine(OnFinishAnim());
 
         for (int i = 0; i < point_indicator.Length; i++)
@@ -604,10 +605,10 @@ public class UIRacing : UIBase<UIRacing>
 	{
         if (state == true)
         {
-			N2o.GetComponent<UISprite>().color = new Color(255, 144, 0);
+			N2o.GetComponent<UISprite>().color = new Color(1f, 144f / 255f, 0f);
         }
         else { 
-			N2o.GetComponent<UISprite>().color = new Color(255, 255, 255);
+			N2o.GetComponent<UISprite>().color = new Color(1f, 1f, 1f);
         }
 	}
 

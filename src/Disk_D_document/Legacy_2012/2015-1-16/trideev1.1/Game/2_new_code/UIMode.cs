@@ -240,9 +240,6 @@ namespace belviren
                     {
                         PlayerPrefs.SetInt("IsFirstUnderground", 0);
                         ticket = 0;
-
-                        //体验报告
-                        Singleton<FlurryLogger>.Instance.Underground_Ticket(DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_ID);
                     }
 
                     if (DataManager.Instance.dataPlayerInfo.costCash(ticket) == true)
@@ -512,13 +509,13 @@ namespace belviren
 
                 case RacingMode.Regular:
                     _titleRace.GetComponent<UILabel>().text = "Race";
+                    m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_text").GetComponent<UILabel>().text = "Prize:";
+                    m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_cash").gameObject.active = true;
+                    m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_gold").gameObject.active = false;
                     if (racingDiff == RacingDifficulty.Easy)
                     {
                         carTime = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Time_Easy;
                         m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_number").GetComponent<UILabel>().text = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Prize_Easy.ToString();
-                        m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_text").GetComponent<UILabel>().text = "Prize:";
-                        m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_cash").gameObject.active = true;
-                        m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_gold").gameObject.active = false;
 
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_easy/mode2_easy_pitchon").active = true;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_normal/mode2_normal_pitchon").active = false;
