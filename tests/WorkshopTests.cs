@@ -27,6 +27,18 @@ public class WorkshopTests
     }
 
     [Fact]
+    public void SpoilerTabOfACarWithoutASpoilerOffersNothingToBuy()
+    {
+        using (Game g = new Game())
+        {
+            Assert.Contains("customize_all_paint_buy_t: 800", g.Do("click MainPage_customize03", "click customize_all_customizepart_b2", "show"));
+            string s = g.Do("click customize_all_spoiler", "show");
+            Assert.DoesNotContain("customize_all_paint_buy", s);
+            Assert.DoesNotContain("customize_all_customize_install", s);
+        }
+    }
+
+    [Fact]
     public void UpgradeInstallsOverTimeOrAtOnceForGoldAndTheCarGains()
     {
         using (Game g = new Game())
@@ -70,6 +82,8 @@ public class WorkshopTests
         }
     }
 
+    static void AllRepairSpeedUpsUsed() { SingletonObject<LocalDataManager>.Instance.FixSpeedCount = 3; }
+
     [Fact]
     public void MaintenancePromptStopsARaceDuringARepairAndOffersAnotherCar()
     {
@@ -78,6 +92,11 @@ public class WorkshopTests
             string s = g.Do("click DamageInfo", "click mode_assistant_mechanic_cash_bt", "click mode_assistant_mechanic_close", "click MainPage_race02", "click mode2_mode2_race", "show");
             Assert.Contains("Maintain/Maintain_time: 00:01:", s);
             Assert.DoesNotContain("Loading", s);
+            Assert.Contains("Maintain/VideoAD/VideoAdsPromptAssitF", s);
+            g.Eval(AllRepairSpeedUpsUsed);
+            s = g.Do("click Promp_1_prompt_Maintain_close_bt", "click mode2_mode2_race", "show");
+            Assert.Contains("Maintain/Wait_bt", s);
+            Assert.DoesNotContain("Maintain/VideoAD", s);
             Assert.Contains("CarDealer_CarDealer_03", g.Do("click MaintainChange_bt", "show"));
         }
     }
@@ -102,6 +121,7 @@ public class WorkshopTests
             Assert.Contains("Need: Need High Level Car", s);
             s = g.Do("click Enter", "show");
             Assert.Contains("OnetimeOffer_OnetimeOffer_gold2: 49\n", s);
+            Assert.Contains("OnetimeOffer_n1: 59%OFF", s);
             Assert.Contains("Shop_shop_close", g.Do("click OnetimeOfferPurchase", "show"));
             g.Eval(ThirtyGoldMore);
             s = g.Do("click Shop_shop_close", "click OnetimeOfferPurchase", "wait 2", "show");

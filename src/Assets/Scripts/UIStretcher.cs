@@ -100,20 +100,21 @@ public class UIStretcher : MonoBehaviour
         float radioW = Screen.height * 1f / origScreenHeight;
 
         //根据屏幕自适应方式
+        ScaleType type = scaleType;
         if (scaleType == ScaleType.Min)
         {
             bool result = radioH < radioW;
             if (result)
             {
-                scaleType = ScaleType.Width;
+                type = ScaleType.Width;
             }
             else
             {
-                scaleType = ScaleType.Height;
+                type = ScaleType.Height;
             }
         }
 
-        switch (scaleType)
+        switch (type)
         {
             case ScaleType.Width:
                 w = width * 1f / origScreenWidth;

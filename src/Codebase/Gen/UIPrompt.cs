@@ -366,7 +366,7 @@ namespace belviren
 			SingletonObject<UIManager>.Instance.k_onUiUpdate += new UIManager.OnUiUpdate( this.UpdateMaintainTime );
 			if ( AndroidManager.Instance.IsHigherThan23() ) {
 				if ( SingletonObject<LocalDataManager>.Instance.FixSpeedCount >= 3 ) {
-					this.videoAds.SetActiveRecursively( true );
+					this.videoAds.SetActiveRecursively( false );
 				}
 				else {
 					this.Maintain.transform.Find( "Wait_bt" ).gameObject.SetActiveRecursively( false );

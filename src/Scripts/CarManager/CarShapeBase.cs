@@ -148,8 +148,8 @@ public class CarShapeBase
 		UnityEngine.Object.DestroyImmediate(this._parentobj.transform.Find("car").gameObject);
 		GameObject gameObject = this._parentobj.transform.Find("CameraGO/camera").gameObject;
 		GameObject gameObject2 = Singleton<CreateCarManager>.Instance.CreateGarageCar(shapeData, gameObject.gameObject);
-		gameObject2.transform.localPosition = Vector3.zero;
 		gameObject2.transform.parent = this._parentobj.transform;
+		gameObject2.transform.localPosition = Vector3.zero;
 		gameObject2.name = "car";
 		this._car = gameObject2;
 		this.InitBodyInfo(gameObject2);

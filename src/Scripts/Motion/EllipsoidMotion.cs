@@ -84,10 +84,10 @@ namespace belviren
 		}
 		public override Quaternion rotate(float x, float y)
 		{
-			this.inertiaP = (x > 0f);
 			this.m_Rotation = this.m_ParentTran.localEulerAngles;
 			if (x != 0f)
 			{
+				this.inertiaP = (x > 0f);
 				this.m_Rotation.y = this.m_Rotation.y + x * this.vX;
 			}
 			if (y != 0f)

@@ -224,7 +224,7 @@ namespace belviren
 			ShowSelectCarInfo (DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID);
 			
 			cash.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_cashOrigin.ToString();
-			gold.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_gold.ToString();
+			gold.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_goldOrigin.ToString();
 		}
 
 		#region 刷新车辆维修时间

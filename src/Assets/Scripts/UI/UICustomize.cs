@@ -308,6 +308,8 @@ namespace belviren{
 					GameObject disable=uiPanel.transform.Find("customize_all_parts/customize_all_customize_spoiler/customize_all_spoiler_0"+i.ToString()).gameObject;
 					disable.active=false;
 				}
+				buyBtnUI.SetActiveRecursively(false);
+				installBtnUI.SetActiveRecursively(false);
 			}else if(selectPartIndex==0&&DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID=="Vehicle_19"){
 				//avoid error
 				for(int i=0;i<buyBtnSelected.Length;i++){

@@ -288,11 +288,12 @@ namespace belviren
 		{
 			if (Application.platform == RuntimePlatform.WindowsEditor)
 			{
-				this.OnGetServerTime(SingletonObject<LocalDataManager>.Instance.UTCTime);
+				this.OnGetServerTime(SingletonObject<LocalDataManager>.Instance.UTCTime / 10000000L);
 			}
 			else
 			{
 				DoodlePlatform.GetTime();
+				SingletonObject<UnityHandler>.Instance.onGetServerTime -= new UnityHandler.OnGetServerTime(this.OnGetServerTime);
 				SingletonObject<UnityHandler>.Instance.onGetServerTime += new UnityHandler.OnGetServerTime(this.OnGetServerTime);
 			}
 		}

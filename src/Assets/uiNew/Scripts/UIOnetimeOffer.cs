@@ -121,7 +121,7 @@ namespace belviren
 					this.goldCal = this.targetVehicle.m_Price_Limit_Max;
 					break;
 				}
-				if (this.goldCal > list[i].m_Price_Limit_Min && this.goldCal < list[i].m_Price_Limit_Max)
+				if (this.goldCal >= list[i].m_Price_Limit_Min && this.goldCal < list[i].m_Price_Limit_Max)
 				{
 					this.targetVehicle = list[i];
 					break;
@@ -133,7 +133,7 @@ namespace belviren
 				((Component)transform.Find("OnetimeOffer_OnetimeOffer_gold_old/OldNum")).GetComponent<UILabel>().text = this.targetVehicle.m_Price_gold.ToString();
 				float ratio = (float)this.goldCal * 1f / (float)this.targetVehicle.m_Price_gold;
 				UILabel discountLabel = ((Component)this.uiPanel.transform.Find("OnetimeOffer_n1")).GetComponent<UILabel>();
-				int percent = (int)(ratio * 100f);
+				int percent = (int)((1f - ratio) * 100f);
 				discountLabel.text = percent.ToString() + "%OFF";
 				DataCarInfoOne oneCar = DataManager.Instance.dataCarInfo.getOneCar(this.targetVehicle.m_Vehicle_ID);
 				SingletonObject<CarManager>.Instance.garageCar.RebuildGatageCar(oneCar.m_carShapeData);

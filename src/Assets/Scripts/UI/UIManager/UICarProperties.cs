@@ -86,7 +86,7 @@ namespace belviren
 
 
             panelWeight.transform.Find("Car_Properties_weight_number").GetComponent<UILabel>().text = Weight.ToString();
-            panelWeight.transform.Find("Car_Properties_weight_yellow").GetComponent<UISprite>().fillAmount = (Weight- 750) / maxWeight;
+            panelWeight.transform.Find("Car_Properties_weight_yellow").GetComponent<UISprite>().fillAmount = Weight / maxWeight;
             panelWeight.transform.Find("Car_Properties_weight_green").gameObject.active = false;
             panelWeight.transform.Find("Car_Properties_weight_red").gameObject.active = false;
             panelWeight.transform.Find("Car_Properties_weight_a").gameObject.active = false;

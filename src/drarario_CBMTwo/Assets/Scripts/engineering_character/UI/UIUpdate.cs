@@ -350,7 +350,7 @@ namespace belviren
                     tempLvUpgrade = (int)(DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[needFinishPart] + 1);
                 }
                 //暂时的车型共用等级
-                car_part_level _level = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[m_iselectPart], tempLvUpgrade);
+                car_part_level _level = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[needFinishPart == 0 ? m_iselectPart : needFinishPart], tempLvUpgrade);
                 DataUpgradOne _upgradData = DataManager.Instance.dataUpgrad.upgradInfo[_level];
                 switch (i)
                 {
@@ -532,10 +532,10 @@ namespace belviren
                 DataManager.Instance.dataCarInfo.refreshPartTime(needFinishPart);
                 timeShow(needFinishPart, false);
                 refreshLevelAll();
+                Singleton<FlurryLogger>.Instance.Vehicle_Upgrade(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID, DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, GameDefine.partName[needFinishPart]);
                 InitButtonState();
                 Singleton<GameContext>.Instance.ac_quickupgrade = 1;
                 DataManager.Instance.ConsumeGold(UseGoldReason.UpgradeCD, _needGold);
-                Singleton<FlurryLogger>.Instance.Vehicle_Upgrade(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID, DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, GameDefine.partName[needFinishPart]);
                 UICarProperties.Instance.RefreshAll_update();
                 CarFlash.Instance.PlayUpdateFlash();
                 if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse)
