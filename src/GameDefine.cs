@@ -148,10 +148,10 @@ namespace belviren
         /// <param name="obj"></param>
         public static void DisableUIAnimForLowAndroidSysLevel(GameObject obj)
         {
-            if (SingletonObject<GameManager>.Instance.androidSyelevel == AndroidSysLevel.High)
+            if (SingletonObject<GameManager>.Instance.androidSysLevel == AndroidSysLevel.High)
                 return;
             UIAnchor[] anchors = obj.GetComponentsInChildren<UIAnchor>();
-            UIStretch[] stches = obj.GetComponentsInChildren<UIStretch>();
+            UIStretch[] stretches = obj.GetComponentsInChildren<UIStretch>();
             if (obj.GetComponent<UIAnchor>() != null)
             {
                 obj.GetComponent<UIAnchor>().runOnlyOnce = true;
@@ -164,23 +164,23 @@ namespace belviren
 			{
                 anchors[i].runOnlyOnce = true;
 			}
-            for (int i = 0; i < stches.Length; i++)
+            for (int i = 0; i < stretches.Length; i++)
             {
-                stches[i].runOnlyOnce = true;
+                stretches[i].runOnlyOnce = true;
             }
-            UITweener[] btweeners = obj.GetComponentsInChildren<UITweener>();
-            if (btweeners != null)
+            UITweener[] tweeners = obj.GetComponentsInChildren<UITweener>();
+            if (tweeners != null)
             {
-                for (int i = 0; i < btweeners.Length; i++)
+                for (int i = 0; i < tweeners.Length; i++)
                 {
-                    if (btweeners[i].GetComponent<TweenAnchor>() != null)
+                    if (tweeners[i].GetComponent<TweenAnchor>() != null)
                     {
-                        btweeners[i].GetComponent<UIAnchor>().relativeOffset =
-                            btweeners[i].GetComponent<TweenAnchor>().to;
+                        tweeners[i].GetComponent<UIAnchor>().relativeOffset =
+                            tweeners[i].GetComponent<TweenAnchor>().to;
                     }
-                    if (btweeners[i].enabled == true)
+                    if (tweeners[i].enabled == true)
                     {
-                        btweeners[i].enabled = false;
+                        tweeners[i].enabled = false;
                     }
                 }
             }
@@ -192,20 +192,20 @@ namespace belviren
         /// <param name="obj"></param>
         public static void RePlayTweenAnim(GameObject obj)
         {
-            if (SingletonObject<GameManager>.Instance.androidSyelevel != AndroidSysLevel.High)
+            if (SingletonObject<GameManager>.Instance.androidSysLevel != AndroidSysLevel.High)
             { }
 
-            UITweener[] btweeners = obj.GetComponents<UITweener>();
-            if (btweeners != null)
+            UITweener[] tweeners = obj.GetComponents<UITweener>();
+            if (tweeners != null)
             {
-                for (int i = 0; i < btweeners.Length; i++)
+                for (int i = 0; i < tweeners.Length; i++)
                 {
-                    if (btweeners[i].enabled == false)
+                    if (tweeners[i].enabled == false)
                     {
-                        btweeners[i].enabled = true;
+                        tweeners[i].enabled = true;
                     }
-                    btweeners[i].ResetToBeginning();
-                    btweeners[i].PlayForward();
+                    tweeners[i].ResetToBeginning();
+                    tweeners[i].PlayForward();
                 }
             }
         }
@@ -454,11 +454,11 @@ namespace belviren
         public int time;
         public int cash;
         public int gold;
-        public oneDamage(int a, int b, int c)
+        public oneDamage(int time, int cash, int gold)
         {
-            time = a;
-            cash = b;
-            gold = c;
+            this.time = time;
+            this.cash = cash;
+            this.gold = gold;
         }
     }
 

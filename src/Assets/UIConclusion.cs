@@ -217,9 +217,9 @@ namespace belviren
             }
             else
             {
-                if (LocalDataManager.Instance.RaceCountAfterFinishCoursh < 3)
+                if (LocalDataManager.Instance.RaceCountAfterFinishCourse < 3)
                 {
-                    LocalDataManager.Instance.RaceCountAfterFinishCoursh++;
+                    LocalDataManager.Instance.RaceCountAfterFinishCourse++;
                 }
             }
 

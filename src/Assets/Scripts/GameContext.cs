@@ -102,7 +102,7 @@ public class GameContext : Singleton<GameContext>
 		SetKv(TXT_NOTIFICATION_DAILYREWARD_CONTENT,"Here is a daily reward for you.");
     }
 
-    protected Hashtable anwserFuncs = new Hashtable();
+    protected Hashtable answerFuncs = new Hashtable();
     protected Hashtable kvDictTable = new Hashtable();    //键值对字典
     protected Hashtable kvListeners = new Hashtable();
     protected Dictionary<string, List<Action<string, object, object, object[]>>> objListeners = new Dictionary<string, List<Action<string, object, object, object[]>>>();
@@ -728,11 +728,11 @@ public class GameContext : Singleton<GameContext>
     /// <typeparam name="TInput">The 2nd type parameter.</typeparam>
     /// <typeparam name="TResult">The 3rd type parameter.</typeparam>
     /// <param name="key">Key.</param>
-    /// <param name="anwserFunc">Anwser func.</param>
-    public void AddAnwser<TKey, TInput, TResult>(TKey key, Func<TInput, TResult> anwserFunc)
+    /// <param name="answerFunc">Answer func.</param>
+    public void AddAnswer<TKey, TInput, TResult>(TKey key, Func<TInput, TResult> answerFunc)
     {
-        if (!anwserFuncs.ContainsKey(key))
-            anwserFuncs[key] = anwserFunc;
+        if (!answerFuncs.ContainsKey(key))
+            answerFuncs[key] = answerFunc;
     }
 
     /// <summary>
@@ -741,10 +741,10 @@ public class GameContext : Singleton<GameContext>
     /// <typeparam name="TInput">The 1st type parameter.</typeparam>
     /// <typeparam name="TResult">The 2nd type parameter.</typeparam>
     /// <param name="key">Key.</param>
-    /// <param name="anwserFunc">Anwser func.</param>
-    public void AddAnwser<TInput, TResult>(int key, Func<TInput, TResult> anwserFunc)
+    /// <param name="answerFunc">Answer func.</param>
+    public void AddAnswer<TInput, TResult>(int key, Func<TInput, TResult> answerFunc)
     {
-        AddAnwser<int, TInput, TResult>(key, anwserFunc);
+        AddAnswer<int, TInput, TResult>(key, answerFunc);
     }
 
     /// <summary>
@@ -753,11 +753,11 @@ public class GameContext : Singleton<GameContext>
     /// <typeparam name="TKey">The 1st type parameter.</typeparam>
     /// <typeparam name="TResult">The 2nd type parameter.</typeparam>
     /// <param name="key">Key.</param>
-    /// <param name="anwserFunc">Anwser func.</param>
-    public void AddAnwser<TKey, TResult>(TKey key, Func<TResult> anwserFunc)
+    /// <param name="answerFunc">Answer func.</param>
+    public void AddAnswer<TKey, TResult>(TKey key, Func<TResult> answerFunc)
     {
-        if (!anwserFuncs.ContainsKey(key))
-            anwserFuncs[key] = anwserFunc;
+        if (!answerFuncs.ContainsKey(key))
+            answerFuncs[key] = answerFunc;
     }
 
     /// <summary>
@@ -765,10 +765,10 @@ public class GameContext : Singleton<GameContext>
     /// </summary>
     /// <typeparam name="TResult">The 1st type parameter.</typeparam>
     /// <param name="key">Key.</param>
-    /// <param name="anwserFunc">Anwser func.</param>
-    public void AddAnwser<TResult>(int key, Func<TResult> anwserFunc)
+    /// <param name="answerFunc">Answer func.</param>
+    public void AddAnswer<TResult>(int key, Func<TResult> answerFunc)
     {
-        AddAnwser<int, TResult>(key, anwserFunc);
+        AddAnswer<int, TResult>(key, answerFunc);
     }
 
     /// <summary>
@@ -776,18 +776,18 @@ public class GameContext : Singleton<GameContext>
     /// </summary>
     /// <param name="key">Key.</param>
     /// <typeparam name="TKey">The 1st type parameter.</typeparam>
-    public void RemoveAnwser<TKey>(TKey key)
+    public void RemoveAnswer<TKey>(TKey key)
     {
-        anwserFuncs.Remove(key);
+        answerFuncs.Remove(key);
     }
 
     /// <summary>
     /// 撤销应答
     /// </summary>
     /// <param name="key">Key.</param>
-    public void RemoveAnwser(int key)
+    public void RemoveAnswer(int key)
     {
-        RemoveAnwser<int>(key);
+        RemoveAnswer<int>(key);
     }
 
     /// <summary>
@@ -800,9 +800,9 @@ public class GameContext : Singleton<GameContext>
     public TResult Ask<TKey, TInput, TResult>(TKey key, TInput input)
     {
         var res = default(TResult);
-        if (anwserFuncs[key] != null)
+        if (answerFuncs[key] != null)
         {
-            Func<TInput, TResult> func = anwserFuncs[key] as Func<TInput, TResult>;
+            Func<TInput, TResult> func = answerFuncs[key] as Func<TInput, TResult>;
             res = func(input);
         }
         return res;
@@ -828,9 +828,9 @@ public class GameContext : Singleton<GameContext>
     public TResult Ask<TKey, TResult>(TKey key)
     {
         var res = default(TResult);
-        if (anwserFuncs[key] != null)
+        if (answerFuncs[key] != null)
         {
-            Func<TResult> func = anwserFuncs[key] as Func<TResult>;
+            Func<TResult> func = answerFuncs[key] as Func<TResult>;
             res = func();
         }
         return res;

@@ -193,7 +193,7 @@ public class ServerManager : SingletonObject<ServerManager>
         string carID_String = DataManager.Instance.dataPlayerInfo.m_Car_ID;
         carId = int.Parse(carID_String.Substring(carID_String.Length - 2, 2));
 
-        DataVehicleOne dataVehicleInfo = DataManager.Instance.dataVehcile.getOneVehicle(carID_String);
+        DataVehicleOne dataVehicleInfo = DataManager.Instance.dataVehicle.getOneVehicle(carID_String);
         DataCarInfoOne dataCarInfoOne = DataManager.Instance.dataCarInfo.getOneCar(carID_String);
 
 
@@ -246,7 +246,7 @@ public class ServerManager : SingletonObject<ServerManager>
         carImproveArray[4] = dataCarInfoOne.m_PartBuy[5] > 0 ? 1 : 0;
 
         int score = 0;
-        score = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(carID_String);
+        score = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(carID_String);
         if (score < 200)
 		{
 		}

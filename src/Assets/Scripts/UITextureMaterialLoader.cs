@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// UITexture 材质加载类
 /// </summary>
-public class UITextureMaterialLoader : jalriNor.Unity.Res.AbsObjectLoader<Material>
+public class UITextureMaterialLoader : Jalrinor.Unity.Res.AbsObjectLoader<Material>
 {
     public override void Awake() 
     { 

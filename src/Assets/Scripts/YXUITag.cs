@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class yXUITag:MonoBehaviour
+public class YXUITag:MonoBehaviour
 {
     public bool editable = true;//是否可修改
 }

@@ -162,13 +162,13 @@ namespace belviren
 					if ( num <= 0L ) {
 						oneCar.m_Damage_time = 0L;
 						DataManager.Instance.dataCarInfo.UpdateCarDamageInfo( 0f, oneCar.m_Vehicle_ID );
-						DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata( 0L, oneCar.m_Vehicle_ID );
+						DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate( 0L, oneCar.m_Vehicle_ID );
 						Singleton<UITop>.Instance.InitDamageInfo();
 						this.HideMaintainTip();
 					}
 					else {
 						oneCar.m_Damage_time = oneCar.m_Damage_time - 6000000000L;
-						DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata( oneCar.m_Damage_time, oneCar.m_Vehicle_ID );
+						DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate( oneCar.m_Damage_time, oneCar.m_Vehicle_ID );
 					}
 				}
 				if ( SingletonObject<LocalDataManager>.Instance.FixSpeedCount >= 3 ) {
@@ -400,7 +400,7 @@ namespace belviren
 				}
 				else {
 					DataManager.Instance.dataCarInfo.UpdateCarDamageInfo( 0f, oneCar.m_Vehicle_ID );
-					DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata( 0L, oneCar.m_Vehicle_ID );
+					DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate( 0L, oneCar.m_Vehicle_ID );
 					Singleton<UITop>.Instance.InitDamageInfo();
 				}
 			}

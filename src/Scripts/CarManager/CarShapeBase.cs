@@ -76,7 +76,7 @@ public class CarShapeBase
 	}
 	public void ShowTireEffect(bool enable)
 	{
-		if (SingletonObject<GameManager>.Instance.androidSyelevel != AndroidSysLevel.High)
+		if (SingletonObject<GameManager>.Instance.androidSysLevel != AndroidSysLevel.High)
 		{
 			return;
 		}
@@ -107,7 +107,7 @@ public class CarShapeBase
 	}
 	public void ShowNitrogenEffect(bool enable)
 	{
-		if (SingletonObject<GameManager>.Instance.androidSyelevel != AndroidSysLevel.High)
+		if (SingletonObject<GameManager>.Instance.androidSysLevel != AndroidSysLevel.High)
 		{
 			return;
 		}
@@ -198,7 +198,7 @@ public class CarShapeBase
 	}
 	private void ChangeRaceColorMain(string colorName)
 	{
-		if (SingletonObject<GameManager>.Instance.androidSyelevel == AndroidSysLevel.High)
+		if (SingletonObject<GameManager>.Instance.androidSysLevel == AndroidSysLevel.High)
 		{
 			this._body.renderer.material = GameDefine.RaceCar_Material[colorName];
 			if (SingletonObject<CarCube>.Instance != null && SingletonObject<CarCube>.Instance.enabled)
@@ -212,7 +212,7 @@ public class CarShapeBase
 		}
 		for (int i = 0; i < this._tail.transform.childCount; i++)
 		{
-			if (SingletonObject<GameManager>.Instance.androidSyelevel == AndroidSysLevel.High)
+			if (SingletonObject<GameManager>.Instance.androidSysLevel == AndroidSysLevel.High)
 			{
 				this._tail.transform.GetChild(i).renderer.material = GameDefine.RaceCar_Material[colorName];
 			}
@@ -224,7 +224,7 @@ public class CarShapeBase
 	}
 	public void ChangeColorMain(string colorName)
 	{
-		if (SingletonObject<GameManager>.Instance.androidSyelevel == AndroidSysLevel.High)
+		if (SingletonObject<GameManager>.Instance.androidSysLevel == AndroidSysLevel.High)
 		{
 			this._body.renderer.material = GameDefine.ALL_Material[colorName];
 		}
@@ -234,7 +234,7 @@ public class CarShapeBase
 		}
 		for (int i = 0; i < this._tail.transform.childCount; i++)
 		{
-			if (SingletonObject<GameManager>.Instance.androidSyelevel == AndroidSysLevel.High)
+			if (SingletonObject<GameManager>.Instance.androidSysLevel == AndroidSysLevel.High)
 			{
 				this._tail.transform.GetChild(i).renderer.material = GameDefine.ALL_Material[colorName];
 			}

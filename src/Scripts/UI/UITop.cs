@@ -251,7 +251,7 @@ namespace belviren
 				else
 				{
 					DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(0, oneCar.m_Vehicle_ID);
-					DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(0, oneCar.m_Vehicle_ID);
+					DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(0, oneCar.m_Vehicle_ID);
 					InitDamageInfo();
 				}
 			}
@@ -331,7 +331,7 @@ namespace belviren
 		/// </summary>
 		public void RefreshCarInfo()
 		{
-			DataVehicleOne vehicle = DataManager.Instance.dataVehcile.getOneVehicle (DataManager.Instance.dataPlayerInfo.m_Car_ID);
+			DataVehicleOne vehicle = DataManager.Instance.dataVehicle.getOneVehicle (DataManager.Instance.dataPlayerInfo.m_Car_ID);
 			
 			if(carName != null)
 			{
@@ -340,7 +340,7 @@ namespace belviren
 			
 			if (carScore != null)
 			{
-				int value = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
+				int value = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
 				carScore.text = value.ToString();
 				carLevel.text = "CLASS " + vehicle.m_Vehicle_level;
 			}
@@ -376,7 +376,7 @@ namespace belviren
 				return;
 			}
 			
-			DataVehicleOne vehicle = DataManager.Instance.dataVehcile.getOneVehicle (selectCatID);
+			DataVehicleOne vehicle = DataManager.Instance.dataVehicle.getOneVehicle (selectCatID);
 			
 			if(carName != null)
 			{
@@ -385,7 +385,7 @@ namespace belviren
 			
 			if (carScore != null)
 			{
-				int value = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
+				int value = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
 				carScore.text = value.ToString();
 				carLevel.text = "CLASS " + vehicle.m_Vehicle_level;
 			}

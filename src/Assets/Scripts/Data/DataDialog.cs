@@ -19,7 +19,7 @@ namespace belviren
             data.Close();
         }
 
-        int dialogInex;
+        int dialogIndex;
         public List<DataDialogOne> dialogNowForCareerModeNow = new List<DataDialogOne>();
         public Dictionary<string, DataDialogOne> dialogDic = new Dictionary<string, DataDialogOne>();
 
@@ -28,21 +28,21 @@ namespace belviren
         /// </summary>
         public DataDialogOne GetDialogDataInList()
         {
-            return dialogNowForCareerModeNow[dialogInex++];
+            return dialogNowForCareerModeNow[dialogIndex++];
         }
         /// <summary>
         /// 当前对话是不是最后一条 对话数据是否结束
         /// </summary>
         public bool IsEndDialogInList()
         {
-            return dialogNowForCareerModeNow.Count + 1 == dialogInex + 1;
+            return dialogNowForCareerModeNow.Count + 1 == dialogIndex + 1;
         }
         /// <summary>
         /// 对话数据处理完毕后 在必要的地方调用来清除数据
         /// </summary>
         public void CleanListData()
         {
-            dialogInex = 0;
+            dialogIndex = 0;
             dialogNowForCareerModeNow.Clear();
         }
         /// <summary>
@@ -51,7 +51,7 @@ namespace belviren
         /// </summary>
         public void RefreshDialogNowForCareerMode()
         {
-            dialogInex = 0;
+            dialogIndex = 0;
             dialogNowForCareerModeNow.Clear();
             dialogNowForCareerModeNow = dialogDic.Values.Where((s) => s.m_Type == DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID).ToList();
         }

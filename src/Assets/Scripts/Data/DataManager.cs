@@ -10,7 +10,7 @@ namespace belviren
         /// <summary>
         /// 车辆数据
         /// </summary>
-        public DataVehicle dataVehcile;
+        public DataVehicle dataVehicle;
 
         /// <summary>
         /// 职业数据
@@ -106,7 +106,7 @@ namespace belviren
 
         private void InitData()
         {
-            dataVehcile = new DataVehicle(_db);
+            dataVehicle = new DataVehicle(_db);
             dataModeCareer = new DataModeCareer(_db);
             dataModeDaily = new DataModeDaily(_db);
             dataModeDailyReward = new DataModeDailyReward(_db);

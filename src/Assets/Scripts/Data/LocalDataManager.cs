@@ -37,7 +37,7 @@ public class LocalDataManager : SingletonObject<LocalDataManager>
 
     public int LoginGameNum { get { return PlayerPrefs.GetInt("LoginGameNum", 0); } set { PlayerPrefs.SetInt("LoginGameNum", value); } }
 
-    public int RaceCountAfterFinishCoursh { get { return PlayerPrefs.GetInt("RaceCountAfterFinishCoursh", 0); } set { PlayerPrefs.SetInt("RaceCountAfterFinishCoursh", value); } }
+    public int RaceCountAfterFinishCourse { get { return PlayerPrefs.GetInt("RaceCountAfterFinishCoursh", 0); } set { PlayerPrefs.SetInt("RaceCountAfterFinishCoursh", value); } }
 
     public int IsFinishNtoGuid { get { return PlayerPrefs.GetInt("IsFinishNtoGuid", 0); } set { PlayerPrefs.SetInt("IsFinishNtoGuid", value); } }
 
@@ -59,12 +59,12 @@ public class LocalDataManager : SingletonObject<LocalDataManager>
         set { PlayerPrefs.SetString("DailyBonusLocalTime", value.ToString()); }
     }
 
-    public void SetUpgradeCommpleteNotificationTime(DateTime time)
+    public void SetUpgradeCompleteNotificationTime(DateTime time)
     {
         SetNotification("Upgrade", "Your upgrade is complete!", time);
     }
 
-    public void SetMechanicCommpleteNotificationTime(DateTime time, string vehicleId)
+    public void SetMechanicCompleteNotificationTime(DateTime time, string vehicleId)
     {
         SetNotification("Mechanic_" + vehicleId, "Your car is repaired!", time);
     }

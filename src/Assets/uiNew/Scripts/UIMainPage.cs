@@ -229,13 +229,13 @@ namespace belviren
 			bool canUpgrade = false;
 			for (int i = 1; i <= 5; i++)
 			{
-				int maxLevel = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level, GameDefine.partName[i])];
+				int maxLevel = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level, GameDefine.partName[i])];
 				if (DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] < maxLevel)
 				{
 					if (DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[i] == 0L)
 					{
 						int nextLevel = DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1;
-						car_part_level key = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i], nextLevel);
+						car_part_level key = new car_part_level(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i], nextLevel);
 						DataUpgradOne dataUpgradOne = DataManager.Instance.dataUpgrad.upgradInfo[key];
 						if (dataUpgradOne.m_Price_cash <= DataManager.Instance.dataPlayerInfo.m_Player_cash)
 						{
@@ -346,7 +346,7 @@ namespace belviren
 
 		private void InitAchieveState()
 		{
-			DataManager.Instance.dataAchievement.GetAchievemnetGroupData();
+			DataManager.Instance.dataAchievement.GetAchievementGroupData();
 			this.ltoSaleTip.SetActiveRecursively(false);
 		}
 
@@ -377,7 +377,7 @@ namespace belviren
 		public void updateUI()
 		{
 			bool visible = true;
-			this.achieveTip.active = (DataManager.Instance.dataAchievement.IsHaveFinishNoRward && this.achieveArea.active == visible);
+			this.achieveTip.active = (DataManager.Instance.dataAchievement.IsHaveFinishNoReward && this.achieveArea.active == visible);
 			this.updateRedTip.active = (this.IsHavePartCanUpgrade() && this.achieveArea.active && DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection > 0);
 			this.RefresLimitTime();
 		}

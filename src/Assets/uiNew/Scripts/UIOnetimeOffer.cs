@@ -76,7 +76,7 @@ namespace belviren
 		{
 			Singleton<UITop>.Instance.ShowBackBtnIcon();
 			Transform transform = this.uiPanel.transform.Find("OnetimeOffer_OnetimeOffer_02");
-			List<DataVehicleOne> list = (from value in DataManager.Instance.dataVehcile.m_VehicleAll.Values
+			List<DataVehicleOne> list = (from value in DataManager.Instance.dataVehicle.m_VehicleAll.Values
 			where value.m_Vehicle_level == DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_level
 			select value).ToList<DataVehicleOne>();
 			list.Sort(new Comparison<DataVehicleOne>(this.SortByName));

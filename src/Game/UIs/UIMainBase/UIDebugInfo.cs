@@ -58,7 +58,7 @@ namespace belviren
             ChangeTime = uiPanel.transform.Find("Mask/ChangeTime").gameObject;
 
 
-            if (GameManager.Instance.androidSyelevel == AndroidSysLevel.High)
+            if (GameManager.Instance.androidSysLevel == AndroidSysLevel.High)
             {
                 Show();
             }

@@ -27,7 +27,7 @@ public class DataAchievement : DataBase
         get { return dataAchievementList.FindAll(a => a.m_Condition > 0).Count; }
     }
 
-    public bool IsHaveFinishNoRward
+    public bool IsHaveFinishNoReward
     {
         get { return dataAchievementList.Exists(a => a.m_Condition == 1); }
     }
@@ -38,7 +38,7 @@ public class DataAchievement : DataBase
     }
 
     //m_Condition: 0 not reached, 1 reached, 2 rewarded; one row a group: its first tier not rewarded yet, else its last
-    public List<DataAchievementOne> GetAchievemnetGroupData()
+    public List<DataAchievementOne> GetAchievementGroupData()
     {
         List<DataAchievementOne> groups = new List<DataAchievementOne>();
         foreach (DataAchievementOne _one in dataAchievementList)

@@ -113,7 +113,7 @@ public class DataCarInfo : DataBase
         bool allneedPartIsInstall = true;
         for (int i = 1; i <= 5; i++)
         {
-            int needPartLevel = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i])];
+            int needPartLevel = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i])];
             if (carInfoNow.m_PartNow[i] != needPartLevel)
             {
                 allneedPartIsInstall = false;
@@ -272,7 +272,7 @@ public class DataCarInfo : DataBase
     public void buyCar(string carID)
     {
         DataCarInfoOne _one = getOneCar(carID);
-        if (DataManager.Instance.dataVehcile.getOneVehicle(_one.m_Vehicle_ID).m_Vehicle_level == "L")
+        if (DataManager.Instance.dataVehicle.getOneVehicle(_one.m_Vehicle_ID).m_Vehicle_level == "L")
         {
             Singleton<GameContext>.Instance.ac_legend = 1;
         }
@@ -282,7 +282,7 @@ public class DataCarInfo : DataBase
         _reader.Close();
         int sum = 0;
 
-        Dictionary<string, DataVehicleOne> tmpDic = DataManager.Instance.dataVehcile.getVehicles("A");
+        Dictionary<string, DataVehicleOne> tmpDic = DataManager.Instance.dataVehicle.getVehicles("A");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -298,7 +298,7 @@ public class DataCarInfo : DataBase
             Singleton<GameContext>.Instance.ac_collector = 5;
             return;
         }
-        tmpDic = DataManager.Instance.dataVehcile.getVehicles("B");
+        tmpDic = DataManager.Instance.dataVehicle.getVehicles("B");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -314,7 +314,7 @@ public class DataCarInfo : DataBase
             Singleton<GameContext>.Instance.ac_collector = 5;
             return;
         }
-        tmpDic = DataManager.Instance.dataVehcile.getVehicles("C");
+        tmpDic = DataManager.Instance.dataVehicle.getVehicles("C");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -330,7 +330,7 @@ public class DataCarInfo : DataBase
             Singleton<GameContext>.Instance.ac_collector = 5;
             return;
         }
-        tmpDic = DataManager.Instance.dataVehcile.getVehicles("D");
+        tmpDic = DataManager.Instance.dataVehicle.getVehicles("D");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -346,7 +346,7 @@ public class DataCarInfo : DataBase
             Singleton<GameContext>.Instance.ac_collector = 5;
             return;
         }
-        tmpDic = DataManager.Instance.dataVehcile.getVehicles("S");
+        tmpDic = DataManager.Instance.dataVehicle.getVehicles("S");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -362,7 +362,7 @@ public class DataCarInfo : DataBase
             Singleton<GameContext>.Instance.ac_collector = 5;
             return;
         }
-        tmpDic = DataManager.Instance.dataVehcile.getVehicles("L");
+        tmpDic = DataManager.Instance.dataVehicle.getVehicles("L");
         sum = tmpDic.Count;
         foreach (KeyValuePair<string, DataVehicleOne> pair in tmpDic)
         {
@@ -389,10 +389,10 @@ public class DataCarInfo : DataBase
 
 
 
-    public void DataEngineDamageFixTimeUpdata(long time, string Vehicle_ID)
+    public void DataEngineDamageFixTimeUpdate(long time, string Vehicle_ID)
     {
 
-        SingletonObject<LocalDataManager>.Instance.SetMechanicCommpleteNotificationTime(new System.DateTime(time), Vehicle_ID);
+        SingletonObject<LocalDataManager>.Instance.SetMechanicCompleteNotificationTime(new System.DateTime(time), Vehicle_ID);
 
         this.getOneCar(Vehicle_ID).m_Damage_time = time;
         Mono.Data.Sqlite.SqliteDataReader _reader = _db.UpdateIntoOne("CarInfo", "Damage_time", "'" + time.ToString() + "L'", "Vehicle_ID", SqlText(Vehicle_ID));

@@ -122,7 +122,7 @@ public class DataCarInfoOne
 
 
 
-        this.m_Vehicle = DataManager.Instance.dataVehcile.getOneVehicle(this.m_Vehicle_ID);
+        this.m_Vehicle = DataManager.Instance.dataVehicle.getOneVehicle(this.m_Vehicle_ID);
         this.m_PartCount[1] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[1])];
         this.m_PartCount[2] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[2])];
         this.m_PartCount[3] = DataManager.Instance.partManager.partCount[new KeyValuePair<string, string>(m_Vehicle.m_Vehicle_level, GameDefine.partName[3])];
@@ -159,7 +159,7 @@ public class DataCarInfoOne
 
 	public void InitPlayerCourseCarInfoData()
 	{
-		DataVehicleOne vehicle = DataManager.Instance.dataVehcile.GetCourseVehicle ();
+		DataVehicleOne vehicle = DataManager.Instance.dataVehicle.GetCourseVehicle ();
 		m_M = vehicle.m_Weight;
 		m_P = vehicle.m_Power;
 		m_S = vehicle.m_Grip;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 
-namespace jalriNor.Unity.Res
+namespace Jalrinor.Unity.Res
 {
     public abstract class AbsObjectLoader<T> : MonoBehaviour where T : UnityEngine.Object
     {

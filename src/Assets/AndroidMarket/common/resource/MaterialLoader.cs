@@ -1,5 +1,5 @@
 using UnityEngine;
-using jalriNor.Unity.Res;
+using Jalrinor.Unity.Res;
 
 [RequireComponent(typeof(Renderer))]
 public class MaterialLoader : AbsObjectLoader<Material> {

@@ -123,7 +123,7 @@ namespace belviren{
             //Race count
             tranPlayerInfo.Find("Achievement_Ach_won_n").GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_RaceCount.ToString();
             //Win Rate
-            tranPlayerInfo.Find("Achievement_Ach_ratio_n").GetComponent<UILabel>().text = (DataManager.Instance.dataPlayerInfo.RacineWinRate*100.0f).ToString("F1") + "%";
+            tranPlayerInfo.Find("Achievement_Ach_ratio_n").GetComponent<UILabel>().text = (DataManager.Instance.dataPlayerInfo.RacingWinRate*100.0f).ToString("F1") + "%";
             //Vehicle Collection
             tranPlayerInfo.Find("Achievement_Ach_collection_n").GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection.ToString();
             //Top Score
@@ -159,7 +159,7 @@ namespace belviren{
         private void RefreshAchievemnetTableData()
         {
             //更新显示
-            List<DataAchievementOne> achievements = DataManager.Instance.dataAchievement.GetAchievemnetGroupData();
+            List<DataAchievementOne> achievements = DataManager.Instance.dataAchievement.GetAchievementGroupData();
             for (int i = 0; i < achievements.Count; i++)
             {
                 //更新data

@@ -115,7 +115,7 @@ namespace belviren
                     _accumulCash.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_underCash.ToString();
                     if (DataManager.Instance.dataPlayerInfo.m_Player_underNum <= 5)
                     {
-                        int cash = DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level, DataManager.Instance.dataPlayerInfo.m_Player_underNum);
+                        int cash = DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level, DataManager.Instance.dataPlayerInfo.m_Player_underNum);
                         Singleton<UIPrompt>.Instance.ShowBankTip(DataManager.Instance.dataPlayerInfo.m_Player_underCash, cash);
                     }
                     else
@@ -386,7 +386,7 @@ namespace belviren
                     DataManager.Instance.dataPlayerInfo.m_Player_itemAll = 1;
                     DataManager.Instance.dataPlayerInfo.DataPlayerInfoUpdate("Player_itemAll", DataManager.Instance.dataPlayerInfo.m_Player_itemAll.ToString());
                     DataManager.Instance.dataPlayerInfo.m_Player_itemTime = SingletonObject<LocalDataManager>.Instance.UTCTime + (86400L * 10000000L);
-                    DataManager.Instance.dataPlayerInfo.UpdatemPlayerItemTimeAll();
+                    DataManager.Instance.dataPlayerInfo.UpdatePlayerItemTimeAll();
 
                 }
                 else if (DataManager.Instance.dataPlayerInfo.m_Player_itemAll == 0)
@@ -397,7 +397,7 @@ namespace belviren
                         DataManager.Instance.dataPlayerInfo.DataPlayerInfoUpdate("Player_itemAll", DataManager.Instance.dataPlayerInfo.m_Player_itemAll.ToString());
 
                         DataManager.Instance.dataPlayerInfo.m_Player_itemTime = SingletonObject<LocalDataManager>.Instance.UTCTime + (86400L * 10000000L);  // 10000000ticks / second
-                        DataManager.Instance.dataPlayerInfo.UpdatemPlayerItemTimeAll();
+                        DataManager.Instance.dataPlayerInfo.UpdatePlayerItemTimeAll();
                         DataManager.Instance.ConsumeGold(UseGoldReason.Underground, cost);
                         Singleton<FlurryLogger>.Instance.Underground_Power_Consume(DataManager.Instance.dataPlayerInfo.m_Player_underNum);
                     }
@@ -432,7 +432,7 @@ namespace belviren
                     DataManager.Instance.dataPlayerInfo.DataPlayerInfoUpdate("Player_itemAll", DataManager.Instance.dataPlayerInfo.m_Player_itemAll.ToString());
 
                     DataManager.Instance.dataPlayerInfo.m_Player_itemTime = 0;
-                    DataManager.Instance.dataPlayerInfo.UpdatemPlayerItemTimeAll();
+                    DataManager.Instance.dataPlayerInfo.UpdatePlayerItemTimeAll();
                     timeLimit.text = "Np Limits";
 
                 }
@@ -474,7 +474,7 @@ namespace belviren
             _accumulCash.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_underCash.ToString();
             if (DataManager.Instance.dataPlayerInfo.m_Player_underNum <= 5)
             {
-                _nextRaceCash.GetComponent<UILabel>().text = DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level, DataManager.Instance.dataPlayerInfo.m_Player_underNum) + "";
+                _nextRaceCash.GetComponent<UILabel>().text = DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level, DataManager.Instance.dataPlayerInfo.m_Player_underNum) + "";
             }
             else
             {
@@ -688,8 +688,8 @@ namespace belviren
                         vehID = "Vehicle_" + competitors[i].Car.CarID;
                     }               
                     parent.transform.Find("mode_underground_u1_car" + index).GetComponent<UISprite>().spriteName = vehID;
-                    parent.transform.Find("mode_underground_u1_vehicle" + index).GetComponent<UILabel>().text = DataManager.Instance.dataVehcile.getOneVehicle(vehID).m_Vehicle_name;
-                    parent.transform.Find("mode_underground_u1_power" + index).GetComponent<UILabel>().text = "[" + DataManager.Instance.dataVehcile.getOneVehicle(vehID).m_Vehicle_level + "]" + competitors[i].Car.Score;
+                    parent.transform.Find("mode_underground_u1_vehicle" + index).GetComponent<UILabel>().text = DataManager.Instance.dataVehicle.getOneVehicle(vehID).m_Vehicle_name;
+                    parent.transform.Find("mode_underground_u1_power" + index).GetComponent<UILabel>().text = "[" + DataManager.Instance.dataVehicle.getOneVehicle(vehID).m_Vehicle_level + "]" + competitors[i].Car.Score;
                     parent.transform.Find("zhuangbei_1").gameObject.active = (competitors[i].Car.GetUpgrade(0) == 1) ? true : false;
                     parent.transform.Find("zhuangbei_2").gameObject.active = (competitors[i].Car.GetUpgrade(1) == 1) ? true : false;
                     parent.transform.Find("zhuangbei_3").gameObject.active = (competitors[i].Car.GetUpgrade(2) == 1) ? true : false;

@@ -166,7 +166,7 @@ namespace belviren
             data.Close();
         }
 
-        public void UpdatemPlayerItemTimeAll()
+        public void UpdatePlayerItemTimeAll()
         {
             var data = _db.UpdateIntoOne("PlayerInfo", "Player_itemTime", "'" + m_Player_itemTime + "L'");
             data.Close();
@@ -182,16 +182,16 @@ namespace belviren
         {
             m_CareerModeConstantFailureNum++;
             m_RegularModeConstantFailureNum = 0;
-            RefreshFailuerNum();
+            RefreshFailureNum();
         }
 
         public void ResetFailureNum()
         {
             m_RegularModeConstantFailureNum = 0;
             m_CareerModeConstantFailureNum = 0;
-            RefreshFailuerNum();
+            RefreshFailureNum();
         }
-        private void RefreshFailuerNum()
+        private void RefreshFailureNum()
         {
             string[] cols = { "CareerModeConstantFailureNum", "RegularModeConstantFailureNum" };
             string[] values = { m_CareerModeConstantFailureNum.ToString(), m_RegularModeConstantFailureNum.ToString() };
@@ -202,10 +202,10 @@ namespace belviren
         {
             m_CareerModeConstantFailureNum = 0;
             m_RegularModeConstantFailureNum++;
-            RefreshFailuerNum();
+            RefreshFailureNum();
         }
 
-        public float RacineWinRate
+        public float RacingWinRate
         {
             get
             {
@@ -393,7 +393,7 @@ namespace belviren
             var data = _db.UpdateIntoOne("PlayerInfo", "DailyMode_7_Win_Constant", "'" + m_DailyMode_7_Win_Constant.ToString() + "'");
             data.Close();
         }
-        public void DataEngineDamageUpdata(long value)
+        public void DataEngineDamageUpdate(long value)
         {
             m_EngineDamageFinishTime = value;
             if (value == 0)
@@ -565,7 +565,7 @@ namespace belviren
             data.Close();
         }
 
-        public void UpdataAgentTypeAndRacingCount(int agentType,int racingCount)
+        public void UpdateAgentTypeAndRacingCount(int agentType,int racingCount)
         {
             var cols = new string[] { "AgentType", "RacingCount" };
             var vals = new string[] { agentType.ToString(), racingCount.ToString() };
@@ -577,19 +577,19 @@ namespace belviren
 
         public int GetExtraPrize(int cash)
         {
-            float iceFee = 0;
+            float extraPrizeRate = 0;
             if (m_RacingCount > 0)
             {
                 if (cash >= 0 && cash <= 5000)
-                    iceFee = 1.0f;
+                    extraPrizeRate = 1.0f;
                 if (cash >= 5001 && cash <= 11000)
-                    iceFee = 0.8f;
+                    extraPrizeRate = 0.8f;
                 if (cash >= 11001 && cash <= 20000)
-                    iceFee = 0.65f;
+                    extraPrizeRate = 0.65f;
                 if (cash >= 20001 && cash <= 30000)
-                    iceFee = 0.45f;
+                    extraPrizeRate = 0.45f;
                 if (cash >= 30001)
-                    iceFee = 0.4f;
+                    extraPrizeRate = 0.4f;
 
                 m_RacingCount--;
                 if (m_RacingCount == 0)
@@ -600,7 +600,7 @@ namespace belviren
                 data.Close();
             }
 
-            return (int)(cash * iceFee);
+            return (int)(cash * extraPrizeRate);
         }
     }
 }

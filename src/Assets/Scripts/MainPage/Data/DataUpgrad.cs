@@ -8,11 +8,11 @@ namespace belviren
         public string carlevel;
         public string partID;
         public int partLevel;
-        public car_part_level(string a, string b, int c)
+        public car_part_level(string carlevel, string partID, int partLevel)
         {
-            carlevel = a;
-            partID = b;
-            partLevel = c;
+            this.carlevel = carlevel;
+            this.partID = partID;
+            this.partLevel = partLevel;
         }
     }
      public class DataUpgrad : DataBase

@@ -129,7 +129,7 @@ namespace belviren
             panelGear.transform.Find("Car_Properties_gear_a").gameObject.active = false;
 
             //评分
-            int score = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(selectCatID);
+            int score = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(selectCatID);
 
 			if(uiPanel.transform.Find("score_jia").gameObject.active)
 			{
@@ -181,7 +181,7 @@ namespace belviren
             }
             else
             {
-                car_part_level newpartinfo = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[UIUpdate.Instance.getSelectPart()], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[UIUpdate.Instance.getSelectPart()] + 1);
+                car_part_level newpartinfo = new car_part_level(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[UIUpdate.Instance.getSelectPart()], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[UIUpdate.Instance.getSelectPart()] + 1);
                 DataUpgradOne selectPartprop = DataManager.Instance.dataUpgrad.upgradInfo[newpartinfo];
 
                 setPower_update(selectPartprop.m_powerup[1]);
@@ -195,7 +195,7 @@ namespace belviren
 
         public void SetScore(int d)
         {
-            int oldScore = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
+            int oldScore = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
 			
 			if(!uiPanel.transform.Find("score_jia").gameObject.active)
 			{

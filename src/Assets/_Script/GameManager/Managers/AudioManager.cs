@@ -156,7 +156,7 @@ public class AudioManager : SingletonObject<AudioManager> {
 
     public void PlayFX_race_startlight1()
     {
-        if (SingletonObject<GameManager>.Instance.androidSyelevel != AndroidSysLevel.High)
+        if (SingletonObject<GameManager>.Instance.androidSysLevel != AndroidSysLevel.High)
         {
             return;
         }
@@ -169,7 +169,7 @@ public class AudioManager : SingletonObject<AudioManager> {
 
     public void PlayFX_race_startlight2()
     {
-        if (SingletonObject<GameManager>.Instance.androidSyelevel != AndroidSysLevel.High)
+        if (SingletonObject<GameManager>.Instance.androidSysLevel != AndroidSysLevel.High)
         {
             return;
         }

@@ -176,7 +176,7 @@ public struct CarBaseItem
     public const string EngineState = "ENGINE STATE";
 
     public const string DescriptionSetForRacing = "DESCRIPTION SET FOR RACING STATE";
-    public const string EnergyForUseWhenRacring = "ENERGY FOR USE WHEN RACING";
+    public const string EnergyForUseWhenRacing = "ENERGY FOR USE WHEN RACING";
     public const string FiveCells = "5 CELLS";
     public const string WindageTitle = "WINDAGE TITLE";
 }

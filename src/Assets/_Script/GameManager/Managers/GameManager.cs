@@ -8,7 +8,7 @@ public class GameManager : SingletonObject<GameManager> {
     /// <summary>
     /// 系统版本高低
     /// </summary>
-    public AndroidSysLevel androidSyelevel;
+    public AndroidSysLevel androidSysLevel;
 
 
     /// <summary>
@@ -49,7 +49,7 @@ public class GameManager : SingletonObject<GameManager> {
     /// <summary>
     /// 竞赛车辆UI摄像机排列顺序  used for camera control
     /// </summary>
-    public int m_reqularDegree = 1;
+    public int m_regularDegree = 1;
 
     
 
@@ -58,14 +58,14 @@ public class GameManager : SingletonObject<GameManager> {
     {
         DontDestroyOnLoad(this.gameObject);
         m_gameInfo = new gameInfo();
-        m_reqularDegree = 1;
+        m_regularDegree = 1;
 
-        androidSyelevel = GetAndroidSyelevel();
+        androidSysLevel = GetAndroidSysLevel();
         SingletonObject<LocalDataManager>.Instance.LoginGameNum += 1;
 
     }
 
-    AndroidSysLevel GetAndroidSyelevel() {
+    AndroidSysLevel GetAndroidSysLevel() {
         if (AndroidManager.Instance.IsHigherThan23()) {
             return AndroidSysLevel.High;
         }

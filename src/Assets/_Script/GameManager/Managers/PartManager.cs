@@ -11,11 +11,11 @@ namespace belviren
         public string Part_type;
         public int Part_level;
 
-        public PartKey(string a, string b, int c)
+        public PartKey(string Vehicle_Level, string Part_type, int Part_level)
         {
-            Vehicle_Level = a;
-            Part_type = b;
-            Part_level = c;
+            this.Vehicle_Level = Vehicle_Level;
+            this.Part_type = Part_type;
+            this.Part_level = Part_level;
         }
 
     }

@@ -196,11 +196,11 @@ namespace belviren
 			
 			m_carIndex = 1;
 			
-			CarLevelSelect(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level.ToString());
+			CarLevelSelect(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level.ToString());
 			
 			foreach (KeyValuePair<int, string> kvp in carIDList) 
 			{
-				if (kvp.Value == DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_ID) 
+				if (kvp.Value == DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_ID) 
 				{
 					CarSelect(kvp.Key);
 				}
@@ -225,7 +225,7 @@ namespace belviren
 
 			if (t == 2)
 			{
-				DataVehicleOne dvo = DataManager.Instance.dataVehcile.getOneVehicle(carIDList[m_carIndex]);
+				DataVehicleOne dvo = DataManager.Instance.dataVehicle.getOneVehicle(carIDList[m_carIndex]);
 				if (dvo.m_Price_cash > 0)
 				{
 					carStateDic[buttonStr[2]].transform.Find("CarDealer_CarDealer_cash").Find("CarDealer_CarDealer_cash_02").GetComponent<UILabel>().text = dvo.m_Price_cash.ToString();
@@ -350,7 +350,7 @@ namespace belviren
 		// car level change, list init
 		public void CarSelectFrameInfoInit(string carLevel)
 		{
-			Dictionary<string, DataVehicleOne> cars = DataManager.Instance.dataVehcile.getVehicles(carLevel);
+			Dictionary<string, DataVehicleOne> cars = DataManager.Instance.dataVehicle.getVehicles(carLevel);
 			
 			int i = 1;
 			
@@ -422,7 +422,7 @@ namespace belviren
 		//buy car
 		public void buyCar(int d)
 		{
-			DataVehicleOne dvo = DataManager.Instance.dataVehcile.getOneVehicle(carIDList[m_carIndex]);
+			DataVehicleOne dvo = DataManager.Instance.dataVehicle.getOneVehicle(carIDList[m_carIndex]);
 			if (d == 1)
 			{
 

@@ -27,7 +27,7 @@ namespace belviren
 		public void RefreshCarInfoData()
 		{
 			DataCarInfoOne dco = DataManager.Instance.dataCarInfo.carInfoNow;
-			DataVehicleOne dvo = DataManager.Instance.dataVehcile.VehicleNow;
+			DataVehicleOne dvo = DataManager.Instance.dataVehicle.VehicleNow;
 					  
             power.text = ((dco.m_P / 100f) ).ToString("f0");
 			weight.text = dco.m_M.ToString();

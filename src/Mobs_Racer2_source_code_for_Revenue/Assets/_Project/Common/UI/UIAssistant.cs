@@ -158,7 +158,7 @@ namespace belviren
                     {
                         videoAds.SetActiveRecursively(false);
                         carinfo.m_Damage_time = 0;
-                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(0,carinfo.m_Vehicle_ID);
+                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(0,carinfo.m_Vehicle_ID);
                         DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(0, carinfo.m_Vehicle_ID);
                         fixWayContainer.SetActiveRecursively(false);
                         fixTimeContainer.SetActiveRecursively(false);
@@ -169,7 +169,7 @@ namespace belviren
                     else
                     {
                         carinfo.m_Damage_time = carinfo.m_Damage_time - 6000000000L;
-                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(carinfo.m_Damage_time,carinfo.m_Vehicle_ID);
+                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(carinfo.m_Damage_time,carinfo.m_Vehicle_ID);
                     }
                 }
             }
@@ -338,7 +338,7 @@ namespace belviren
                 }
                 if (DataManager.Instance.dataPlayerInfo.costGold(goldNum))
                 {
-                    DataManager.Instance.dataPlayerInfo.UpdataAgentTypeAndRacingCount(agentType, racingCount);
+                    DataManager.Instance.dataPlayerInfo.UpdateAgentTypeAndRacingCount(agentType, racingCount);
                     RefreshAgent();
                     DataManager.Instance.ConsumeGold(UseGoldReason.Assistant, goldNum);
                     return;
@@ -362,7 +362,7 @@ namespace belviren
                             car.m_Vehicle.m_Vehicle_level,
                             car.m_Damage).time;
                     var fixTime = SingletonObject<LocalDataManager>.Instance.UTCTime + damgeTime*10000000L;
-                    DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(fixTime, car.m_Vehicle_ID);
+                    DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(fixTime, car.m_Vehicle_ID);
                     FlurryLogger.Instance.Cash_Consume("Mechanic", cashAmount);
                     FlurryLogger.Instance.Mechanic_Use(car.m_Vehicle_ID, (int)car.m_Damage);
 
@@ -395,7 +395,7 @@ namespace belviren
                 {
                     if (car.m_Damage_time > 0)
                     {
-                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(0, car.m_Vehicle_ID);
+                        DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(0, car.m_Vehicle_ID);
                         DataManager.Instance.ConsumeGold(UseGoldReason.MechanicCD, goldAmount);
                     }
                     else
@@ -505,7 +505,7 @@ namespace belviren
                 }
                 else
                 {
-                    DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdata(0, car.m_Vehicle_ID);
+                    DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(0, car.m_Vehicle_ID);
                     DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(0, car.m_Vehicle_ID);
                     fixWayContainer.SetActiveRecursively(false);
                     fixTimeContainer.SetActiveRecursively(false);

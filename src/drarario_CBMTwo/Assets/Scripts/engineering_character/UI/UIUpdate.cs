@@ -103,7 +103,7 @@ namespace belviren
                         InitButtonState();
                         CarFlash.Instance.PlayUpdateFlash();
                         if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse)
-                            LocalDataManager.Instance.SetUpgradeCommpleteNotificationTime(new System.DateTime((long)0));
+                            LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime((long)0));
                         videoAds.SetActiveRecursively(false);
                     }
                 }
@@ -172,7 +172,7 @@ namespace belviren
             for (int i = 1; i <= 5; i++)
             {
                 selectShow(i, false);
-                int _num = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i])];
+                int _num = DataManager.Instance.dataUpgrad.partCount[new KeyValuePair<string, string>(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[i])];
                 partNumMax[i] = _num;
                 levelShow(i, _num);
             }
@@ -279,7 +279,7 @@ namespace belviren
                     InitButtonState();
                     CarFlash.Instance.PlayUpdateFlash();
                     if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse)
-                        LocalDataManager.Instance.SetUpgradeCommpleteNotificationTime(new System.DateTime((long)0));
+                        LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime((long)0));
                     videoAds.SetActiveRecursively(false);
                 }
             }
@@ -350,7 +350,7 @@ namespace belviren
                     tempLvUpgrade = (int)(DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[needFinishPart] + 1);
                 }
                 //暂时的车型共用等级
-                car_part_level _level = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[needFinishPart == 0 ? m_iselectPart : needFinishPart], tempLvUpgrade);
+                car_part_level _level = new car_part_level(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[needFinishPart == 0 ? m_iselectPart : needFinishPart], tempLvUpgrade);
                 DataUpgradOne _upgradData = DataManager.Instance.dataUpgrad.upgradInfo[_level];
                 switch (i)
                 {
@@ -487,7 +487,7 @@ namespace belviren
                 CarFlash.Instance.PlayUpdateFlash();
                 return;
             }
-            car_part_level _level = new car_part_level(DataManager.Instance.dataVehcile.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[m_iselectPart], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1);
+            car_part_level _level = new car_part_level(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[m_iselectPart], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1);
             DataUpgradOne _upgradData = DataManager.Instance.dataUpgrad.upgradInfo[_level];
             int _iNeedcash = _upgradData.m_Price_cash;
             if (DataManager.Instance.dataPlayerInfo.costCash(_iNeedcash))
@@ -505,7 +505,7 @@ namespace belviren
                 {
                     onePart _part = DataManager.Instance.partManager.getOnePart(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle.m_Vehicle_level, GameDefine.partName[m_iselectPart], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1);
                     long nowTime = LocalDataManager.Instance.UTCTime + _part.m_Instal_time * 10000000L;
-                    LocalDataManager.Instance.SetUpgradeCommpleteNotificationTime(new System.DateTime(nowTime));
+                    LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime(nowTime));
                 }
             }
             else
@@ -539,7 +539,7 @@ namespace belviren
                 UICarProperties.Instance.RefreshAll_update();
                 CarFlash.Instance.PlayUpdateFlash();
                 if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse)
-                    LocalDataManager.Instance.SetUpgradeCommpleteNotificationTime(new System.DateTime((long)0));
+                    LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime((long)0));
                 videoAds.SetActiveRecursively(false);
             }
             else

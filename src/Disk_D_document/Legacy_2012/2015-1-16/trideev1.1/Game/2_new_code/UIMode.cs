@@ -232,10 +232,10 @@ namespace belviren
                 case "mode2_mode2_ticket":
                     if (DataManager.Instance.dataCarInfo.carInfoNow.m_Damage > 90f)
                     {
-                        Singleton<UIPrompt>.Instance.ShowDamageWarning(DataManager.Instance.dataCarInfo.carInfoNow.m_Damage, DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_name);
+                        Singleton<UIPrompt>.Instance.ShowDamageWarning(DataManager.Instance.dataCarInfo.carInfoNow.m_Damage, DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_name);
                         return;
                     }
-                    int ticket = DataManager.Instance.dataModeUnderground.m_ModeUndergroundAll[DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level].m_Ticket_Cash;
+                    int ticket = DataManager.Instance.dataModeUnderground.m_ModeUndergroundAll[DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level].m_Ticket_Cash;
                     if (PlayerPrefs.GetInt("IsFirstUnderground") == 1)
                     {
                         PlayerPrefs.SetInt("IsFirstUnderground", 0);
@@ -250,7 +250,7 @@ namespace belviren
 
                         //体验报告
                         Singleton<FlurryLogger>.Instance.Cash_Consume("UndergroundTicket", ticket);
-                        Singleton<FlurryLogger>.Instance.Underground_Ticket(DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_ID);
+                        Singleton<FlurryLogger>.Instance.Underground_Ticket(DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_ID);
 
                     }
                     else
@@ -280,18 +280,18 @@ namespace belviren
                 case "mode2_easy_button":
                     racingDiff = RacingDifficulty.Easy;
                     //几级难度
-                    SingletonObject<GameManager>.Instance.m_reqularDegree = 1;
+                    SingletonObject<GameManager>.Instance.m_regularDegree = 1;
                     RefreshRacingDate(RacingMode.Regular);
                     break;
 
                 case "mode2_normal_button":
                     racingDiff = RacingDifficulty.Normal;
-                    SingletonObject<GameManager>.Instance.m_reqularDegree = 2;
+                    SingletonObject<GameManager>.Instance.m_regularDegree = 2;
                     RefreshRacingDate(RacingMode.Regular);
                     break;
 
                 case "mode2_hard_button":
-                    SingletonObject<GameManager>.Instance.m_reqularDegree = 3;
+                    SingletonObject<GameManager>.Instance.m_regularDegree = 3;
                     racingDiff = RacingDifficulty.Hard;
                     RefreshRacingDate(RacingMode.Regular);
                     break;
@@ -394,7 +394,7 @@ namespace belviren
                     }
                     else if (PlayerPrefs.GetInt("IsFirstUnderground") == 0)
                     {
-                        m_mode_pmode[4].transform.Find("mode2_ticket_share/mode2_ticketnumber").GetComponent<UILabel>().text = DataManager.Instance.dataModeUnderground.m_ModeUndergroundAll[DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level].m_Ticket_Cash.ToString();
+                        m_mode_pmode[4].transform.Find("mode2_ticket_share/mode2_ticketnumber").GetComponent<UILabel>().text = DataManager.Instance.dataModeUnderground.m_ModeUndergroundAll[DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level].m_Ticket_Cash.ToString();
                     }
                 }
                 else
@@ -411,7 +411,7 @@ namespace belviren
 
             int carLevel = 400;
             //200+（（m_Time-15.95）*（m_Time-15.95）*22);
-            int carEnh = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
+            int carEnh = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
             carLevelNeed.gameObject.active = false;
             float carTime = 0;
             switch (mode)
@@ -435,7 +435,7 @@ namespace belviren
 
                     bool isDisable = false;
 
-                    string carLevel_ = DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level;
+                    string carLevel_ = DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level;
                     string carNeedNeed = modeCareerItem.m_Mode_level;
 
                     switch (carNeedNeed)
@@ -499,7 +499,7 @@ namespace belviren
                     carLevel = 400;
                     int cash = 0;
                     for (int i = 0; i < 6; i++)
-                        cash += DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_level, i);
+                        cash += DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level, i);
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_number").GetComponent<UILabel>().text = cash.ToString();
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_text").GetComponent<UILabel>().text = "Prize:";
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_cash").gameObject.active = true;
@@ -710,7 +710,7 @@ namespace belviren
                     SingletonObject<LocalDataManager>.Instance.IsFinishRegularModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Regular);
                     racingDiff = RacingDifficulty.Easy;
-                    SingletonObject<GameManager>.Instance.m_reqularDegree = 1;
+                    SingletonObject<GameManager>.Instance.m_regularDegree = 1;
                     RefreshRacingDate(RacingMode.Regular);
                     return;
                 }
@@ -753,7 +753,7 @@ namespace belviren
                 carTime_ = 177.2f;
             }
             //200+（（m_Time-15.95）*（m_Time-15.95）*22);
-            int carEnh = DataManager.Instance.dataVehcile.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
+            int carEnh = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
             float score = (float)carEnh / (float)carTime_;
 
             bool isCarScore = false;
@@ -779,7 +779,7 @@ namespace belviren
             {
                 OnSelectRacingMode(RacingMode.Regular);
                 racingDiff = RacingDifficulty.Normal;
-                SingletonObject<GameManager>.Instance.m_reqularDegree = 2;
+                SingletonObject<GameManager>.Instance.m_regularDegree = 2;
                 RefreshRacingDate(RacingMode.Regular);
             }
         }
@@ -795,7 +795,7 @@ namespace belviren
         {
             if (SingletonObject<GameManager>.Instance.raceMode != RacingMode.Daily && DataManager.Instance.dataCarInfo.carInfoNow.m_Damage > 90f)
             {
-                Singleton<UIPrompt>.Instance.ShowDamageWarning(DataManager.Instance.dataCarInfo.carInfoNow.m_Damage, DataManager.Instance.dataVehcile.VehicleNow.m_Vehicle_name);
+                Singleton<UIPrompt>.Instance.ShowDamageWarning(DataManager.Instance.dataCarInfo.carInfoNow.m_Damage, DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_name);
                 return;
             }
 
