@@ -56,7 +56,7 @@ namespace belviren
             string[] keySets = new string[ALL_COLOR.Count];
             ALL_COLOR.Keys.CopyTo(keySets, 0);
 
-            int index = UnityEngine.Random.Range(0, 10);
+            int index = UnityEngine.Random.Range(0, keySets.Length);
             if (keySets[index] == playerColor)
             {
                 if (index == ALL_COLOR.Count - 1)
@@ -78,28 +78,17 @@ namespace belviren
                 if (_ALL_Material == null)
                 {
                     _ALL_Material = new Dictionary<string, Material>();
-                    Material m = Resources.Load("CarMaterial/WH") as Material;
-                    _ALL_Material.Add("WH", m);
-                    Material m1 = Resources.Load("CarMaterial/RD") as Material;
-                    _ALL_Material.Add("RD", m1);
-                    Material m2 = Resources.Load("CarMaterial/BU") as Material;
-                    _ALL_Material.Add("BU", m2);
-                    Material m3 = Resources.Load("CarMaterial/GY") as Material;
-                    _ALL_Material.Add("GY", m3);
-                    Material m4 = Resources.Load("CarMaterial/VT") as Material;
-                    _ALL_Material.Add("VT", m4);
-                    Material m5 = Resources.Load("CarMaterial/BK") as Material;
-                    _ALL_Material.Add("BK", m5);
-                    Material m6 = Resources.Load("CarMaterial/GN") as Material;
-                    _ALL_Material.Add("GN", m6);
-                    Material m7 = Resources.Load("CarMaterial/PB") as Material;
-                    _ALL_Material.Add("PB", m7);
-                    Material m8 = Resources.Load("CarMaterial/PK") as Material;
-                    _ALL_Material.Add("PK", m8);
-                    Material m9 = Resources.Load("CarMaterial/YE") as Material;
-                    _ALL_Material.Add("YE", m9);
-                    Material m10 = Resources.Load("CarMaterial/Diffuse") as Material;
-                    _ALL_Material.Add("Diffuse", m10);
+                    _ALL_Material.Add("WH", Resources.Load("CarMaterial/WH") as Material);
+                    _ALL_Material.Add("RD", Resources.Load("CarMaterial/RD") as Material);
+                    _ALL_Material.Add("BU", Resources.Load("CarMaterial/BU") as Material);
+                    _ALL_Material.Add("GY", Resources.Load("CarMaterial/GY") as Material);
+                    _ALL_Material.Add("VT", Resources.Load("CarMaterial/VT") as Material);
+                    _ALL_Material.Add("BK", Resources.Load("CarMaterial/BK") as Material);
+                    _ALL_Material.Add("GN", Resources.Load("CarMaterial/GN") as Material);
+                    _ALL_Material.Add("PB", Resources.Load("CarMaterial/PB") as Material);
+                    _ALL_Material.Add("PK", Resources.Load("CarMaterial/PK") as Material);
+                    _ALL_Material.Add("YE", Resources.Load("CarMaterial/YE") as Material);
+                    _ALL_Material.Add("Diffuse", Resources.Load("CarMaterial/Diffuse") as Material);
                 }
                 return _ALL_Material;
             }
@@ -116,28 +105,17 @@ namespace belviren
                 if (_RaceCar_Material == null)
                 {
                     _RaceCar_Material = new Dictionary<string, Material>();
-                    Material m = Resources.Load("Body_Race/WH_Race") as Material;
-                    _RaceCar_Material.Add("WH", m);
-                    Material m1 = Resources.Load("Body_Race/RD_Race") as Material;
-                    _RaceCar_Material.Add("RD", m1);
-                    Material m2 = Resources.Load("Body_Race/BU_Race") as Material;
-                    _RaceCar_Material.Add("BU", m2);
-                    Material m3 = Resources.Load("Body_Race/GY_Race") as Material;
-                    _RaceCar_Material.Add("GY", m3);
-                    Material m4 = Resources.Load("Body_Race/VT_Race") as Material;
-                    _RaceCar_Material.Add("VT", m4);
-                    Material m5 = Resources.Load("Body_Race/BK_Race") as Material;
-                    _RaceCar_Material.Add("BK", m5);
-                    Material m6 = Resources.Load("Body_Race/GN_Race") as Material;
-                    _RaceCar_Material.Add("GN", m6);
-                    Material m7 = Resources.Load("Body_Race/PB_Race") as Material;
-                    _RaceCar_Material.Add("PB", m7);
-                    Material m8 = Resources.Load("Body_Race/PK_Race") as Material;
-                    _RaceCar_Material.Add("PK", m8);
-                    Material m9 = Resources.Load("Body_Race/YE_Race") as Material;
-                    _RaceCar_Material.Add("YE", m9);
-                    Material m10 = Resources.Load("CarMaterial/Diffuse") as Material;
-                    _RaceCar_Material.Add("Diffuse", m10);
+                    _RaceCar_Material.Add("WH", Resources.Load("Body_Race/WH_Race") as Material);
+                    _RaceCar_Material.Add("RD", Resources.Load("Body_Race/RD_Race") as Material);
+                    _RaceCar_Material.Add("BU", Resources.Load("Body_Race/BU_Race") as Material);
+                    _RaceCar_Material.Add("GY", Resources.Load("Body_Race/GY_Race") as Material);
+                    _RaceCar_Material.Add("VT", Resources.Load("Body_Race/VT_Race") as Material);
+                    _RaceCar_Material.Add("BK", Resources.Load("Body_Race/BK_Race") as Material);
+                    _RaceCar_Material.Add("GN", Resources.Load("Body_Race/GN_Race") as Material);
+                    _RaceCar_Material.Add("PB", Resources.Load("Body_Race/PB_Race") as Material);
+                    _RaceCar_Material.Add("PK", Resources.Load("Body_Race/PK_Race") as Material);
+                    _RaceCar_Material.Add("YE", Resources.Load("Body_Race/YE_Race") as Material);
+                    _RaceCar_Material.Add("Diffuse", Resources.Load("CarMaterial/Diffuse") as Material);
                 }
                 return _RaceCar_Material;
             }
@@ -436,8 +414,7 @@ namespace belviren
             m_Part_type = (string)data["Part_type"];
             m_Vehicle_Level = (string)data["Vehicle_Level"];
             m_Price_cash =(int) data["Price_cash"];
-            string temp = (string)data["Powerup"];
-            string[] powerups =temp.Split(',');
+            string[] powerups = ((string)data["Powerup"]).Split(',');
             for (int i = 0; i < powerups.Length; i++)
             {
                 m_powerup[i] = float.Parse(powerups[i], System.Globalization.CultureInfo.InvariantCulture);

@@ -20,7 +20,7 @@ public class LocalDataManager : SingletonObject<LocalDataManager>
     /// </summary>
     public long UTCTime
     {
-        get { return startTicks + (long)((Time.realtimeSinceStartup - startTime) * 10000000L); }
+        get { return startTicks + (long)((Time.realtimeSinceStartup - startTime) * TimeSpan.TicksPerSecond); }
     }
 
     public int FreeGold { get { return PlayerPrefs.GetInt("FreeGold", 0); } set { PlayerPrefs.SetInt("FreeGold", value); } }

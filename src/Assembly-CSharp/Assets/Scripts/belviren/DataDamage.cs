@@ -17,8 +17,7 @@ public class DataDamage : DataBase
             int time = (int)(_reader["Time"]);
             int cash = (int)(_reader["Cash"]);
             int gold = (int)(_reader["Gold"]);
-            oneDamage tmponeDamage = new oneDamage(time, cash, gold);
-            AllDamage.Add(new KeyValuePair<string, float>(vehicle_level, damage_entity), tmponeDamage);
+            AllDamage.Add(new KeyValuePair<string, float>(vehicle_level, damage_entity), new oneDamage(time, cash, gold));
         }
         _reader.Close();
     }

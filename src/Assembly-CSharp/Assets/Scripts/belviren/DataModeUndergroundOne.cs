@@ -8,7 +8,7 @@ public class DataModeUndergroundOne
     public DataModeUndergroundOne(Mono.Data.Sqlite.SqliteDataReader data)
     {
         this.m_Ticket_Cash = (int)(data["Ticket_Cash"]);
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < m_Cash.Length; i++)
         {
             this.m_Cash[i] = (int)(data["Cash_" + (i + 1)]);
         }

@@ -75,7 +75,7 @@ namespace belviren
             if (reward != string.Empty)
             {
                 var reward_states = reward.Split(',');
-                for (var i = 0; i < 7; i++)
+                for (var i = 0; i < m_PerDay_Reward_States.Length; i++)
                 {
                     m_PerDay_Reward_States[i] = int.Parse(reward_states[i]);
                 }
@@ -152,7 +152,7 @@ namespace belviren
 
         public void RestartDailyReward()
         {
-            for (var i = 0; i < 7; i++)
+            for (var i = 0; i < m_PerDay_Reward_States.Length; i++)
                 m_PerDay_Reward_States[i] = 1;
             UpdatePerDay_Reward_State();
         }
@@ -160,7 +160,7 @@ namespace belviren
         public void UpdatePerDay_Reward_State()
         {
             var states = string.Empty;
-            for (var i = 0; i < 7; i++)
+            for (var i = 0; i < m_PerDay_Reward_States.Length; i++)
                 states += m_PerDay_Reward_States[i]+ (i<6?",":string.Empty);
             var data = _db.UpdateIntoOne("PlayerInfo", "PerDay_Reward_State", "'" + states + "'");
             data.Close();
@@ -342,8 +342,7 @@ namespace belviren
         {
             m_Player_day = (m_Player_day % 7) + 1;
             DataPlayerInfoUpdate("Player_day", m_Player_day.ToString());
-            long curT = SingletonObject<LocalDataManager>.Instance.UTCTime;
-            m_Player_dayTime = curT;
+            m_Player_dayTime = SingletonObject<LocalDataManager>.Instance.UTCTime;
             DataPlayerInfoUpdate("Player_dayTime", "'" + m_Player_dayTime.ToString() + "L'");
         }
 

@@ -63,8 +63,7 @@ namespace belviren
             m_Part_type = (string)data["Part_type"];
             m_Vehicle_Level = (string)data["Vehicle_Level"];
             m_Price_cash = (int)data["Price_cash"];
-            string t = (string)data["Powerup"];
-            var p = t.Split(',');
+            var p = ((string)data["Powerup"]).Split(',');
             for (int i = 0; i < p.Length; i++ )
             {
                 m_powerup[i] = float.Parse(p[i], CultureInfo.InvariantCulture);

@@ -23,8 +23,7 @@ public class CarLicenseManager : SingletonObject<CarLicenseManager> {
             {
                 licenseTxt = "License_10";
             }
-            Texture temp=Resources.Load("License/"+licenseTxt) as Texture;
-            licenseDic.Add(licenseTxt, temp);
+            licenseDic.Add(licenseTxt, Resources.Load("License/"+licenseTxt) as Texture);
         }
         yield return null;
     }

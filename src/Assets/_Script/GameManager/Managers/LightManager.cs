@@ -37,11 +37,11 @@ public class LightManager : MonoBehaviour {
         }
         else if (m_cameraRotateY < r2)
         {
-            this.transform.gameObject.GetComponent<LensFlare>().brightness = lightV * ((float)(m_cameraRotateY - r1)) / ((float)(r2 - r1));
+            this.transform.gameObject.GetComponent<LensFlare>().brightness = lightV * (m_cameraRotateY - r1) / (r2 - r1);
         }
         else if (m_cameraRotateY > r3)
         {
-            this.transform.gameObject.GetComponent<LensFlare>().brightness = lightV * ((float)(r4 - m_cameraRotateY)) / ((float)(r4 - r3));
+            this.transform.gameObject.GetComponent<LensFlare>().brightness = lightV * (r4 - m_cameraRotateY) / (r4 - r3);
         }
         else
         {

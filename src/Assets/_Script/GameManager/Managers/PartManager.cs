@@ -67,8 +67,7 @@ namespace belviren
                 return null;
             }
 
-            onePart getPart = allPart[id];
-            return getPart;
+            return allPart[id];
         }
 
 
