@@ -59,7 +59,7 @@ public class CameraControlGarage : SingletonObject<CameraControlGarage>
         if (cameraState == GarageCameraState.CarInfoCamera)
         {
             m_carInfoMotion.tick(Time.deltaTime);
-            if (m_carInfoMotion.IsReachTargetRotion())
+            if (m_carInfoMotion.IsReachTargetRotation())
             {
                 SingletonObject<UIManager>.Instance.ShowTopBackBtn();
             }
@@ -89,7 +89,7 @@ public class CameraControlGarage : SingletonObject<CameraControlGarage>
         {
             if (!m_ellipsMotion.IsCanRotation)
             {
-                if (m_ellipsMotion.IsReachTargetRotion())
+                if (m_ellipsMotion.IsReachTargetRotation())
                 {
                     m_ellipsMotion.IsCanRotation = true;
                 }
@@ -104,7 +104,7 @@ public class CameraControlGarage : SingletonObject<CameraControlGarage>
         {
             if (!m_carHubMotion.IsCanRotation)
             {
-                if (m_carHubMotion.IsReachTargetRotion())
+                if (m_carHubMotion.IsReachTargetRotation())
                 {
                     m_carHubMotion.IsCanRotation = true;
                     
@@ -120,7 +120,7 @@ public class CameraControlGarage : SingletonObject<CameraControlGarage>
         {
             if (!m_carTailMotion.IsCanRotation)
             {
-                if (m_carTailMotion.IsReachTargetRotion())
+                if (m_carTailMotion.IsReachTargetRotation())
                 {
                     m_carTailMotion.IsCanRotation = true;
                 }
@@ -134,7 +134,7 @@ public class CameraControlGarage : SingletonObject<CameraControlGarage>
         {
             if (!m_carLicenseMotion.IsCanRotation)
             {
-                if (m_carLicenseMotion.IsReachTargetRotion())
+                if (m_carLicenseMotion.IsReachTargetRotation())
                 {
                     m_carLicenseMotion.IsCanRotation = true;
                 }
@@ -329,7 +329,7 @@ namespace belviren
         [SerializeField]
         private float yAxisSharkRange = 0.01f;
         [SerializeField]
-        private float zAxisShardSpeed = 70f;
+        private float zAxisSharkSpeed = 70f;
         [SerializeField]
         private float zAxisSharkRange = 0.01f;
         [SerializeField]
@@ -352,9 +352,9 @@ namespace belviren
             this.yAxisSharkSpeed = yAxisSharkSpeed;
             this.yAxisSharkRange = yAxisSharkRange;
         }
-        public void SetParamsZAxis(float zAxisShardSpeed, float zAxisSharkRange, float zAxisRotationSpeed, float zAxisRotationRange)
+        public void SetParamsZAxis(float zAxisSharkSpeed, float zAxisSharkRange, float zAxisRotationSpeed, float zAxisRotationRange)
         {
-            this.zAxisShardSpeed = zAxisShardSpeed;
+            this.zAxisSharkSpeed = zAxisSharkSpeed;
             this.zAxisSharkRange = zAxisSharkRange;
             this.zAxisRotationSpeed = zAxisRotationSpeed;
             this.zAxisRotationRange = zAxisRotationRange;
@@ -364,7 +364,7 @@ namespace belviren
             Vector3 pos = Vector3.zero;
             pos.x = proportion * xAxisSharkRange * Mathf.Sin(deltaTime * xAxisSharkSpeed);
             pos.y = proportion * yAxisSharkRange * Mathf.Sin(deltaTime * yAxisSharkSpeed);
-            pos.z = proportion * zAxisSharkRange * Mathf.Sin(deltaTime * zAxisShardSpeed);
+            pos.z = proportion * zAxisSharkRange * Mathf.Sin(deltaTime * zAxisSharkSpeed);
             m_CameraTran.position += pos;
             Vector3 rotation = Vector3.zero;
             rotation.x = m_CameraTran.rotation.eulerAngles.x;
@@ -415,7 +415,7 @@ namespace belviren
                 isCanRotation = value;
             }
         }
-        public bool IsReachTargetRotion()
+        public bool IsReachTargetRotation()
         {
             if (Mathf.Abs(m_CameraTran.GetComponent<Camera>().fieldOfView - targetFov) <= 0.5f
                 && ((Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) <= 3.0f) || (Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) >= 357.0f)))
@@ -475,7 +475,7 @@ namespace belviren
                 isCanRotation = value;
             }
         }
-        public bool IsReachTargetRotion()
+        public bool IsReachTargetRotation()
         {
             return Vector3.Distance(m_ParentTran.position, targetLocalPos) <= 1.1f && (Quaternion.Angle(m_ParentTran.rotation, Quaternion.Euler(targetEuler)) <= 1.1f);
         }
@@ -527,7 +527,7 @@ namespace belviren
                 isCanRotation = value;
             }
         }
-        public bool IsReachTargetRotion()
+        public bool IsReachTargetRotation()
         {
             if (Mathf.Abs(m_CameraTran.GetComponent<Camera>().fieldOfView - targetFov) <= 0.5f
               && ((Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) <= 3.0f) || (Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) >= 357.0f)))
@@ -587,7 +587,7 @@ namespace belviren
                 isCanRotation = value;
             }
         }
-        public bool IsReachTargetRotion()
+        public bool IsReachTargetRotation()
         {
             if (Mathf.Abs(m_CameraTran.GetComponent<Camera>().fieldOfView - targetFov) <= 0.5f
               && ((Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) <= 3.0f) || (Vector3.Distance(targetEuler, m_ParentTran.rotation.eulerAngles) >= 357.0f)))

@@ -17,20 +17,20 @@ public class CarManager : SingletonObject<CarManager>
 	}
 	public void InitGarageCarInfo()
 	{
-		Transform transform = GameObject.Find("/myCar").transform;
-		GameObject gameObject = transform.Find("CameraGO/camera").gameObject;
-		this.garageCar = new CarShapeBase(transform.gameObject, DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData, gameObject, false, false);
+		Transform myCar = GameObject.Find("/myCar").transform;
+		GameObject cameraObj = myCar.Find("CameraGO/camera").gameObject;
+		this.garageCar = new CarShapeBase(myCar.gameObject, DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData, cameraObj, false, false);
 		if (DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection == 0)
 		{
-			transform.Find("car").gameObject.SetActiveRecursively(false);
-			transform.Find("car_shadow").gameObject.SetActiveRecursively(false);
+			myCar.Find("car").gameObject.SetActiveRecursively(false);
+			myCar.Find("car_shadow").gameObject.SetActiveRecursively(false);
 		}
 	}
 	public void ShowCarInCourse()
 	{
-		Transform transform = GameObject.Find("/myCar").transform;
-		transform.Find("car").gameObject.SetActiveRecursively(false);
-		transform.Find("car_shadow").gameObject.SetActiveRecursively(false);
+		Transform myCar = GameObject.Find("/myCar").transform;
+		myCar.Find("car").gameObject.SetActiveRecursively(false);
+		myCar.Find("car_shadow").gameObject.SetActiveRecursively(false);
 	}
 	public void InitRacingCarInfo()
 	{

@@ -229,7 +229,7 @@ public class CarMove : MonoBehaviour
 	{
 		m_Car.updateCar(dt);
 		m_Other.updateCar(dt);
-		m_Shape.RotatioTire(m_Car.V);
+		m_Shape.RotateTire(m_Car.V);
 		m_Shape.ShowTireEffect(m_Car.isSkidding());
 		ui.setSkid(m_Car.isSkidding());
 		m_Camera.UpdateCameraRoteta(dt, transform.position, otherCar.transform.position, END_M);

@@ -11,17 +11,17 @@ public class NGUIClick : Jalrinor.UI.UIEvent
     {
         UIEventListener.Get(gameObject).onClick += ButtonClick;
         UIEventListener.Get(gameObject).onPress += ButtonPressed;
-        UIEventListener.Get(gameObject).onDrag += Drage;
+        UIEventListener.Get(gameObject).onDrag += Drag;
     }
 
     /// <summary>
     /// 拖动处理
     /// </summary>
-    void Drage(GameObject go,Vector2 delta)
+    void Drag(GameObject go,Vector2 delta)
     {
         if (SingletonObject<UIManager>.Instance != null)
         {
-            SingletonObject<UIManager>.Instance.HandleDrage(go, delta);
+            SingletonObject<UIManager>.Instance.HandleDrag(go, delta);
         }
     }
 

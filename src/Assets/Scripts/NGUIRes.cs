@@ -31,9 +31,7 @@ public class NGUIRes {
         if (!string.IsNullOrEmpty(path))
         {
             string[] contents = path.Split('.');
-            string ab = contents[0];
-            UIAtlas atlas = Jalrinor.Res.ResManager.LoadComponent<UIAtlas>(ab);
-            return atlas;
+            return Jalrinor.Res.ResManager.LoadComponent<UIAtlas>(contents[0]);
         }
 
         return null;

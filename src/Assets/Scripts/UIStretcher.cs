@@ -96,15 +96,14 @@ public class UIStretcher : MonoBehaviour
         float w = 0f;
         float h = 0f;
 
-        float radioH = Screen.width * 1f / origScreenWidth;
-        float radioW = Screen.height * 1f / origScreenHeight;
+        float widthRatio = Screen.width * 1f / origScreenWidth;
+        float heightRatio = Screen.height * 1f / origScreenHeight;
 
         //根据屏幕自适应方式
         ScaleType type = scaleType;
         if (scaleType == ScaleType.Min)
         {
-            bool result = radioH < radioW;
-            if (result)
+            if (widthRatio < heightRatio)
             {
                 type = ScaleType.Width;
             }
@@ -118,10 +117,10 @@ public class UIStretcher : MonoBehaviour
         {
             case ScaleType.Width:
                 w = width * 1f / origScreenWidth;
-                h = height * radioH / Screen.height;
+                h = height * widthRatio / Screen.height;
                 break;
             case ScaleType.Height:
-                w = width * radioW / Screen.width;
+                w = width * heightRatio / Screen.width;
                 h = height * 1f / origScreenHeight;
                 break;
             default:

@@ -83,7 +83,7 @@ public class UnityAdsHelper : SingletonObject<UnityAdsHelper>
         {
             if (lastKey == Type_GoldOrCashMode || lastKey == Type_GoldOrCashMainPage || lastKey == Type_GoldOrCashShop)
             {
-                UIPrompt.Instance.ShowVideReward(lastKey);
+                UIPrompt.Instance.ShowVideoReward(lastKey);
             }
 
             if (lastKey == Type_Fix)
@@ -96,17 +96,17 @@ public class UnityAdsHelper : SingletonObject<UnityAdsHelper>
                 UIUpdate.Instance.VideoAdsPlayFinish();
             }
             isReady = IsUnityAdsReady();
-            RefresheadyState();
+            RefreshReadyState();
         }
     }
 
     public void UnityAdsReady(string str)
     {
         isReady = true;
-        RefresheadyState();
+        RefreshReadyState();
     }
 
-    private void RefresheadyState()
+    private void RefreshReadyState()
     {
         UIMainPage.Instance.VideoAdsReady();
         UIShop.Instance.VideoAdsReady();

@@ -22,19 +22,19 @@ public class CarShapeBase
 	public CarShapeBase(GameObject parentObj, CarShapeData shapeData, GameObject cameraObj, bool isRacing, bool isPlayerCar)
 	{
 		this._parentobj = parentObj;
-		GameObject gameObject = null;
+		GameObject car = null;
 		if (isRacing)
 		{
-			gameObject = Singleton<CreateCarManager>.Instance.CreateRacingCar(shapeData, cameraObj.gameObject, isPlayerCar);
+			car = Singleton<CreateCarManager>.Instance.CreateRacingCar(shapeData, cameraObj.gameObject, isPlayerCar);
 			if (isPlayerCar)
 			{
 				this._blueCamera = cameraObj.GetComponent<To_Blue>();
 				this._effects_smog = this._parentobj.transform.Find("Effects_smog").gameObject;
 				this._effects_smog.active = false;
-				this._effectLineBL = gameObject.transform.Find("Light_BL/Effects_Light_lines").gameObject;
-				this._effectLineBR = gameObject.transform.Find("Light_BR/Effects_Light_lines").gameObject;
-				this._nitrogen_effectsL = gameObject.transform.Find("Nitrogen_L").gameObject;
-				this._nitrogen_effectsR = gameObject.transform.Find("Nitrogen_R").gameObject;
+				this._effectLineBL = car.transform.Find("Light_BL/Effects_Light_lines").gameObject;
+				this._effectLineBR = car.transform.Find("Light_BR/Effects_Light_lines").gameObject;
+				this._nitrogen_effectsL = car.transform.Find("Nitrogen_L").gameObject;
+				this._nitrogen_effectsR = car.transform.Find("Nitrogen_R").gameObject;
 				this._nitrogen_effectsL.SetActiveRecursively(false);
 				this._nitrogen_effectsR.SetActiveRecursively(false);
 				this._effectLineBL.SetActiveRecursively(false);
@@ -43,13 +43,13 @@ public class CarShapeBase
 		}
 		else
 		{
-			gameObject = Singleton<CreateCarManager>.Instance.CreateGarageCar(shapeData, cameraObj.gameObject);
+			car = Singleton<CreateCarManager>.Instance.CreateGarageCar(shapeData, cameraObj.gameObject);
 		}
-		this._car = gameObject;
-		gameObject.transform.parent = parentObj.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.name = "car";
-		this.InitBodyInfo(gameObject);
+		this._car = car;
+		car.transform.parent = parentObj.transform;
+		car.transform.localPosition = Vector3.zero;
+		car.name = "car";
+		this.InitBodyInfo(car);
 		if (isRacing)
 		{
 			this.ChangeRace(shapeData);
@@ -89,7 +89,7 @@ public class CarShapeBase
 	{
 		this._car.transform.position = pos;
 	}
-	public void RotatioTire(float angle)
+	public void RotateTire(float angle)
 	{
 		int num = -7;
 		angle = -20f * Mathf.Abs(angle / 50f);
@@ -143,16 +143,16 @@ public class CarShapeBase
 			SingletonObject<AudioManager>.Instance.Stop_no2_2_Sound();
 		}
 	}
-	public void RebuildGatageCar(CarShapeData shapeData)
+	public void RebuildGarageCar(CarShapeData shapeData)
 	{
 		UnityEngine.Object.DestroyImmediate(this._parentobj.transform.Find("car").gameObject);
-		GameObject gameObject = this._parentobj.transform.Find("CameraGO/camera").gameObject;
-		GameObject gameObject2 = Singleton<CreateCarManager>.Instance.CreateGarageCar(shapeData, gameObject.gameObject);
-		gameObject2.transform.parent = this._parentobj.transform;
-		gameObject2.transform.localPosition = Vector3.zero;
-		gameObject2.name = "car";
-		this._car = gameObject2;
-		this.InitBodyInfo(gameObject2);
+		GameObject cameraObj = this._parentobj.transform.Find("CameraGO/camera").gameObject;
+		GameObject car = Singleton<CreateCarManager>.Instance.CreateGarageCar(shapeData, cameraObj);
+		car.transform.parent = this._parentobj.transform;
+		car.transform.localPosition = Vector3.zero;
+		car.name = "car";
+		this._car = car;
+		this.InitBodyInfo(car);
 		this.ChangeAll(shapeData);
 	}
 	private void ChangeRace(CarShapeData carShapeData)

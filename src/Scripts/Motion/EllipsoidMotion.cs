@@ -58,7 +58,7 @@ namespace belviren
 			this.inertiaP = true;
 			this.m_Position = camera.transform.localPosition;
 		}
-		public bool IsReachTargetRotion()
+		public bool IsReachTargetRotation()
 		{
 			return Mathf.Abs(this.m_CameraTran.GetComponent<Camera>().fieldOfView - this.targetFov) <= 0.05f && Vector3.Distance(this.m_ParentTran.localPosition, this.targetLocalPos) <= 0.05f && Quaternion.Angle(this.m_ParentTran.rotation, Quaternion.Euler(this.targetEuler)) <= 0.5f;
 		}
@@ -106,9 +106,9 @@ namespace belviren
 		}
 		private void changeCameraPosition(float y)
 		{
-			float num = y / 180f * 3.14159274f;
-			float num2 = -Mathf.Pow(this.rA * this.rA * this.rB * this.rB / (Mathf.Pow(Mathf.Sin(num), 2f) * this.rB * this.rB + Mathf.Pow(Mathf.Cos(num), 2f) * this.rA * this.rA), 0.5f);
-			this.m_Position.z = num2;
+			float radians = y / 180f * Mathf.PI;
+			float z = -Mathf.Pow(this.rA * this.rA * this.rB * this.rB / (Mathf.Pow(Mathf.Sin(radians), 2f) * this.rB * this.rB + Mathf.Pow(Mathf.Cos(radians), 2f) * this.rA * this.rA), 0.5f);
+			this.m_Position.z = z;
 			this.m_CameraTran.localPosition = new Vector3(this.m_Position.x, this.m_Position.y, this.m_Position.z);
 		}
 	}

@@ -80,15 +80,15 @@ namespace belviren
 			maintainTime = uiPanel.transform.Find("MaintainState/Time").GetComponent<UILabel>();
 			damageInfo = uiPanel.transform.Find("DamageInfo").gameObject;
 
-			GameObject TopPanle = uiPanel.transform.Find("TopPanle_TopPanle").gameObject;
-			moneyPanel = TopPanle.transform.Find("TopPanle_TopPanle_money").gameObject;
+			GameObject topPanel = uiPanel.transform.Find("TopPanle_TopPanle").gameObject;
+			moneyPanel = topPanel.transform.Find("TopPanle_TopPanle_money").gameObject;
 			cash = moneyPanel.transform.Find("TopPanle_TopPanle_money01").gameObject;
 			gold = moneyPanel.transform.Find("TopPanle_TopPanle_money02").gameObject;
-			carName = TopPanle.transform.Find("TopPanle_Car_name/TopPanle_car_name").GetComponent<UILabel>();
-			carScore = TopPanle.transform.Find("TopPanle_Car_name/TopPanle_car_name_number").GetComponent<UILabel>();
-			carLevel = TopPanle.transform.Find("TopPanle_Car_name/TopPanle_car_name_number2").GetComponent<UILabel>();
-			back = TopPanle.transform.Find("TopPanle_TopPanle_back").Find("TopPanle_TopPanle_backicon").gameObject;
-			backBtn = TopPanle.transform.Find("TopPanle_TopPanle_back/TopPanle_TopPanle_backbtn").gameObject;
+			carName = topPanel.transform.Find("TopPanle_Car_name/TopPanle_car_name").GetComponent<UILabel>();
+			carScore = topPanel.transform.Find("TopPanle_Car_name/TopPanle_car_name_number").GetComponent<UILabel>();
+			carLevel = topPanel.transform.Find("TopPanle_Car_name/TopPanle_car_name_number2").GetComponent<UILabel>();
+			back = topPanel.transform.Find("TopPanle_TopPanle_back").Find("TopPanle_TopPanle_backicon").gameObject;
+			backBtn = topPanel.transform.Find("TopPanle_TopPanle_back/TopPanle_TopPanle_backbtn").gameObject;
 		}
 
 		public override void HandleAction(NGUIClick uiEvent)
@@ -136,7 +136,7 @@ namespace belviren
 
 				if(SingletonObject<UIManager>.Instance.CurrentPage == UIPage.OneTimeOfferPage)
 				{
-					Singleton<UIPrompt>.Instance.ShopLeaveOneTimeOfferTip();
+					Singleton<UIPrompt>.Instance.ShowLeaveOneTimeOfferTip();
 				}
 				else if (SingletonObject<UIManager>.Instance.CurrentPage == UIPage.UnderGroundPage)
 				{
@@ -228,7 +228,7 @@ namespace belviren
 		}
 
 		#region 刷新车辆维修时间
-		private void RefeshEngineFixTime()
+		private void RefreshEngineFixTime()
 		{
 			if (Singleton<UIAssistant>.Instance.active)
 			{
@@ -239,13 +239,13 @@ namespace belviren
 			
 			if (oneCar.m_Damage_time > 0)
 			{
-				long addSecond = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime;
-				if (addSecond > 0)
+				long remainTicks = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime;
+				if (remainTicks > 0)
 				{
-					long tempTime = addSecond / 10000000;
-					int hour = (int)tempTime / 3600;
-					int minute = (int)(tempTime / 60) % 60;
-					int second = (int)tempTime % 60;
+					long remainSeconds = remainTicks / 10000000;
+					int hour = (int)remainSeconds / 3600;
+					int minute = (int)(remainSeconds / 60) % 60;
+					int second = (int)remainSeconds % 60;
 					maintainTime.text = GameDefine.getTimeHMS(hour, minute, second);
 				}
 				else
@@ -340,8 +340,7 @@ namespace belviren
 			
 			if (carScore != null)
 			{
-				int value = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
-				carScore.text = value.ToString();
+				carScore.text = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID).ToString();
 				carLevel.text = "CLASS " + vehicle.m_Vehicle_level;
 			}
 		}
@@ -367,16 +366,16 @@ namespace belviren
 		void updateUI()
 		{
 			RefreshMoney();
-			RefeshEngineFixTime();
+			RefreshEngineFixTime();
 		}
-		public void ShowSelectCarInfo(string selectCatID)
+		public void ShowSelectCarInfo(string selectCarID)
 		{
 			if (DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection == 0){
 				carName.transform.parent.gameObject.SetActiveRecursively(false);
 				return;
 			}
 			
-			DataVehicleOne vehicle = DataManager.Instance.dataVehicle.getOneVehicle (selectCatID);
+			DataVehicleOne vehicle = DataManager.Instance.dataVehicle.getOneVehicle (selectCarID);
 			
 			if(carName != null)
 			{
@@ -385,12 +384,11 @@ namespace belviren
 			
 			if (carScore != null)
 			{
-				int value = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID);
-				carScore.text = value.ToString();
+				carScore.text = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(vehicle.m_Vehicle_ID).ToString();
 				carLevel.text = "CLASS " + vehicle.m_Vehicle_level;
 			}
 			
-			DataManager.Instance.dataPlayerInfo.m_Car_ID_Select = selectCatID;
+			DataManager.Instance.dataPlayerInfo.m_Car_ID_Select = selectCarID;
 			InitDamageInfo();
 		}
 	}

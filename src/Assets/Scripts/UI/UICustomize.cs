@@ -7,7 +7,7 @@ namespace belviren{
 		private GameObject[] partBtnSelected=new GameObject[4];
 		private GameObject[] parts=new GameObject[4];
 
-		private int priviousSelectPartIndex;
+		private int previousSelectPartIndex;
 		private int selectPartIndex;
 
 		private GameObject[] buyBtnUnSelect=new GameObject[10];
@@ -177,7 +177,7 @@ namespace belviren{
 		}
 
 		private void InitUIData(){
-			priviousSelectPartIndex=0;
+			previousSelectPartIndex=0;
 			partBtnSelected[0].transform.parent.GetComponent<UITweener>().PlayForward();
 			PartSelect(0);
 		}
@@ -218,14 +218,14 @@ namespace belviren{
 				selectIndex=GameDefine.GetIndexId(DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData.m_License);
 			}
 
-			priviousSelectPartIndex=selectPartIndex;
+			previousSelectPartIndex=selectPartIndex;
 			selectPartIndex=index;
 			InitState(index);
 			ActiveBtnSelect(selectIndex);
 
-			if(priviousSelectPartIndex!=selectPartIndex){
+			if(previousSelectPartIndex!=selectPartIndex){
 				partBtnSelected[selectPartIndex].transform.parent.GetComponent<UITweener>().PlayForward();
-				partBtnSelected[priviousSelectPartIndex].transform.parent.GetComponent<UITweener>().PlayReverse();
+				partBtnSelected[previousSelectPartIndex].transform.parent.GetComponent<UITweener>().PlayReverse();
 			}
 
 			if(selectIndex<=4){
@@ -566,7 +566,7 @@ namespace belviren{
 
 						Singleton<FlurryLogger>.Instance.Cash_Consume("Customize",cash);
 					}else{
-						Singleton<UIShop>.Instance.Show(1);
+						Singleton<UIShop>.Instance.Show((int)ShopUIType.Cash);
 						DataManager.Instance.SetCashPurchaseStateInWait(PurchaseCashReason.Customize);
 					}
 
@@ -594,7 +594,7 @@ namespace belviren{
 						
 						DataManager.Instance.ConsumeGold(UseGoldReason.Customize,gold);
 					}else{
-						Singleton<UIShop>.Instance.Show(0);
+						Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
 						DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Customize);
 					}
 				}

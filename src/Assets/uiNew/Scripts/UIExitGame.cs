@@ -19,8 +19,7 @@ namespace belviren
 
 		public override void HandleAction(NGUIClick uiEvent)
 		{
-			string name = ((UnityEngine.Object)uiEvent.gameObject).name;
-			switch (name)
+			switch (uiEvent.gameObject.name)
 			{
 			case "Yes":
 			{
@@ -42,23 +41,23 @@ namespace belviren
 
 		public void ChangeBtnPos()
 		{
-			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("MoreGame")).gameObject);
-			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("No")).gameObject);
-			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("Yes")).gameObject);
-			GameDefine.RePlayTweenAnim(((Component)this.uiPanel.transform.Find("Statement")).gameObject);
+			GameDefine.RePlayTweenAnim(this.uiPanel.transform.Find("MoreGame").gameObject);
+			GameDefine.RePlayTweenAnim(this.uiPanel.transform.Find("No").gameObject);
+			GameDefine.RePlayTweenAnim(this.uiPanel.transform.Find("Yes").gameObject);
+			GameDefine.RePlayTweenAnim(this.uiPanel.transform.Find("Statement").gameObject);
 		}
 
 		public override void Show()
 		{
 			base.Show();
-			((Component)this.uiPanel.transform.Find("MoreGame")).GetComponent<TweenAnchor>().ResetToBeginning();
-			((Behaviour)((Component)this.uiPanel.transform.Find("MoreGame")).GetComponent<TweenAnchor>()).enabled = false;
-			((Component)this.uiPanel.transform.Find("No")).GetComponent<TweenAnchor>().ResetToBeginning();
-			((Behaviour)((Component)this.uiPanel.transform.Find("No")).GetComponent<TweenAnchor>()).enabled = false;
-			((Component)this.uiPanel.transform.Find("Yes")).GetComponent<TweenAnchor>().ResetToBeginning();
-			((Behaviour)((Component)this.uiPanel.transform.Find("Yes")).GetComponent<TweenAnchor>()).enabled = false;
-			((Component)this.uiPanel.transform.Find("Statement")).GetComponent<TweenAnchor>().ResetToBeginning();
-			((Behaviour)((Component)this.uiPanel.transform.Find("Statement")).GetComponent<TweenAnchor>()).enabled = false;
+			this.uiPanel.transform.Find("MoreGame").GetComponent<TweenAnchor>().ResetToBeginning();
+			this.uiPanel.transform.Find("MoreGame").GetComponent<TweenAnchor>().enabled = false;
+			this.uiPanel.transform.Find("No").GetComponent<TweenAnchor>().ResetToBeginning();
+			this.uiPanel.transform.Find("No").GetComponent<TweenAnchor>().enabled = false;
+			this.uiPanel.transform.Find("Yes").GetComponent<TweenAnchor>().ResetToBeginning();
+			this.uiPanel.transform.Find("Yes").GetComponent<TweenAnchor>().enabled = false;
+			this.uiPanel.transform.Find("Statement").GetComponent<TweenAnchor>().ResetToBeginning();
+			this.uiPanel.transform.Find("Statement").GetComponent<TweenAnchor>().enabled = false;
 			if (SingletonObject<LocalDataManager>.Instance.IsNotNeedShowAds || !DoodlePlatform.IsFullScreenSmallIsReady())
 			{
 				this.ChangeBtnPos();

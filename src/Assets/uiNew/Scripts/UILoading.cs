@@ -10,9 +10,9 @@ namespace belviren
 
 		private UILabel _modeLength;
 
-		private UISprite _process1;
+		private UISprite _progressBar;
 
-		private UISprite _process2;
+		private UISprite _progressBarBack;
 
 		private UILabel _tips;
 
@@ -27,13 +27,13 @@ namespace belviren
 		public override void Init(GameObject panel)
 		{
 			this.uiPanel = panel;
-			this._carLevel = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_levelS")).GetComponent<UILabel>();
-			this._modeLength = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_ahalf")).GetComponent<UILabel>();
-			this._tips = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_tips")).GetComponent<UILabel>();
-			this._process1 = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar")).GetComponent<UISprite>();
-			this._process2 = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar_b")).GetComponent<UISprite>();
-			this._modeTypeLabel = ((Component)panel.transform.Find("Loading_L_RM/Loading_L_racingmode")).GetComponent<UILabel>();
-			this._statementObj = ((Component)panel.transform.Find("Loading_L_RM")).gameObject;
+			this._carLevel = panel.transform.Find("Loading_L_RM/Loading_L_levelS").GetComponent<UILabel>();
+			this._modeLength = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_ahalf").GetComponent<UILabel>();
+			this._tips = panel.transform.Find("Loading_L_RM/Loading_L_tips").GetComponent<UILabel>();
+			this._progressBar = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar").GetComponent<UISprite>();
+			this._progressBarBack = panel.transform.Find("Loading_L_RM/Loading_L_miles/Loading_L_progressbar_b").GetComponent<UISprite>();
+			this._modeTypeLabel = panel.transform.Find("Loading_L_RM/Loading_L_racingmode").GetComponent<UILabel>();
+			this._statementObj = panel.transform.Find("Loading_L_RM").gameObject;
 			this.InitRacingInfoData();
 		}
 
@@ -45,12 +45,12 @@ namespace belviren
 				this._modeTypeLabel.text = "Career Mode";
 				if (DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_length == 400)
 				{
-					this._process2.color = Color.black;
+					this._progressBarBack.color = Color.black;
 					this._modeLength.text = "1/4";
 				}
 				else
 				{
-					this._process2.color = Color.white;
+					this._progressBarBack.color = Color.white;
 					this._modeLength.text = "1/2";
 				}
 			}
@@ -58,7 +58,7 @@ namespace belviren
 			{
 				this._modeTypeLabel.text = "Underground Mode";
 				this._modeLength.text = "1/4";
-				this._process2.color = Color.black;
+				this._progressBarBack.color = Color.black;
 			}
 			if (SingletonObject<GameManager>.Instance.raceMode == RacingMode.Regular)
 			{
@@ -78,12 +78,12 @@ namespace belviren
 				}
 				if (modeLength == 400)
 				{
-					this._process2.color = Color.black;
+					this._progressBarBack.color = Color.black;
 					this._modeLength.text = "1/4";
 				}
 				else
 				{
-					this._process2.color = Color.white;
+					this._progressBarBack.color = Color.white;
 					this._modeLength.text = "1/2";
 				}
 			}
@@ -92,12 +92,12 @@ namespace belviren
 				this._modeTypeLabel.text = "Daily Mode";
 				if (DataManager.Instance.dataModeDaily.m_ModeDailyNow.m_Mode_Length == 400)
 				{
-					this._process2.color = Color.black;
+					this._progressBarBack.color = Color.black;
 					this._modeLength.text = "1/4";
 				}
 				else
 				{
-					this._process2.color = Color.white;
+					this._progressBarBack.color = Color.white;
 					this._modeLength.text = "1/2";
 				}
 			}

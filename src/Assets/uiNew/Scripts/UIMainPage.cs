@@ -35,14 +35,14 @@ namespace belviren
 		public override void Init(GameObject panel)
 		{
 			base.Init(panel);
-			this.dayRewardTip = ((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve/RED2")).gameObject;
-			this.updateRedTip = ((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_upgrade/Red")).gameObject;
-			this.achieveArea = ((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve")).gameObject;
-			this.achieveTip = ((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve/RED1")).gameObject;
-			this.ltoSaleTip = ((Component)panel.transform.Find("MainPage_MainPage/MainPage_achieve/MainPage_TopPanle_sale")).gameObject;
-			this.ltoTime = ((Component)this.ltoSaleTip.transform.Find("Time")).GetComponent<UILabel>();
-			this.moreGameNoticeObj = ((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_moregame/Red")).gameObject;
-			this.videoAds = ((Component)this.uiPanel.transform.Find("VideoAD")).gameObject;
+			this.dayRewardTip = this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve/RED2").gameObject;
+			this.updateRedTip = this.uiPanel.transform.Find("MainPage_MainPage/MainPage_upgrade/Red").gameObject;
+			this.achieveArea = this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve").gameObject;
+			this.achieveTip = this.uiPanel.transform.Find("MainPage_MainPage/MainPage_achieve/RED1").gameObject;
+			this.ltoSaleTip = panel.transform.Find("MainPage_MainPage/MainPage_achieve/MainPage_TopPanle_sale").gameObject;
+			this.ltoTime = this.ltoSaleTip.transform.Find("Time").GetComponent<UILabel>();
+			this.moreGameNoticeObj = this.uiPanel.transform.Find("MainPage_MainPage/MainPage_moregame/Red").gameObject;
+			this.videoAds = this.uiPanel.transform.Find("VideoAD").gameObject;
 			this.uiPanel.SetActiveRecursively(false);
 		}
 
@@ -52,8 +52,8 @@ namespace belviren
 			{
 				return;
 			}
-			((Component)this.videoAds.transform.Find("VideoAdsMainPageF")).gameObject.active = SingletonObject<UnityAdsHelper>.Instance.isReady;
-			((Component)this.videoAds.transform.Find("VideoF")).gameObject.active = SingletonObject<UnityAdsHelper>.Instance.isReady;
+			this.videoAds.transform.Find("VideoAdsMainPageF").gameObject.active = SingletonObject<UnityAdsHelper>.Instance.isReady;
+			this.videoAds.transform.Find("VideoF").gameObject.active = SingletonObject<UnityAdsHelper>.Instance.isReady;
 		}
 
 		public void VideoAdsUnReady()
@@ -64,8 +64,8 @@ namespace belviren
 			}
 			if (!SingletonObject<UnityAdsHelper>.Instance.isReady)
 			{
-				((Component)this.videoAds.transform.Find("VideoAdsMainPageF")).gameObject.active = false;
-				((Component)this.videoAds.transform.Find("VideoF")).gameObject.active = false;
+				this.videoAds.transform.Find("VideoAdsMainPageF").gameObject.active = false;
+				this.videoAds.transform.Find("VideoF").gameObject.active = false;
 			}
 		}
 
@@ -75,13 +75,13 @@ namespace belviren
 			{
 				return;
 			}
-			((Component)this.videoAds.transform.Find("VideoAdsMainPageF")).gameObject.active = false;
-			((Component)this.videoAds.transform.Find("VideoF")).gameObject.active = false;
+			this.videoAds.transform.Find("VideoAdsMainPageF").gameObject.active = false;
+			this.videoAds.transform.Find("VideoF").gameObject.active = false;
 		}
 
 		public void VideoAdsPlayFinish()
 		{
-			this.RefreshVideAdsState();
+			this.RefreshVideoAdsState();
 		}
 
 		private void InitVideoState()
@@ -92,12 +92,12 @@ namespace belviren
 			}
 			else
 			{
-				this.RefreshVideAdsState();
+				this.RefreshVideoAdsState();
 				this.VideoAdsUnReady();
 			}
 		}
 
-		public void RefreshVideAdsState()
+		public void RefreshVideoAdsState()
 		{
 			if (!this.uiPanel.active)
 			{
@@ -105,13 +105,13 @@ namespace belviren
 			}
 			if (SingletonObject<LocalDataManager>.Instance.FreeGold < 3)
 			{
-				((Component)this.videoAds.transform.Find("Cash")).GetComponent<UISprite>().spriteName = "icon_gold";
-				((Component)this.videoAds.transform.Find("nob")).GetComponent<UILabel>().text = "+1";
+				this.videoAds.transform.Find("Cash").GetComponent<UISprite>().spriteName = "icon_gold";
+				this.videoAds.transform.Find("nob").GetComponent<UILabel>().text = "+1";
 			}
 			else
 			{
-				((Component)this.videoAds.transform.Find("Cash")).GetComponent<UISprite>().spriteName = "icon_cash";
-				((Component)this.videoAds.transform.Find("nob")).GetComponent<UILabel>().text = "+200";
+				this.videoAds.transform.Find("Cash").GetComponent<UISprite>().spriteName = "icon_cash";
+				this.videoAds.transform.Find("nob").GetComponent<UILabel>().text = "+200";
 			}
 		}
 
@@ -122,14 +122,13 @@ namespace belviren
 
 		public override void HandleAction(NGUIClick uiEvent)
 		{
-			string name = ((UnityEngine.Object)uiEvent.gameObject).name;
-			switch (name)
+			switch (uiEvent.gameObject.name)
 			{
 			case "VideoAdsMainPageF":
 			{
 				if (UnityAdsHelper.IsUnityAdsReady())
 				{
-					SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds("Type_GoldOrCashMainPage");
+					SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds(UnityAdsHelper.Type_GoldOrCashMainPage);
 				}
 				break;
 			}
@@ -203,13 +202,13 @@ namespace belviren
 		public void SetButtonState(bool value)
 		{
 			this.achieveArea.SetActiveRecursively(value);
-			if (((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_customize")).gameObject.active != value)
+			if (this.uiPanel.transform.Find("MainPage_MainPage/MainPage_customize").gameObject.active != value)
 			{
-				((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_customize")).gameObject.SetActiveRecursively(value);
-				((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_garage")).gameObject.SetActiveRecursively(value);
-				((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_moregame")).gameObject.SetActiveRecursively(value);
-				((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_race")).gameObject.SetActiveRecursively(value);
-				((Component)this.uiPanel.transform.Find("MainPage_MainPage/MainPage_upgrade")).gameObject.SetActiveRecursively(value);
+				this.uiPanel.transform.Find("MainPage_MainPage/MainPage_customize").gameObject.SetActiveRecursively(value);
+				this.uiPanel.transform.Find("MainPage_MainPage/MainPage_garage").gameObject.SetActiveRecursively(value);
+				this.uiPanel.transform.Find("MainPage_MainPage/MainPage_moregame").gameObject.SetActiveRecursively(value);
+				this.uiPanel.transform.Find("MainPage_MainPage/MainPage_race").gameObject.SetActiveRecursively(value);
+				this.uiPanel.transform.Find("MainPage_MainPage/MainPage_upgrade").gameObject.SetActiveRecursively(value);
 			}
 			this.InitState();
 		}
@@ -357,7 +356,7 @@ namespace belviren
 		private void InitMoreGameState()
 		{
 			this.moreGameNoticeObj.active = false;
-			if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse && SingletonObject<LocalDataManager>.Instance.ClickMoreGame == 0 && ((Component)this.moreGameNoticeObj.transform.parent).gameObject.active)
+			if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse && SingletonObject<LocalDataManager>.Instance.ClickMoreGame == 0 && this.moreGameNoticeObj.transform.parent.gameObject.active)
 			{
 				this.moreGameNoticeObj.active = true;
 			}
@@ -376,13 +375,12 @@ namespace belviren
 
 		public void updateUI()
 		{
-			bool visible = true;
-			this.achieveTip.active = (DataManager.Instance.dataAchievement.IsHaveFinishNoReward && this.achieveArea.active == visible);
+			this.achieveTip.active = (DataManager.Instance.dataAchievement.IsHaveFinishNoReward && this.achieveArea.active);
 			this.updateRedTip.active = (this.IsHavePartCanUpgrade() && this.achieveArea.active && DataManager.Instance.dataPlayerInfo.m_Vehicle_Collection > 0);
-			this.RefresLimitTime();
+			this.RefreshLimitTime();
 		}
 
-		private void RefresLimitTime()
+		private void RefreshLimitTime()
 		{
 			long m_LimitTime = DataManager.Instance.dataPlayerInfo.m_LimitTime;
 			if (m_LimitTime > 0L)
@@ -403,8 +401,7 @@ namespace belviren
 					int hours = (int)remainSeconds / 3600;
 					int minutes = (int)(remainSeconds / 60L) % 60;
 					int seconds = (int)remainSeconds % 60;
-					string timeHMS = GameDefine.getTimeHMS(hours, minutes, seconds);
-					this.ltoTime.text = timeHMS;
+					this.ltoTime.text = GameDefine.getTimeHMS(hours, minutes, seconds);
 					if (!this.ltoSaleTip.active && this.achieveArea.active)
 					{
 						this.ltoSaleTip.SetActiveRecursively(true);

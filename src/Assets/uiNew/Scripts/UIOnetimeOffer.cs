@@ -29,8 +29,7 @@ namespace belviren
 
 		public override void HandleAction(NGUIClick uiEvent)
 		{
-			string name = ((UnityEngine.Object)uiEvent.gameObject).name;
-			switch (name)
+			switch (uiEvent.gameObject.name)
 			{
 			case "OnetimeOfferPurchase":
 			{
@@ -48,7 +47,7 @@ namespace belviren
 				}
 				else
 				{
-					Singleton<UIShop>.Instance.Show(0);
+					Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
 					DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.OTO);
 				}
 				break;
@@ -81,8 +80,7 @@ namespace belviren
 			select value).ToList<DataVehicleOne>();
 			list.Sort(new Comparison<DataVehicleOne>(this.SortByName));
 			this.goldCal = DataManager.Instance.dataPlayerInfo.m_Player_gold;
-			string m_Mode_level = DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_level;
-			switch (m_Mode_level)
+			switch (DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_level)
 			{
 			case "C":
 			{
@@ -129,22 +127,22 @@ namespace belviren
 			}
 			if (this.targetVehicle != null)
 			{
-				((Component)transform.Find("OnetimeOffer_OnetimeOffer_gold/OnetimeOffer_OnetimeOffer_gold2")).GetComponent<UILabel>().text = this.goldCal.ToString();
-				((Component)transform.Find("OnetimeOffer_OnetimeOffer_gold_old/OldNum")).GetComponent<UILabel>().text = this.targetVehicle.m_Price_gold.ToString();
-				float ratio = (float)this.goldCal * 1f / (float)this.targetVehicle.m_Price_gold;
-				UILabel discountLabel = ((Component)this.uiPanel.transform.Find("OnetimeOffer_n1")).GetComponent<UILabel>();
+				transform.Find("OnetimeOffer_OnetimeOffer_gold/OnetimeOffer_OnetimeOffer_gold2").GetComponent<UILabel>().text = this.goldCal.ToString();
+				transform.Find("OnetimeOffer_OnetimeOffer_gold_old/OldNum").GetComponent<UILabel>().text = this.targetVehicle.m_Price_gold.ToString();
+				float ratio = (float)this.goldCal / this.targetVehicle.m_Price_gold;
+				UILabel discountLabel = this.uiPanel.transform.Find("OnetimeOffer_n1").GetComponent<UILabel>();
 				int percent = (int)((1f - ratio) * 100f);
 				discountLabel.text = percent.ToString() + "%OFF";
 				DataCarInfoOne oneCar = DataManager.Instance.dataCarInfo.getOneCar(this.targetVehicle.m_Vehicle_ID);
-				SingletonObject<CarManager>.Instance.garageCar.RebuildGatageCar(oneCar.m_carShapeData);
-				((Component)transform.Find("Car_Properties_Car_gear/Car_Properties_gear_number")).GetComponent<UILabel>().text = oneCar.m_C.ToString();
-				((Component)transform.Find("Car_Properties_Car_gear/Car_Properties_gear_yellow")).GetComponent<UISprite>().fillAmount = (float)oneCar.m_C / 3000f;
-				((Component)transform.Find("Car_Properties_Car_grip/Car_Properties_grip_number")).GetComponent<UILabel>().text = oneCar.m_S.ToString();
-				((Component)transform.Find("Car_Properties_Car_grip/Car_Properties_grip_yellow")).GetComponent<UISprite>().fillAmount = (float)oneCar.m_S / 22000f;
-				((Component)transform.Find("Car_Properties_Car_power/Car_Properties_power_number")).GetComponent<UILabel>().text = oneCar.m_P.ToString();
-				((Component)transform.Find("Car_Properties_Car_power/Car_Properties_power_yellow")).GetComponent<UISprite>().fillAmount = 1f * (float)oneCar.m_P / 900000f;
-				((Component)transform.Find("Car_Properties_Car_weight/Car_Properties_weight_number")).GetComponent<UILabel>().text = oneCar.m_M.ToString();
-				((Component)transform.Find("Car_Properties_Car_weight/Car_Properties_weight_yellow")).GetComponent<UISprite>().fillAmount = ((float)oneCar.m_M - 750f) / 600f;
+				SingletonObject<CarManager>.Instance.garageCar.RebuildGarageCar(oneCar.m_carShapeData);
+				transform.Find("Car_Properties_Car_gear/Car_Properties_gear_number").GetComponent<UILabel>().text = oneCar.m_C.ToString();
+				transform.Find("Car_Properties_Car_gear/Car_Properties_gear_yellow").GetComponent<UISprite>().fillAmount = oneCar.m_C / 3000f;
+				transform.Find("Car_Properties_Car_grip/Car_Properties_grip_number").GetComponent<UILabel>().text = oneCar.m_S.ToString();
+				transform.Find("Car_Properties_Car_grip/Car_Properties_grip_yellow").GetComponent<UISprite>().fillAmount = oneCar.m_S / 22000f;
+				transform.Find("Car_Properties_Car_power/Car_Properties_power_number").GetComponent<UILabel>().text = oneCar.m_P.ToString();
+				transform.Find("Car_Properties_Car_power/Car_Properties_power_yellow").GetComponent<UISprite>().fillAmount = oneCar.m_P / 900000f;
+				transform.Find("Car_Properties_Car_weight/Car_Properties_weight_number").GetComponent<UILabel>().text = oneCar.m_M.ToString();
+				transform.Find("Car_Properties_Car_weight/Car_Properties_weight_yellow").GetComponent<UISprite>().fillAmount = (oneCar.m_M - 750f) / 600f;
 				SingletonObject<UIManager>.Instance.ShowCarInfoOnTopPanel(this.targetVehicle.m_Vehicle_ID);
 			}
 		}

@@ -86,25 +86,24 @@ namespace belviren
             {
                 DataManager.Instance.dataPlayerInfo.UpdateWinDailyModeProcess();
 
-                long time = 0;
-                DataManager.Instance.dataPlayerInfo.UpdateDailyTargetCDTime(time);
+                DataManager.Instance.dataPlayerInfo.UpdateDailyTargetCDTime(0);
             }
         }
 
         public override void Show()
         {
             base.Show();
-            SingletonObject<UIManager>.Instance.k_onUiUpdate += UIUpdate;
+            SingletonObject<UIManager>.Instance.k_onUiUpdate += updateUI;
         }
 
         public override void Hide()
         {
             base.Hide();
-            SingletonObject<UIManager>.Instance.k_onUiUpdate -= UIUpdate;
+            SingletonObject<UIManager>.Instance.k_onUiUpdate -= updateUI;
         }
 
 
-        void UIUpdate()
+        void updateUI()
         {
             if (GameManager.Instance.m_currentScene == GameScene.CityScene || GameManager.Instance.m_currentScene == GameScene.DesertScene)
             {

@@ -16,9 +16,9 @@ public abstract class ComputerCar : CarMovementBase
 	{
 		this.m_CarShape.ChangeCarBodyPos(pos);
 	}
-	public void RotatioTire(float angle)
+	public void RotateTire(float angle)
 	{
-		this.m_CarShape.RotatioTire(angle);
+		this.m_CarShape.RotateTire(angle);
 	}
 	public float getRaceTime()
 	{

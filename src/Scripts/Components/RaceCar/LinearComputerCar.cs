@@ -42,7 +42,7 @@ public class LinearComputerCar : ComputerCar
 			Vector3 position = this.m_CarBodyParent.transform.position;
 			this.m_CarBodyParent.transform.position = new Vector3(this.Pos, position.y, position.z);
 		}
-		this.m_CarShape.RotatioTire(-this.m_V);
+		this.m_CarShape.RotateTire(-this.m_V);
 		Singleton<UIRacing>.Instance.onMatchCarProgress(this.m_CarBodyParent.transform.position.x / CarMove.END_M);
 	}
 	public override void startEngine()

@@ -15,8 +15,8 @@ namespace belviren
         private UILabel _assistantFinishWaitTime;
 
         private GameObject _assistantSelect;
-        private UILabel _enginDamageProcess;
-        private UISprite _enginDamageSilder;
+        private UILabel _engineDamageLabel;
+        private UISprite _engineDamageSlider;
 
         private UILabel _mechanicFixUsedCash;
 
@@ -52,8 +52,8 @@ namespace belviren
                 _mechanic.transform.Find("FixTimeContainer/Fixtime").GetComponent<UILabel>();
 
 
-            _enginDamageProcess = _mechanic.transform.Find("mode_assistant_e90").GetComponent<UILabel>();
-            _enginDamageSilder = _mechanic.transform.Find("mode_assistant_mechanic_pr").GetComponent<UISprite>();
+            _engineDamageLabel = _mechanic.transform.Find("mode_assistant_e90").GetComponent<UILabel>();
+            _engineDamageSlider = _mechanic.transform.Find("mode_assistant_mechanic_pr").GetComponent<UISprite>();
             _assistantSelect = panel.transform.Find("mode_assistant_assistart").gameObject;
 
             _mechanicFixUsedCash =
@@ -153,8 +153,8 @@ namespace belviren
                 var carinfo = DataManager.Instance.dataCarInfo.getOneCar(DataManager.Instance.dataPlayerInfo.m_Car_ID_Select);
                 if (carinfo.m_Damage_time > 0)
                 {
-                    var damgetimeleft = carinfo.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime - 6000000000L;
-                    if (damgetimeleft <= 0)
+                    var damageTicksLeft = carinfo.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime - 6000000000L;
+                    if (damageTicksLeft <= 0)
                     {
                         videoAds.SetActiveRecursively(false);
                         carinfo.m_Damage_time = 0;
@@ -162,8 +162,8 @@ namespace belviren
                         DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(0, carinfo.m_Vehicle_ID);
                         fixWayContainer.SetActiveRecursively(false);
                         fixTimeContainer.SetActiveRecursively(false);
-                        _enginDamageProcess.text = carinfo.m_Damage + "%";
-                        _enginDamageSilder.fillAmount = carinfo.m_Damage / 100.0f;
+                        _engineDamageLabel.text = carinfo.m_Damage + "%";
+                        _engineDamageSlider.fillAmount = carinfo.m_Damage / 100.0f;
                         UITop.Instance.InitDamageInfo();
                     }
                     else
@@ -185,7 +185,7 @@ namespace belviren
                 {
                     if (UnityAdsHelper.IsUnityAdsReady())
                     {
-                        UnityAdsHelper.Instance.ShowUnityAds("Type_Fix");
+                        UnityAdsHelper.Instance.ShowUnityAds(UnityAdsHelper.Type_Fix);
                     }
                 }
                     break;
@@ -207,13 +207,13 @@ namespace belviren
                     OnOpenAgentPanel();
                     break;
                 case "mode_assistant_agent_gold1_bt":
-                    OnRaisePrizeRewarf(1, 1);
+                    OnRaisePrizeReward(1, 1);
                     break;
                 case "mode_assistant_agent_gold2_bt":
-                    OnRaisePrizeRewarf(2, 5);
+                    OnRaisePrizeReward(2, 5);
                     break;
                 case "mode_assistant_agent_gold3_bt":
-                    OnRaisePrizeRewarf(3, 15);
+                    OnRaisePrizeReward(3, 15);
                     break;
                 case "mode_assistant_mechanic_gold_bt":
                     OnFixEngineByGold(0);
@@ -242,8 +242,8 @@ namespace belviren
             _assistantSelect.SetActiveRecursively(false);
             _mechanic.SetActiveRecursively(true);
 
-            _enginDamageProcess.text = car.m_Damage.ToString("f1") + "%";
-            _enginDamageSilder.fillAmount = car.m_Damage / 100.0f;
+            _engineDamageLabel.text = car.m_Damage.ToString("f1") + "%";
+            _engineDamageSlider.fillAmount = car.m_Damage / 100.0f;
             if (car.m_Damage_time == 0)
             {
                 if (car.m_Damage > 0)
@@ -258,11 +258,11 @@ namespace belviren
                     }
                     var showDamageData = DataManager.Instance.dataDamage.getInfo(car.m_Vehicle.m_Vehicle_level,
                             car.m_Damage);
-                    var damgeTime = showDamageData.time;
-                    var hour = damgeTime / 60.0f;
+                    var damageTime = showDamageData.time;
+                    var minutes = damageTime / 60.0f;
 
                     fixWayContainer.transform.Find("mode_assistant_finishTime").GetComponent<UILabel>().text =
-                        "Finish in " + hour + "min";
+                        "Finish in " + minutes + "min";
 
                     _mechanicFixUsedCash.text = (showDamageData.cash).ToString();
                     fixImmedGold.text = (showDamageData.gold).ToString();
@@ -316,7 +316,7 @@ namespace belviren
         }
 
 
-        private void OnRaisePrizeRewarf(int agentType, int racingCount)
+        private void OnRaisePrizeReward(int agentType, int racingCount)
         {
             if (DataManager.Instance.dataPlayerInfo.m_AgentType == 0)
             {
@@ -343,7 +343,7 @@ namespace belviren
                     DataManager.Instance.ConsumeGold(UseGoldReason.Assistant, goldNum);
                     return;
                 }
-                UIShop.Instance.Show(0);
+                UIShop.Instance.Show((int)ShopUIType.Gold);
                 DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Assistant);
             }
         }
@@ -357,11 +357,11 @@ namespace belviren
                 var cashAmount = int.Parse(_mechanicFixUsedCash.text);
                 if (DataManager.Instance.dataPlayerInfo.costCash(cashAmount))
                 {
-                    var damgeTime =
+                    var damageTime =
                         DataManager.Instance.dataDamage.getInfo(
                             car.m_Vehicle.m_Vehicle_level,
                             car.m_Damage).time;
-                    var fixTime = SingletonObject<LocalDataManager>.Instance.UTCTime + damgeTime*10000000L;
+                    var fixTime = SingletonObject<LocalDataManager>.Instance.UTCTime + damageTime*10000000L;
                     DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate(fixTime, car.m_Vehicle_ID);
                     FlurryLogger.Instance.Cash_Consume("Mechanic", cashAmount);
                     FlurryLogger.Instance.Mechanic_Use(car.m_Vehicle_ID, (int)car.m_Damage);
@@ -370,7 +370,7 @@ namespace belviren
                     return;
                 }
 
-                UIShop.Instance.Show(1);
+                UIShop.Instance.Show((int)ShopUIType.Cash);
                 DataManager.Instance.SetCashPurchaseStateInWait(PurchaseCashReason.Mechanic);
             }
         }
@@ -415,7 +415,7 @@ namespace belviren
                     return;
                 }
 
-                UIShop.Instance.Show(0);
+                UIShop.Instance.Show((int)ShopUIType.Gold);
                 if (car.m_Damage_time > 0)
                 {
                     DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.MechanicCD);
@@ -443,12 +443,12 @@ namespace belviren
 
             var showDamageData =
                 DataManager.Instance.dataDamage.getInfo(car.m_Vehicle.m_Vehicle_level, car.m_Damage);
-            var damgeTime = showDamageData.time;
-            var hour = damgeTime/60.0f;
-            _assistantFinishWaitTime.text = "Finish in " + hour + "min";
+            var damageTime = showDamageData.time;
+            var minutes = damageTime/60.0f;
+            _assistantFinishWaitTime.text = "Finish in " + minutes + "min";
             _mechanicFixUsedCash.text = (showDamageData.cash).ToString();
-            _enginDamageProcess.text = car.m_Damage + "%";
-            _enginDamageSilder.fillAmount = car.m_Damage/100.0f;
+            _engineDamageLabel.text = car.m_Damage + "%";
+            _engineDamageSlider.fillAmount = car.m_Damage/100.0f;
         }
 
         public override void Hide()
@@ -457,15 +457,15 @@ namespace belviren
             SingletonObject<UIManager>.Instance.k_onUiUpdate -= updateUI;
         }
 
-        private void RefeshEngineFixTime()
+        private void RefreshEngineFixTime()
         {
             var car =
                 DataManager.Instance.dataCarInfo.getOneCar(DataManager.Instance.dataPlayerInfo.m_Car_ID_Select);
 
             if (car.m_Damage_time > 0)
             {
-                var damgeTimeLeft = (car.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime);
-                if (damgeTimeLeft > 0)
+                var damageTimeLeft = (car.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime);
+                if (damageTimeLeft > 0)
                 {
                     if (fixWayContainer.active)
                     {
@@ -494,14 +494,14 @@ namespace belviren
                         }
                     }
                     
-                    var minitus = (damgeTimeLeft/10000000);
-                    var hour = (int)minitus/3600;
-                    var minutes = (int)(minitus/60)%60;
-                    var seconds = ((int)minitus)%60;
+                    var remainSeconds = (damageTimeLeft/10000000);
+                    var hour = (int)remainSeconds/3600;
+                    var minutes = (int)(remainSeconds/60)%60;
+                    var seconds = ((int)remainSeconds)%60;
                     _assistantFinishWaitTime.text = GameDefine.getTimeHMS(hour, minutes, seconds);
 
                     needGoldOnFixTime.text =
-                        DataManager.Instance.dataCoolDown.GetCoolDownCost((int)minitus).ToString();
+                        DataManager.Instance.dataCoolDown.GetCoolDownCost((int)remainSeconds).ToString();
                 }
                 else
                 {
@@ -509,8 +509,8 @@ namespace belviren
                     DataManager.Instance.dataCarInfo.UpdateCarDamageInfo(0, car.m_Vehicle_ID);
                     fixWayContainer.SetActiveRecursively(false);
                     fixTimeContainer.SetActiveRecursively(false);
-                    _enginDamageProcess.text = car.m_Damage + "%";
-                    _enginDamageSilder.fillAmount = car.m_Damage/100.0f;
+                    _engineDamageLabel.text = car.m_Damage + "%";
+                    _engineDamageSlider.fillAmount = car.m_Damage/100.0f;
                     UITop.Instance.InitDamageInfo();
                     videoAds.SetActiveRecursively(false);
                 }
@@ -519,7 +519,7 @@ namespace belviren
 
         public void updateUI()
         {
-            RefeshEngineFixTime();
+            RefreshEngineFixTime();
         }
     }
 }

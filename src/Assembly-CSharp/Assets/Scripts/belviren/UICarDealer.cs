@@ -9,7 +9,7 @@ namespace belviren
 		private GameObject panel2;
 		private GameObject panel3;
 
-		private string[] ss = new string[6]{
+		private string[] carLevels = new string[6]{
 			"D",
 			"C",
 			"B",
@@ -29,7 +29,7 @@ namespace belviren
 		private Dictionary<string, GameObject> carLevelSelectBtnDic = new Dictionary<string, GameObject>();
 		private string m_carLevel;
 		
-		private Dictionary<int, GameObject> carSeceltBtnDic = new Dictionary<int, GameObject>();
+		private Dictionary<int, GameObject> carSelectBtnDic = new Dictionary<int, GameObject>();
 		private Dictionary<int, string> carIDList = new Dictionary<int, string>();
 		private int m_carIndex;
 		
@@ -49,16 +49,16 @@ namespace belviren
 
 			// panel1
 			carLevelSelectBtnDic.Clear();
-			for (int i = 0; i < ss.Length; i++)
+			for (int i = 0; i < carLevels.Length; i++)
 			{
-				carLevelSelectBtnDic.Add(ss[i], panel1.transform.Find("CarDealer_CarDealer_" + ss[i]).gameObject);
+				carLevelSelectBtnDic.Add(carLevels[i], panel1.transform.Find("CarDealer_CarDealer_" + carLevels[i]).gameObject);
 			}
 
 			// panel2
-			carSeceltBtnDic.Clear();
+			carSelectBtnDic.Clear();
 			for (int i = 1; i <= 4; i++)
 			{
-				carSeceltBtnDic.Add(i, panel2.transform.Find("CarDealer_CarDealer_02_" + i).gameObject);
+				carSelectBtnDic.Add(i, panel2.transform.Find("CarDealer_CarDealer_02_" + i).gameObject);
 			}
 
 			// panel3
@@ -126,7 +126,7 @@ namespace belviren
 					CarLevelSelectNext ();
 					break;
 				case "CarDealer_card_sign_L":
-					CarLevelSelectPrivious ();
+					CarLevelSelectPrevious ();
 					break;
 				default:
 					break;
@@ -136,9 +136,9 @@ namespace belviren
 		private void CarLevelSelectNext()
 		{
 			int index = 0;
-			for (int i = 0; i < ss.Length; i++)
+			for (int i = 0; i < carLevels.Length; i++)
 			{
-				if (ss[i] == m_carLevel)
+				if (carLevels[i] == m_carLevel)
 				{
 					index = i;	
 				}
@@ -149,21 +149,21 @@ namespace belviren
 
                 
 
-			if (index >= ss.Length)
+			if (index >= carLevels.Length)
 			{
 				index = 0;
 			}
 
-            CarLevelSelect(ss[index]);
+            CarLevelSelect(carLevels[index]);
 
 		}
 
-		private void CarLevelSelectPrivious()
+		private void CarLevelSelectPrevious()
 		{
 			int index = 0;
-			for (int i = 0; i < ss.Length; i++)
+			for (int i = 0; i < carLevels.Length; i++)
 			{
-				if (ss[i] == m_carLevel)
+				if (carLevels[i] == m_carLevel)
 				{
 					index = i;	
 				}
@@ -173,10 +173,10 @@ namespace belviren
 
 
             if (index < 0) {
-                index = ss.Length - 1;
+                index = carLevels.Length - 1;
             }
             
-            CarLevelSelect(ss[index]);
+            CarLevelSelect(carLevels[index]);
 			
 		}
 		
@@ -185,7 +185,7 @@ namespace belviren
 			base.Hide();
 			UICarProperties.Instance.Hide ();
 			
-			SingletonObject<CarManager>.Instance.garageCar.RebuildGatageCar(DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData);
+			SingletonObject<CarManager>.Instance.garageCar.RebuildGarageCar(DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData);
 			SingletonObject<UIManager>.Instance.ShowCarInfoOnTopPanel(DataManager.Instance.dataPlayerInfo.m_Car_ID);
 		}
 
@@ -245,38 +245,38 @@ namespace belviren
 			switch (state)
 			{
 			case 1:
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(true);
-				carSeceltBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(true);
 				
 				break;
 			
 			case 2:
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(true);
 				break;
 				
 			case 3:
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(true);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(true);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.GetComponent<UILabel>().text = "OWN";
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.GetComponent<UILabel>().text = "OWN";
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(false);
 				break;
                 
 			case 4:
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(true);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(true);
-				carSeceltBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.GetComponent<UILabel>().text = "STARTED";
-				carSeceltBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "02").gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_car_equipped_0" + id).gameObject.SetActiveRecursively(false);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_b_0" + id).gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.SetActiveRecursively(true);
+				carSelectBtnDic[id].transform.Find("CarDealer_STARTED_t_0" + id).gameObject.GetComponent<UILabel>().text = "STARTED";
+				carSelectBtnDic[id].transform.Find("CarDealer_CarDealer_02_" + id + "04").gameObject.SetActiveRecursively(false);
 				break;
 			}
 		}
@@ -284,20 +284,20 @@ namespace belviren
 		// level label select state
 		public void InitCarLevelBtnState()
 		{
-			for (int i = 0; i < ss.Length; i++)
+			for (int i = 0; i < carLevels.Length; i++)
 			{
-				carLevelSelectBtnDic[ss[i]].transform.Find("CarDealer_CarDealer_" + ss[i] + "_B02").gameObject.active = false;
+				carLevelSelectBtnDic[carLevels[i]].transform.Find("CarDealer_CarDealer_" + carLevels[i] + "_B02").gameObject.active = false;
 				
-				carLevelSelectBtnDic[ss[i]].transform.Find("CarDealer_CarDealer_" + ss[i] + "New").gameObject.SetActiveRecursively(false);
+				carLevelSelectBtnDic[carLevels[i]].transform.Find("CarDealer_CarDealer_" + carLevels[i] + "New").gameObject.SetActiveRecursively(false);
 				
-				if (ss[i] != "L")
+				if (carLevels[i] != "L")
 				{
-					carLevelSelectBtnDic[ss[i]].transform.Find("LevelLabel").GetComponent<UITweener>().ResetToBeginning();
+					carLevelSelectBtnDic[carLevels[i]].transform.Find("LevelLabel").GetComponent<UITweener>().ResetToBeginning();
 				}
 				else
 				{
-					carLevelSelectBtnDic[ss[i]].transform.Find("LevelLabel2").gameObject.active = true;
-					carLevelSelectBtnDic[ss[i]].transform.Find("LevelLabel").gameObject.active = false;
+					carLevelSelectBtnDic[carLevels[i]].transform.Find("LevelLabel2").gameObject.active = true;
+					carLevelSelectBtnDic[carLevels[i]].transform.Find("LevelLabel").gameObject.active = false;
 				}
 			}
 			
@@ -359,7 +359,7 @@ namespace belviren
 			{
 				DataCarInfoOne carInfo = DataManager.Instance.dataCarInfo.getOneCar(kvp.Value.m_Vehicle_ID);
 				
-				GameObject go = carSeceltBtnDic[i];
+				GameObject go = carSelectBtnDic[i];
 				go.SetActiveRecursively(true);
 				
 				go.transform.Find("CarDealer_CarDealer_02_" + i + "04").GetComponent<UILabel>().text = kvp.Value.m_Score.ToString();
@@ -377,18 +377,18 @@ namespace belviren
 			
 			for (; i <= 4; i++)
 			{
-				carSeceltBtnDic[i].SetActiveRecursively(false);
+				carSelectBtnDic[i].SetActiveRecursively(false);
 			}
 		}
 		
 		//car select
 		public void CarSelect(int index)
 		{
-			carSeceltBtnDic[m_carIndex].transform.Find("CarDealer_CarDealer_02_" + m_carIndex + "08").gameObject.active = false;
+			carSelectBtnDic[m_carIndex].transform.Find("CarDealer_CarDealer_02_" + m_carIndex + "08").gameObject.active = false;
 			
 			m_carIndex = index;
 			
-			carSeceltBtnDic[index].transform.Find("CarDealer_CarDealer_02_" + index + "08").gameObject.active = true;
+			carSelectBtnDic[index].transform.Find("CarDealer_CarDealer_02_" + index + "08").gameObject.active = true;
 			
 			DataManager.Instance.dataPlayerInfo.m_Car_ID_Select = carIDList[index];
 			
@@ -413,17 +413,17 @@ namespace belviren
 				}
 			}
 			
-			SingletonObject<CarManager>.Instance.garageCar.RebuildGatageCar(DataManager.Instance.dataCarInfo.getOneCar (carIDList[index]).m_carShapeData);
+			SingletonObject<CarManager>.Instance.garageCar.RebuildGarageCar(DataManager.Instance.dataCarInfo.getOneCar (carIDList[index]).m_carShapeData);
 			SingletonObject<UIManager>.Instance.ShowSelectCarInfo(DataManager.Instance.dataPlayerInfo.m_Car_ID_Select);
 
 			SingletonObject<UIManager>.Instance.ShowCarInfoOnTopPanel(DataManager.Instance.dataPlayerInfo.m_Car_ID_Select);
 		}
 		
 		//buy car
-		public void buyCar(int d)
+		public void buyCar(int payType)
 		{
 			DataVehicleOne dvo = DataManager.Instance.dataVehicle.getOneVehicle(carIDList[m_carIndex]);
-			if (d == 1)
+			if (payType == 1)
 			{
 
                     if (DataManager.Instance.dataPlayerInfo.costCash(dvo.m_Price_cash))
@@ -448,7 +448,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show( 1 );
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Cash);
                         DataManager.Instance.SetCashPurchaseStateInWait(PurchaseCashReason.BuyCar);
                     }
 
@@ -476,7 +476,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.BuyCar);
                     }
 			}

@@ -45,9 +45,9 @@ namespace belviren
 
 		GameObject Maintain;
 
-		UILabel mainTainTime;
+		UILabel maintainTime;
 
-		GameObject Prompbank;
+		GameObject promptBank;
 
 		GameObject videoAds;
 
@@ -68,9 +68,9 @@ namespace belviren
 		public override void Init( GameObject panel  )
 		{
 			base.Init( panel  );
-			this.Prompbank = panel.transform.Find( "Promp_bank" ).gameObject;
+			this.promptBank = panel.transform.Find( "Promp_bank" ).gameObject;
 			this.Maintain = panel.transform.Find( "Maintain" ).gameObject;
-			this.mainTainTime = this.Maintain.transform.Find( "Maintain_time" ).GetComponent<UILabel>();
+			this.maintainTime = this.Maintain.transform.Find( "Maintain_time" ).GetComponent<UILabel>();
 			this.promptChangeName = panel.transform.Find( "Promp_name" ).gameObject;
 			this.promptFail = panel.transform.Find( "Promp_1_prompt_fail" ).gameObject;
 			this.promptTopInfo = panel.transform.Find( "Promp_1_prompt_top" ).gameObject;
@@ -106,7 +106,7 @@ namespace belviren
 			}
 		}
 
-		public void ShowVideReward( string type  )
+		public void ShowVideoReward( string type  )
 		{
 			if ( !this.uiPanel.active ) {
 				this.uiPanel.active = true;
@@ -158,8 +158,8 @@ namespace belviren
 				SingletonObject<LocalDataManager>.Instance.FixSpeedCount++;
 				DataCarInfoOne oneCar = DataManager.Instance.dataCarInfo.getOneCar( DataManager.Instance.dataPlayerInfo.m_Car_ID_Select );
 				if ( oneCar.m_Damage_time > 0L ) {
-					long num = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime - 6000000000L;
-					if ( num <= 0L ) {
+					long remainTicks = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime - 6000000000L;
+					if ( remainTicks <= 0L ) {
 						oneCar.m_Damage_time = 0L;
 						DataManager.Instance.dataCarInfo.UpdateCarDamageInfo( 0f, oneCar.m_Vehicle_ID );
 						DataManager.Instance.dataCarInfo.DataEngineDamageFixTimeUpdate( 0L, oneCar.m_Vehicle_ID );
@@ -197,22 +197,22 @@ namespace belviren
 				else {
 					DataManager.Instance.dataPlayerInfo.AddCash( 200 );
 				}
-				if ( this.adsRewardType == "Type_GoldOrCashShop" ) {
+				if ( this.adsRewardType == UnityAdsHelper.Type_GoldOrCashShop ) {
 					Singleton<UIShop>.Instance.VideoAdsPlayFinish();
-					Singleton<UIMainPage>.Instance.RefreshVideAdsState();
-					Singleton<UIMode>.Instance.RefreshVideAdsState();
+					Singleton<UIMainPage>.Instance.RefreshVideoAdsState();
+					Singleton<UIMode>.Instance.RefreshVideoAdsState();
 				}
-				if ( this.adsRewardType == "Type_GoldOrCashMode" ) {
+				if ( this.adsRewardType == UnityAdsHelper.Type_GoldOrCashMode ) {
 					Singleton<UIMode>.Instance.VideoAdsPlayFinish();
 				}
-				if ( this.adsRewardType == "Type_GoldOrCashMainPage" ) {
+				if ( this.adsRewardType == UnityAdsHelper.Type_GoldOrCashMainPage ) {
 					Singleton<UIMainPage>.Instance.VideoAdsPlayFinish();
 				}
 				this.videoReward.SetActiveRecursively( false );
 				break;
 			case "VideoAdsPromptAssitF":
 				if ( UnityAdsHelper.IsUnityAdsReady() ) {
-					SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds( "Type_Fix" );
+					SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds( UnityAdsHelper.Type_Fix );
 				}
 				break;
 			case "VideoAdsUnFPromp":
@@ -286,7 +286,7 @@ namespace belviren
 				this.promptWhentime.SetActiveRecursively( false );
 				SingletonObject<UIManager>.Instance.OpenPage( UIPage.MainPage );
 				if ( Singleton<UIOnetimeOffer>.Instance.TargetVehicle.m_Vehicle_ID != DataManager.Instance.dataPlayerInfo.m_Car_ID ) {
-					SingletonObject<CarManager>.Instance.garageCar.RebuildGatageCar( DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData );
+					SingletonObject<CarManager>.Instance.garageCar.RebuildGarageCar( DataManager.Instance.dataCarInfo.carInfoNow.m_carShapeData );
 				}
 				DataManager.Instance.dataModeCareer.RefreshOneTimeOfferNowShowed();
 				break;
@@ -348,15 +348,15 @@ namespace belviren
 		public void ShowBankTip( int cashNow, int cashNext )
 		{
 			this.uiPanel.active = true;
-			this.Prompbank.SetActiveRecursively( true );
-			this.Prompbank.transform.Find( "CashNext" ).GetComponent<UILabel>().text = cashNext.ToString();
-			this.Prompbank.transform.Find( "CashNow" ).GetComponent<UILabel>().text = cashNow.ToString();
+			this.promptBank.SetActiveRecursively( true );
+			this.promptBank.transform.Find( "CashNext" ).GetComponent<UILabel>().text = cashNext.ToString();
+			this.promptBank.transform.Find( "CashNow" ).GetComponent<UILabel>().text = cashNow.ToString();
 		}
 
 		public void HideBankTip()
 		{
 			this.uiPanel.active = false;
-			this.Prompbank.SetActiveRecursively( false );
+			this.promptBank.SetActiveRecursively( false );
 		}
 
 		public void ShowMaintainTip()
@@ -390,13 +390,13 @@ namespace belviren
 		{
 			DataCarInfoOne oneCar = DataManager.Instance.dataCarInfo.getOneCar( DataManager.Instance.dataPlayerInfo.m_Car_ID_Select );
 			if ( oneCar.m_Damage_time > 0L ) {
-				long num = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime;
-				if ( num > 0L ) {
-					long num2 = num / 10000000L;
-					int hourRemain = ( int )num2 / 3600;
-					int minRemain = ( int )( num2 / 60L ) % 60;
-					int secRemain = ( int )num2 % 60;
-					this.mainTainTime.text = GameDefine.getTimeHMS( hourRemain, minRemain, secRemain );
+				long remainTicks = oneCar.m_Damage_time - SingletonObject<LocalDataManager>.Instance.UTCTime;
+				if ( remainTicks > 0L ) {
+					long remainSeconds = remainTicks / 10000000L;
+					int hourRemain = ( int )remainSeconds / 3600;
+					int minRemain = ( int )( remainSeconds / 60L ) % 60;
+					int secRemain = ( int )remainSeconds % 60;
+					this.maintainTime.text = GameDefine.getTimeHMS( hourRemain, minRemain, secRemain );
 				}
 				else {
 					DataManager.Instance.dataCarInfo.UpdateCarDamageInfo( 0f, oneCar.m_Vehicle_ID );
@@ -535,7 +535,7 @@ namespace belviren
 			this.promptWarning.transform.Find( "Promp_1_prompt_warning_t3" ).GetComponent<UILabel>().text = vehicleName + " must be maintained";
 		}
 
-		public void ShopLeaveOneTimeOfferTip()
+		public void ShowLeaveOneTimeOfferTip()
 		{
 			this.uiPanel.active = true;
 			this.promptWhentime.SetActiveRecursively( true );
@@ -568,41 +568,41 @@ namespace belviren
 		void RefreshDailyBonusData()
 		{
 			for ( int i = 0; i < 7; i++ ) {
-				int num = i + 1;
-				Transform transform = this.promptDaily.transform.Find( "Promp_1_prompt_daily_0" + num );
-				transform.Find( "Promp_1_prompt_daily_0" + num + "_t2" ).GetComponent<UILabel>().text = "+" + DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Count.ToString();
-				if ( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Reward_type == "Cash" ) {
-					transform.Find( "Promp_1_prompt_daily_0" + num + "_b2" ).GetComponent<UISprite>().spriteName = "cash_101";
+				int day = i + 1;
+				Transform dayItem = this.promptDaily.transform.Find( "Promp_1_prompt_daily_0" + day );
+				dayItem.Find( "Promp_1_prompt_daily_0" + day + "_t2" ).GetComponent<UILabel>().text = "+" + DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Count.ToString();
+				if ( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Reward_type == "Cash" ) {
+					dayItem.Find( "Promp_1_prompt_daily_0" + day + "_b2" ).GetComponent<UISprite>().spriteName = "cash_101";
 				}
 				else {
-					transform.Find( "Promp_1_prompt_daily_0" + num + "_b2" ).GetComponent<UISprite>().spriteName = "gold_106";
+					dayItem.Find( "Promp_1_prompt_daily_0" + day + "_b2" ).GetComponent<UISprite>().spriteName = "gold_106";
 				}
-				if ( DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[num - 1] == 1 ) {
-					if ( SingletonObject<LocalDataManager>.Instance.MaxDailyRewardDay < num ) {
-						SingletonObject<LocalDataManager>.Instance.MaxDailyRewardDay = num;
-						Singleton<GameContext>.Instance.ac_daily = num;
+				if ( DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[day - 1] == 1 ) {
+					if ( SingletonObject<LocalDataManager>.Instance.MaxDailyRewardDay < day ) {
+						SingletonObject<LocalDataManager>.Instance.MaxDailyRewardDay = day;
+						Singleton<GameContext>.Instance.ac_daily = day;
 					}
-					Singleton<FlurryLogger>.Instance.DailyBonus_Open( num );
-					DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[num - 1] = 2;
+					Singleton<FlurryLogger>.Instance.DailyBonus_Open( day );
+					DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[day - 1] = 2;
 					DataManager.Instance.dataPlayerInfo.UpdatePerDay_Reward_State();
-					if ( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Reward_type == "Cash" ) {
-						DataManager.Instance.dataPlayerInfo.AddCash( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Count );
-						Singleton<FlurryLogger>.Instance.Cash_Out( "DailyReward", DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Count );
+					if ( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Reward_type == "Cash" ) {
+						DataManager.Instance.dataPlayerInfo.AddCash( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Count );
+						Singleton<FlurryLogger>.Instance.Cash_Out( "DailyReward", DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Count );
 					}
 					else {
-						DataManager.Instance.dataPlayerInfo.AddGold( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Count );
-						Singleton<FlurryLogger>.Instance.Golds_Out( "DailyReward", DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[num].m_Count );
+						DataManager.Instance.dataPlayerInfo.AddGold( DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Count );
+						Singleton<FlurryLogger>.Instance.Golds_Out( "DailyReward", DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardAll[day].m_Count );
 					}
 				}
-				transform.Find( "State" ).gameObject.active = false;
+				dayItem.Find( "State" ).gameObject.active = false;
 				if ( DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[i] == 0 ) {
-					transform.Find( "Promp_1_prompt_daily_0" + num + "_b1" ).gameObject.active = false;
+					dayItem.Find( "Promp_1_prompt_daily_0" + day + "_b1" ).gameObject.active = false;
 				}
 				if ( DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[i] == 1 ) {
-					transform.Find( "Promp_1_prompt_daily_0" + num + "_b1" ).gameObject.active = false;
+					dayItem.Find( "Promp_1_prompt_daily_0" + day + "_b1" ).gameObject.active = false;
 				}
 				if ( DataManager.Instance.dataPlayerInfo.m_PerDay_Reward_States[i] == 2 ) {
-					transform.Find( "Promp_1_prompt_daily_0" + num + "_b1" ).gameObject.active = true;
+					dayItem.Find( "Promp_1_prompt_daily_0" + day + "_b1" ).gameObject.active = true;
 				}
 			}
 		}
@@ -681,16 +681,16 @@ namespace belviren
 		{
 			bool isOpenMusic = SingletonObject<AudioManager>.Instance.isOpenMusic;
 			bool isOpenSound = SingletonObject<AudioManager>.Instance.isOpenSound;
-			bool flag = SingletonObject<LocalDataManager>.Instance.Setting_notify == 1;
+			bool isOpenNotify = SingletonObject<LocalDataManager>.Instance.Setting_notify == 1;
 			this.openBk[0].active = isOpenMusic;
 			this.openTxt[0].active = isOpenMusic;
 			this.closeTxt[0].active = !isOpenMusic;
 			this.openBk[1].active = isOpenSound;
 			this.openTxt[1].active = isOpenSound;
 			this.closeTxt[1].active = !isOpenSound;
-			this.openBk[2].active = flag;
-			this.openTxt[2].active = flag;
-			this.closeTxt[2].active = !flag;
+			this.openBk[2].active = isOpenNotify;
+			this.openTxt[2].active = isOpenNotify;
+			this.closeTxt[2].active = !isOpenNotify;
 		}
 	}
 }

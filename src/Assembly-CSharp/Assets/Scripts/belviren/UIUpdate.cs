@@ -129,7 +129,7 @@ namespace belviren
                 case "VideoAdsUpdateF":
                     if (UnityAdsHelper.IsUnityAdsReady())
                     {
-                        UnityAdsHelper.Instance.ShowUnityAds("Type_Upgrade");
+                        UnityAdsHelper.Instance.ShowUnityAds(UnityAdsHelper.Type_Upgrade);
                     }
                     break;
                 case "VideoAdsUnFUpdate":
@@ -205,7 +205,7 @@ namespace belviren
         {
             return m_iselectPart;
         }
-        public bool getSelectPartLevel()
+        public bool IsSelectPartMaxLevel()
         {
             return DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] >= partNumMax[m_iselectPart];
         }
@@ -241,18 +241,17 @@ namespace belviren
         {
             if (needFinishPart != 0)
             {
-                long Ltemp1 = LocalDataManager.Instance.UTCTime;
-                long Ltemp2 = DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[needFinishPart];
+                long now = LocalDataManager.Instance.UTCTime;
+                long installStartTime = DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[needFinishPart];
                 onePart _part = DataManager.Instance.partManager.getOnePart(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle.m_Vehicle_level, GameDefine.partName[needFinishPart], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[needFinishPart] + 1);
-                if (Ltemp1 - Ltemp2 < _part.m_Instal_time * 10000000L)
+                if (now - installStartTime < _part.m_Instal_time * 10000000L)
                 {
-                    long Ltemp3 = (Ltemp2 + _part.m_Instal_time * 10000000L - Ltemp1) / 10000000L;
-                    needSecond = Ltemp3;
-                    int tempH = (int)Ltemp3 / 60 / 60;
-                    int tempM = (int)(Ltemp3 / 60L) % 60;
-                    int tempS = (int)Ltemp3 % 60;
-                    string s_needTime = GameDefine.getTimeHMS(tempH, tempM, tempS);
-                    setTimeShow(needFinishPart, s_needTime);
+                    long remainSeconds = (installStartTime + _part.m_Instal_time * 10000000L - now) / 10000000L;
+                    needSecond = remainSeconds;
+                    int tempH = (int)remainSeconds / 60 / 60;
+                    int tempM = (int)(remainSeconds / 60L) % 60;
+                    int tempS = (int)remainSeconds % 60;
+                    setTimeShow(needFinishPart, GameDefine.getTimeHMS(tempH, tempM, tempS));
 
                     if (AndroidManager.Instance.IsHigherThan23())
                     {
@@ -343,11 +342,11 @@ namespace belviren
                 int tempLvUpgrade;
                 if (needFinishPart == 0)
                 {
-                    tempLvUpgrade = (int)(DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1);
+                    tempLvUpgrade = DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1;
                 }
                 else
                 {
-                    tempLvUpgrade = (int)(DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[needFinishPart] + 1);
+                    tempLvUpgrade = DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[needFinishPart] + 1;
                 }
                 //暂时的车型共用等级
                 car_part_level _level = new car_part_level(DataManager.Instance.dataVehicle.getOneVehicle(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle_ID).m_Vehicle_level, GameDefine.partName[needFinishPart == 0 ? m_iselectPart : needFinishPart], tempLvUpgrade);
@@ -374,8 +373,7 @@ namespace belviren
 
         private void RefreshFixNowGoldData(int second)
         {
-            int num = DataManager.Instance.dataCoolDown.GetCoolDownCost(second);
-            setButtonCost(num);
+            setButtonCost(DataManager.Instance.dataCoolDown.GetCoolDownCost(second));
         }
 
         private void setButtonCost(int cost)
@@ -437,7 +435,7 @@ namespace belviren
                     setLevelShow(i, j, 0);
                 }
                 if (DataManager.Instance.dataCarInfo.carInfoNow.m_PartTime[i] != 0)
-                    setLevelShow(i, (int)DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1, 1);
+                    setLevelShow(i, DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[i] + 1, 1);
             }
         }
 
@@ -504,8 +502,8 @@ namespace belviren
                 if (DataManager.Instance.dataPlayerInfo.m_IsFinishCourse)
                 {
                     onePart _part = DataManager.Instance.partManager.getOnePart(DataManager.Instance.dataCarInfo.carInfoNow.m_Vehicle.m_Vehicle_level, GameDefine.partName[m_iselectPart], DataManager.Instance.dataCarInfo.carInfoNow.m_PartNow[m_iselectPart] + 1);
-                    long nowTime = LocalDataManager.Instance.UTCTime + _part.m_Instal_time * 10000000L;
-                    LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime(nowTime));
+                    long finishTime = LocalDataManager.Instance.UTCTime + _part.m_Instal_time * 10000000L;
+                    LocalDataManager.Instance.SetUpgradeCompleteNotificationTime(new System.DateTime(finishTime));
                 }
             }
             else

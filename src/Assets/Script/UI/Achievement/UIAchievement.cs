@@ -58,7 +58,7 @@ namespace belviren{
                     {
                         SingletonObject<AudioManager>.Instance.PlayFX_UI_buy();
                         DataManager.Instance.dataAchievement.UpdateRewardAchievement(item.achievementId, item.groupType);
-                        RefreshAchievemnetTableData();
+                        RefreshAchievementTableData();
                     }
                     break;
                 case "Achievement_Ach_rename":
@@ -153,10 +153,10 @@ namespace belviren{
         }
         private void InitGrid()
         {
-            RefreshAchievemnetTableData();
+            RefreshAchievementTableData();
             SingletonObject<UIManager>.Instance.StartCoroutine(RePositionTable());
         }
-        private void RefreshAchievemnetTableData()
+        private void RefreshAchievementTableData()
         {
             //更新显示
             List<DataAchievementOne> achievements = DataManager.Instance.dataAchievement.GetAchievementGroupData();

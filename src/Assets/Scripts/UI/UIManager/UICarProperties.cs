@@ -43,7 +43,7 @@ namespace belviren
         }
 
 
-        public void ShowSelectCarInfo(string selectCatID)
+        public void ShowSelectCarInfo(string selectCarID)
         {
 			GameDefine.RePlayTweenAnim(uiPanel);
             if (panelDamage.active)
@@ -51,7 +51,7 @@ namespace belviren
                 panelDamage.SetActiveRecursively(false);
             }
             ;
-            DataCarInfoOne CarPropertyInfo = DataManager.Instance.dataCarInfo.getOneCar(selectCatID);
+            DataCarInfoOne CarPropertyInfo = DataManager.Instance.dataCarInfo.getOneCar(selectCarID);
             //车辆加速
             float Power = CarPropertyInfo.m_P;
 
@@ -129,7 +129,7 @@ namespace belviren
             panelGear.transform.Find("Car_Properties_gear_a").gameObject.active = false;
 
             //评分
-            int score = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(selectCatID);
+            int score = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(selectCarID);
 
 			if(uiPanel.transform.Find("score_jia").gameObject.active)
 			{
@@ -170,7 +170,7 @@ namespace belviren
             {
                 return;
             }
-            if (UIUpdate.Instance.getSelectPartLevel() == true)
+            if (UIUpdate.Instance.IsSelectPartMaxLevel() == true)
             {
                 setPower_update(0);
                 setWeight_update(0);

@@ -232,7 +232,7 @@ public class UIManager : SingletonObject<UIManager>
         }
     }
 
-    public void HandleDrage(GameObject go, Vector2 delta)
+    public void HandleDrag(GameObject go, Vector2 delta)
     {
         Screen screen = FindScreen(go);
         if (screen != null && screen.drag != null)
@@ -309,7 +309,7 @@ public class UIManager : SingletonObject<UIManager>
         Singleton<UIPrompt>.Instance.ShowSettingPanel();
     }
 
-    public void ShwoAssistantPanel()
+    public void ShowAssistantPanel()
     {
         SingletonObject<LocalDataManager>.Instance.IsFinishAssistGuid = true;
         Singleton<UIAssistant>.Instance.Show();

@@ -55,7 +55,7 @@ namespace belviren
 
         public void VideoAdsPlayFinish()
         {
-            RefreshVideAdsState();
+            RefreshVideoAdsState();
         }
 
         void InitVideoState()
@@ -66,7 +66,7 @@ namespace belviren
             }
             else
             {
-                RefreshVideAdsState();
+                RefreshVideoAdsState();
 
                 if (!SingletonObject<UnityAdsHelper>.Instance.isReady)
                 {
@@ -76,7 +76,7 @@ namespace belviren
 
             }
         }
-        public void RefreshVideAdsState()
+        public void RefreshVideoAdsState()
         {
             if (!uiPanel.active)
             {
@@ -138,7 +138,7 @@ namespace belviren
                     {
                         if (UnityAdsHelper.IsUnityAdsReady())
                         {
-                            SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds("Type_GoldOrCashShop");
+                            SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds(UnityAdsHelper.Type_GoldOrCashShop);
                         }
                     }
                     break;
@@ -173,48 +173,48 @@ namespace belviren
                     SingletonObject<UIManager>.Instance.PurchaseLto();
                     break;
                 case "Shop_shopbuy_cash_1_b":
-                    Purchse(uiEvent.gameObject, 1, 1);
+                    Purchase(uiEvent.gameObject, 1, 1);
                     break;
                 case "Shop_shopbuy_cash_2_b":
-                    Purchse(uiEvent.gameObject, 1, 2);
+                    Purchase(uiEvent.gameObject, 1, 2);
                     break;
                 case "Shop_shopbuy_cash_3_b":
-                    Purchse(uiEvent.gameObject, 1, 3);
+                    Purchase(uiEvent.gameObject, 1, 3);
                     break;
                 case "Shop_shopbuy_cash_4_b":
-                    Purchse(uiEvent.gameObject, 1, 4);
+                    Purchase(uiEvent.gameObject, 1, 4);
                     break;
                 case "Shop_shopbuy_cash_5_b":
-                    Purchse(uiEvent.gameObject, 1, 5);
+                    Purchase(uiEvent.gameObject, 1, 5);
                     break;
                 case "Shop_shopbuy_cash_6_b":
-                    Purchse(uiEvent.gameObject, 1, 6);
+                    Purchase(uiEvent.gameObject, 1, 6);
                     break;
 
                 case "Shop_shopbuy_gold_1_b":
-                    Purchse(uiEvent.gameObject, 2, 1);
+                    Purchase(uiEvent.gameObject, 2, 1);
                     break;
                 case "Shop_shopbuy_gold_2_b":
-                    Purchse(uiEvent.gameObject, 2, 2);
+                    Purchase(uiEvent.gameObject, 2, 2);
                     break;
                 case "Shop_shopbuy_gold_3_b":
-                    Purchse(uiEvent.gameObject, 2, 3);
+                    Purchase(uiEvent.gameObject, 2, 3);
                     break;
                 case "Shop_shopbuy_gold_4_b":
-                    Purchse(uiEvent.gameObject, 2, 4);
+                    Purchase(uiEvent.gameObject, 2, 4);
                     break;
                 case "Shop_shopbuy_gold_5_b":
-                    Purchse(uiEvent.gameObject, 2, 5);
+                    Purchase(uiEvent.gameObject, 2, 5);
                     break;
                 case "Shop_shopbuy_gold_6_b":
-                    Purchse(uiEvent.gameObject, 2, 6);
+                    Purchase(uiEvent.gameObject, 2, 6);
                     break;
                 default:
                     break;
             }
         }
 
-        void Purchse(UnityEngine.GameObject obj, int type, int index)
+        void Purchase(UnityEngine.GameObject obj, int type, int index)
         {
             GameDefine.RePlayTweenAnim(obj.transform.parent.gameObject);
 
@@ -309,7 +309,7 @@ namespace belviren
         public override void Hide()
         {
             base.Hide();
-            SingletonObject<UIManager>.Instance.k_onUiUpdate -= UIUpdate;
+            SingletonObject<UIManager>.Instance.k_onUiUpdate -= updateUI;
             if (Singleton<UIMode>.Instance.active)
             {
                 DoodlePlatform.ShowFeatureviewRect(DoodlePlatform.LAND_BOTTOM);
@@ -372,7 +372,7 @@ namespace belviren
 
             InitLimitTimeData();
 
-            SingletonObject<UIManager>.Instance.k_onUiUpdate += UIUpdate;
+            SingletonObject<UIManager>.Instance.k_onUiUpdate += updateUI;
             ShowContent(contentIndex);
         }
         void OpenLimitTime()
@@ -384,13 +384,13 @@ namespace belviren
 
             Singleton<FlurryLogger>.Instance.LimitedOffer_Open(hour);
         }
-        void UIUpdate()
+        void updateUI()
         {
-            RefresLimitTime();
+            RefreshLimitTime();
         }
 
         int maxContentIndex = 2;
-        void RefresLimitTime()
+        void RefreshLimitTime()
         {
             long endTime = DataManager.Instance.dataPlayerInfo.m_LimitTime;
 

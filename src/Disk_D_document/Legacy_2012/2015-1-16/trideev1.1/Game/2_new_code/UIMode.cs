@@ -119,7 +119,7 @@ namespace belviren
                 return;
             }
 
-            RefreshVideAdsState();
+            RefreshVideoAdsState();
 
             if (!SingletonObject<UnityAdsHelper>.Instance.isReady)
             {
@@ -128,7 +128,7 @@ namespace belviren
             }
         }
 
-        public void RefreshVideAdsState()
+        public void RefreshVideoAdsState()
         {
             if (!uiPanel.active)
                 return;
@@ -147,7 +147,7 @@ namespace belviren
 
         public void VideoAdsPlayFinish()
         {
-            RefreshVideAdsState();
+            RefreshVideoAdsState();
         }
 
         #region 界面初始化
@@ -298,7 +298,7 @@ namespace belviren
                 #endregion 
 
                 case "mode1_mode1_repairman01":
-                    SingletonObject<UIManager>.Instance.ShwoAssistantPanel();
+                    SingletonObject<UIManager>.Instance.ShowAssistantPanel();
                     break;
 
                 default:
