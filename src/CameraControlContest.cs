@@ -132,7 +132,7 @@ public class CameraControlContest : MonoBehaviour {
         }
         
     }
-    public void UpdateCameraRoteta(float deltaTime, Vector3 carPosPlayer, Vector3 carPosOther, float racingLength)
+    public void UpdateCameraRotation(float deltaTime, Vector3 carPosPlayer, Vector3 carPosOther, float racingLength)
     {
         if (cameraEnd.IsEndCameraTime(carPosPlayer, racingLength))
         {

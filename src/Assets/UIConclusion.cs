@@ -13,7 +13,7 @@ namespace belviren
 		public UILabel otherCarOverEndTime; // 对手比赛用时
 		public UILabel otherCarOverMaxV; // 对手最大速度
         private GameObject _playerTimeArrow; //玩家时间小箭头
-        private GameObject _otherTimeArror; //对手时间箭头
+        private GameObject _otherTimeArrow; //对手时间箭头
         private GameObject _playerSpeedArrow; //玩家速度箭头
         private GameObject _otherSpeedArrow; //对手速度箭头
         public GameObject win;//红色胜利图标  
@@ -56,7 +56,7 @@ namespace belviren
 			win = uiPanel.transform.Find("conclusion_bc_panle_04").Find("conclusion_panleyouwin").gameObject;
 			lose = uiPanel.transform.Find("conclusion_bc_panle_04").Find("conclusion_panleyoulose").gameObject;
             _playerTimeArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri01").gameObject;
-            _otherTimeArror = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri02").gameObject;
+            _otherTimeArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Total_Time/conclusion_icontri02").gameObject;
             _playerSpeedArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Top_Speed/conclusion_icontri05").gameObject;
             _otherSpeedArrow = uiPanel.transform.Find("conclusion_bc_panle_02/conclusion_panle02_03/conclusion_Top_Speed/conclusion_icontri06").gameObject;
             //加载奖励界面部分
@@ -119,7 +119,7 @@ namespace belviren
             base.Hide();
         }
 
-		public void SetName(RacingConclusion conclusionType, string palyer, string comptior)
+		public void SetName(RacingConclusion conclusionType, string player, string competitor)
 		{
             if (conclusionType == RacingConclusion.Win)
             {
@@ -132,8 +132,8 @@ namespace belviren
                 playerName.color = colorLose;
                 competitorName.color = colorWin;
             }
-			playerName.text = palyer;
-			competitorName.text = comptior;
+			playerName.text = player;
+			competitorName.text = competitor;
 		}
 
 		// 显示比赛结果
@@ -360,9 +360,9 @@ namespace belviren
         /// </summary>
         public void ShowTimeArrow(float playerTime, float otherTime)
         {
-            bool isT = playerTime > otherTime ? true : false;
-            _playerTimeArrow.active = !isT;
-            _otherTimeArror.active = isT;
+            bool playerSlower = playerTime > otherTime;
+            _playerTimeArrow.active = !playerSlower;
+            _otherTimeArrow.active = playerSlower;
         }
 
         /// <summary>
@@ -372,9 +372,9 @@ namespace belviren
         /// <param name="otherSpeed"></param>
         public void ShowSpeedArrow(float playerSpeed, float otherSpeed)
         {
-            bool isT = playerSpeed > otherSpeed ? true : false;
-            _playerSpeedArrow.active = isT;
-            _otherSpeedArrow.active = !isT;
+            bool playerFaster = playerSpeed > otherSpeed;
+            _playerSpeedArrow.active = playerFaster;
+            _otherSpeedArrow.active = !playerFaster;
         }
     }
 }

@@ -113,7 +113,7 @@ public class CarMove : MonoBehaviour
 		m_Car.pressGas(state);
 		if (state && m_Course && DataManager.Instance.dataPlayerInfo.m_CourseIndex == 3)
 		{
-			Singleton<UICourse>.Instance.HideGaeTipIcon();
+			Singleton<UICourse>.Instance.HideGasTipIcon();
 		}
 	}
 
@@ -232,7 +232,7 @@ public class CarMove : MonoBehaviour
 		m_Shape.RotateTire(m_Car.V);
 		m_Shape.ShowTireEffect(m_Car.isSkidding());
 		ui.setSkid(m_Car.isSkidding());
-		m_Camera.UpdateCameraRoteta(dt, transform.position, otherCar.transform.position, END_M);
+		m_Camera.UpdateCameraRotation(dt, transform.position, otherCar.transform.position, END_M);
 		m_Camera.UpdateCameraShark(m_Car.V, 100f);
 		m_MaxV = Mathf.Max(m_MaxV, m_Car.V);
 		ui.label_speed.text = ((int)(m_Car.V * 3.6f)).ToString();
@@ -356,7 +356,7 @@ public class CarMove : MonoBehaviour
 		}
 		if (mode == RacingMode.Daily)
 		{
-			player.UpdateDailyTargetCDTime(SingletonObject<LocalDataManager>.Instance.UTCTime + 864000000000L);
+			player.UpdateDailyTargetCDTime(SingletonObject<LocalDataManager>.Instance.UTCTime + System.TimeSpan.TicksPerDay);
 			player.m_DailyMode_7_Win_Constant = win ? player.m_DailyMode_7_Win_Constant + 1 : 0;
 			player.UpdateDailyMode_7_Win_Constant();
 			if (win)

@@ -7,9 +7,9 @@ namespace belviren
 {
     public class UICourse : UIBase<UICourse>
     {
-        private GameObject afterStore1;
-        private GameObject afterStore2;
-        private GameObject afterStore3;
+        private GameObject afterStory1;
+        private GameObject afterStory2;
+        private GameObject afterStory3;
 
         private GameObject assistantCourse;
 
@@ -42,7 +42,7 @@ namespace belviren
 
         private GameObject buycarTip;
         // 在协助引导的特殊引导中
-        public bool isInAssistentGuid = false;
+        public bool isInAssistantGuid = false;
 
         private Dictionary<int, GameObject> courseDic = new Dictionary<int, GameObject>();
 
@@ -66,9 +66,9 @@ namespace belviren
             nextBtn = uiPanel.transform.Find("NextBtn").gameObject;
             mask = uiPanel.transform.Find("Mask").gameObject;
 
-            afterStore1 = uiPanel.transform.Find("Course_AfterStory_1").gameObject;
-            afterStore2 = uiPanel.transform.Find("Course_AfterStory_2").gameObject;
-            afterStore3 = uiPanel.transform.Find("Course_AfterStory_3").gameObject;
+            afterStory1 = uiPanel.transform.Find("Course_AfterStory_1").gameObject;
+            afterStory2 = uiPanel.transform.Find("Course_AfterStory_2").gameObject;
+            afterStory3 = uiPanel.transform.Find("Course_AfterStory_3").gameObject;
 
             assistantCourse = uiPanel.transform.Find("Course_AssistantCourse").gameObject;
             InitDialog("dialog_18", assistantCourse);
@@ -201,9 +201,9 @@ namespace belviren
             regularMode.SetActiveRecursively(value);
         }
 
-        public void ShowAssistent()
+        public void ShowAssistant()
         {
-            isInAssistentGuid = true;
+            isInAssistantGuid = true;
             uiPanel.active = true;
             assistantCourse.SetActiveRecursively(true);
         }
@@ -270,7 +270,7 @@ namespace belviren
 
         }
 
-        public void HideGaeTipIcon()
+        public void HideGasTipIcon()
         {
             basic_4.transform.Find("Course_Basic_4_Gas").gameObject.SetActiveRecursively(false);
         }
@@ -295,8 +295,7 @@ namespace belviren
 
         public bool IsCurrentCourseActive()
         {
-            bool value = true;
-            return courseDic[DataManager.Instance.dataPlayerInfo.m_CourseIndex].active == value;
+            return courseDic[DataManager.Instance.dataPlayerInfo.m_CourseIndex].active;
         }
 
         public void ShowNextCourse()

@@ -28,7 +28,7 @@ namespace belviren
 
         private UISprite careerPic;
         private UILabel carLevelNeed;
-        GameObject[] _modeSetectTag = new GameObject[4];
+        GameObject[] _modeSelectTag = new GameObject[4];
         GameObject[] _regularProcess = new GameObject[5];
 
         Color careerActiveColor = new Color(1, 0.6117647f, 0.1882353f, 1);
@@ -59,10 +59,10 @@ namespace belviren
 
             carLevelNeed = m_mode_pmode[4].transform.Find("mode2_race_share/Need").GetComponent<UILabel>();
 
-            _modeSetectTag[0] = uiPanel.transform.Find("mode1panel/mode1_mode1_career/mode1_career_pitchon").gameObject;
-            _modeSetectTag[1] = uiPanel.transform.Find("mode1panel/mode1_mode1_daily/mode1_daily_pitchon").gameObject;
-            _modeSetectTag[2] = uiPanel.transform.Find("mode1panel/mode1_mode1_underground/mode1_underground_pitchon").gameObject;
-            _modeSetectTag[3] = uiPanel.transform.Find("mode1panel/mode1_mode1_ragular/mode1_ragular_pitchon").gameObject;
+            _modeSelectTag[0] = uiPanel.transform.Find("mode1panel/mode1_mode1_career/mode1_career_pitchon").gameObject;
+            _modeSelectTag[1] = uiPanel.transform.Find("mode1panel/mode1_mode1_daily/mode1_daily_pitchon").gameObject;
+            _modeSelectTag[2] = uiPanel.transform.Find("mode1panel/mode1_mode1_underground/mode1_underground_pitchon").gameObject;
+            _modeSelectTag[3] = uiPanel.transform.Find("mode1panel/mode1_mode1_ragular/mode1_ragular_pitchon").gameObject;
 
             _titleRace = uiPanel.transform.Find("mode2panel/mode2_mode_share/mode2_title_race").gameObject;//点击race中间的title
 
@@ -188,7 +188,7 @@ namespace belviren
             {
                 case "VideoAdsModeF":
                     if (UnityAdsHelper.IsUnityAdsReady())
-                        SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds("Type_GoldOrCashMode");
+                        SingletonObject<UnityAdsHelper>.Instance.ShowUnityAds(UnityAdsHelper.Type_GoldOrCashMode);
                     break;
 
                 case "VideoAdsUnFMode":
@@ -201,7 +201,7 @@ namespace belviren
                         return;
                     GameDefine.RePlayTweenAnim(uiEvent.gameObject);
                     OnSelectRacingMode(RacingMode.Career);
-                    RefreshRacingDate(RacingMode.Career);
+                    RefreshRacingData(RacingMode.Career);
                     break;
 
                 case "mode1_mode1_daily_02":
@@ -209,7 +209,7 @@ namespace belviren
                         return;
                     GameDefine.RePlayTweenAnim(uiEvent.gameObject);
                     OnSelectRacingMode(RacingMode.Daily);
-                    RefreshRacingDate(RacingMode.Daily);
+                    RefreshRacingData(RacingMode.Daily);
                     break;
 
                 case "mode1_mode1_underground06":
@@ -218,7 +218,7 @@ namespace belviren
                     GameDefine.RePlayTweenAnim(uiEvent.gameObject);
 
                     OnSelectRacingMode(RacingMode.Underground);
-                    RefreshRacingDate(RacingMode.Underground);
+                    RefreshRacingData(RacingMode.Underground);
                     break;
 
                 case "mode1_mode1_ragular06":
@@ -226,7 +226,7 @@ namespace belviren
                         return;
                     GameDefine.RePlayTweenAnim(uiEvent.gameObject);
                     OnSelectRacingMode(RacingMode.Regular);
-                    RefreshRacingDate(RacingMode.Regular);
+                    RefreshRacingData(RacingMode.Regular);
                     break;
 
                 case "mode2_mode2_ticket":
@@ -255,7 +255,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(1);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Cash);
                         DataManager.Instance.SetCashPurchaseStateInWait(PurchaseCashReason.UndergroundTicket);
                     }
 
@@ -281,19 +281,19 @@ namespace belviren
                     racingDiff = RacingDifficulty.Easy;
                     //几级难度
                     SingletonObject<GameManager>.Instance.m_regularDegree = 1;
-                    RefreshRacingDate(RacingMode.Regular);
+                    RefreshRacingData(RacingMode.Regular);
                     break;
 
                 case "mode2_normal_button":
                     racingDiff = RacingDifficulty.Normal;
                     SingletonObject<GameManager>.Instance.m_regularDegree = 2;
-                    RefreshRacingDate(RacingMode.Regular);
+                    RefreshRacingData(RacingMode.Regular);
                     break;
 
                 case "mode2_hard_button":
                     SingletonObject<GameManager>.Instance.m_regularDegree = 3;
                     racingDiff = RacingDifficulty.Hard;
-                    RefreshRacingDate(RacingMode.Regular);
+                    RefreshRacingData(RacingMode.Regular);
                     break;
                 #endregion 
 
@@ -309,7 +309,7 @@ namespace belviren
 
         #region 选择模式切换事件
 
-        public void OnMatchePlayersAndConnectStateTest()
+        public void OnMatchPlayersAndConnectStateTest()
         {
             mask.SetActiveRecursively(true);
             SingletonObject<ServerManager>.Instance.ConnectToMatchPlayer();
@@ -349,7 +349,7 @@ namespace belviren
                     m_mode_index = 2;
                     //体验报告
                     Singleton<FlurryLogger>.Instance.Mode_Pressed("Underground");
-                    OnMatchePlayersAndConnectStateTest();
+                    OnMatchPlayersAndConnectStateTest();
                     break;
                 case RacingMode.Regular:
                     m_mode_index = 3;
@@ -364,20 +364,20 @@ namespace belviren
                 {
                     if (m_mode_pmode[i].active)
                         m_mode_pmode[i].SetActiveRecursively(false);
-                    if (_modeSetectTag[i].active)
-                        _modeSetectTag[i].SetActiveRecursively(false);
+                    if (_modeSelectTag[i].active)
+                        _modeSelectTag[i].SetActiveRecursively(false);
                 }
                 else
                 {
                     if (m_mode_pmode[i].active != true)
                         m_mode_pmode[i].SetActiveRecursively(true);
-                    if (_modeSetectTag[i].active != true)
-                        _modeSetectTag[i].SetActiveRecursively(true);
+                    if (_modeSelectTag[i].active != true)
+                        _modeSelectTag[i].SetActiveRecursively(true);
                 }
             }
         }
 
-        private void RefreshRacingDate(RacingMode mode)
+        private void RefreshRacingData(RacingMode mode)
         {
             if (mode == RacingMode.Underground)
             {
@@ -409,7 +409,7 @@ namespace belviren
                 m_mode_pmode[4].transform.Find("mode2_race_share").gameObject.SetActiveRecursively(true);
             }
 
-            int carLevel = 400;
+            int raceLength = 400;
             //200+（（m_Time-15.95）*（m_Time-15.95）*22);
             int carEnh = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
             carLevelNeed.gameObject.active = false;
@@ -418,7 +418,7 @@ namespace belviren
             {
                 case RacingMode.Career:
                     DataModeCareerOne modeCareerItem = DataManager.Instance.dataModeCareer.m_ModeCareerNow;
-                    carLevel = modeCareerItem.m_Mode_length;
+                    raceLength = modeCareerItem.m_Mode_length;
                     careerPic.spriteName = modeCareerItem.m_Character_ID;
                     carTime = modeCareerItem.m_Time;
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_number").GetComponent<UILabel>().text = modeCareerItem.m_Prize.ToString();
@@ -426,34 +426,34 @@ namespace belviren
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_cash").gameObject.active = true;
                     m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_gold").gameObject.active = false;
                     _titleRace.GetComponent<UILabel>().text = "Class " + modeCareerItem.m_Mode_level;
-                    int temp = modeCareerItem.m_Mode_ID % 10;
-                    if (temp == 0)
-                        temp = 10;
-                    SetCareerProcess(temp);
+                    int careerStep = modeCareerItem.m_Mode_ID % 10;
+                    if (careerStep == 0)
+                        careerStep = 10;
+                    SetCareerProcess(careerStep);
                     m_mode_pmode[0].transform.Find("mode2_vehicleName").GetComponent<UILabel>().text = DataManager.Instance.dataCharacter.characterDic[modeCareerItem.m_Character_ID].m_Name;
-                    m_mode_pmode[0].transform.Find("mode2_ProcessNum").GetComponent<UILabel>().text = temp + "/10";
+                    m_mode_pmode[0].transform.Find("mode2_ProcessNum").GetComponent<UILabel>().text = careerStep + "/10";
 
                     bool isDisable = false;
 
-                    string carLevel_ = DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level;
-                    string carNeedNeed = modeCareerItem.m_Mode_level;
+                    string carClass = DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level;
+                    string classNeeded = modeCareerItem.m_Mode_level;
 
-                    switch (carNeedNeed)
+                    switch (classNeeded)
                     {
                         case "D":
                         case "C":
                         case "B":
                         case "A":
-                            if (carLevel_[0] > carNeedNeed[0] && carLevel_ != "L" && carLevel_ != "S")
+                            if (carClass[0] > classNeeded[0] && carClass != "L" && carClass != "S")
                                 isDisable = true;
                             break;
 
                         case "S":
-                            if (carLevel_ != "L" && carLevel_ != "S")
+                            if (carClass != "L" && carClass != "S")
                                 isDisable = true;
                             break;
                         case "L":
-                            if (carLevel_ != "L")
+                            if (carClass != "L")
                                 isDisable = true;
                             break;
 
@@ -476,7 +476,7 @@ namespace belviren
 
                 case RacingMode.Daily:
                     DataModeDailyRewardOne modeDailyRewardNow = DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardNow;
-                    carLevel = DataManager.Instance.dataModeDaily.m_ModeDailyNow.m_Mode_Length;
+                    raceLength = DataManager.Instance.dataModeDaily.m_ModeDailyNow.m_Mode_Length;
                     if (modeDailyRewardNow.m_Reward_type == "Cash")
                     {
                         m_mode_pmode[4].transform.Find("mode2_prize_share/mode2_prize_number").GetComponent<UILabel>().text = DataManager.Instance.dataModeDailyReward.m_ModeDailyRewardNow.m_Count.ToString();
@@ -496,7 +496,7 @@ namespace belviren
                     break;
 
                 case RacingMode.Underground:
-                    carLevel = 400;
+                    raceLength = 400;
                     int cash = 0;
                     for (int i = 0; i < 6; i++)
                         cash += DataManager.Instance.dataModeUnderground.getCash(DataManager.Instance.dataVehicle.VehicleNow.m_Vehicle_level, i);
@@ -520,7 +520,7 @@ namespace belviren
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_easy/mode2_easy_pitchon").active = true;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_normal/mode2_normal_pitchon").active = false;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_hard/mode2_hard_pitchon").active = false;
-                        carLevel = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Mode_length;
+                        raceLength = DataManager.Instance.dataModeRegular.m_ModeRegularEasy.m_Mode_length;
                     }
                     if (racingDiff == RacingDifficulty.Normal)
                     {
@@ -530,7 +530,7 @@ namespace belviren
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_easy/mode2_easy_pitchon").active = false;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_normal/mode2_normal_pitchon").active = true;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_hard/mode2_hard_pitchon").active = false;
-                        carLevel = DataManager.Instance.dataModeRegular.m_ModeRegularNormal.m_Mode_length;
+                        raceLength = DataManager.Instance.dataModeRegular.m_ModeRegularNormal.m_Mode_length;
                     }
                     if (racingDiff == RacingDifficulty.Hard)
                     {
@@ -540,21 +540,21 @@ namespace belviren
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_easy/mode2_easy_pitchon").active = false;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_normal/mode2_normal_pitchon").active = false;
                         m_mode_pmode[3].transform.Find("mode2_regularENH/mode2_regular_hard/mode2_hard_pitchon").active = true;
-                        carLevel = DataManager.Instance.dataModeRegular.m_ModeRegularHard.m_Mode_length;
+                        raceLength = DataManager.Instance.dataModeRegular.m_ModeRegularHard.m_Mode_length;
                     }
-                    RefreshRegluarProcessData();
+                    RefreshRegularProcessData();
                     break;
             }
-            float carTime_ = 0;
+            float requiredScore = 0;
             if (carTime < 15.95f)
             {
-                carTime_ = 22 * Mathf.Pow((carTime - 15.95f), 2) + 200;
+                requiredScore = 22 * Mathf.Pow((carTime - 15.95f), 2) + 200;
             }
             if (carTime >= 15.95f)
             {
-                carTime_ = 177.2f;
+                requiredScore = 177.2f;
             }
-            float score = (float)carEnh / (float)carTime_;
+            float score = (float)carEnh / requiredScore;
 
             if (score > 1.2f)
             {
@@ -582,7 +582,7 @@ namespace belviren
                 m_mode_pmode[4].transform.Find("mode2_ENH_share/mode2_hard_share").gameObject.SetActiveRecursively(false);
             }
 
-            if (carLevel == 400)
+            if (raceLength == 400)
             {
                 m_mode_pmode[4].transform.Find("mode2_distance").Find("mode2_ahalf").gameObject.SetActiveRecursively(false);
                 m_mode_pmode[4].transform.Find("mode2_distance").Find("mode2_quarter").gameObject.SetActiveRecursively(true);
@@ -603,7 +603,7 @@ namespace belviren
             }
         }
 
-        private void RefreshRegluarProcessData()
+        private void RefreshRegularProcessData()
         {
             int degree = 0;
             if (racingDiff == RacingDifficulty.Easy)
@@ -652,16 +652,16 @@ namespace belviren
             SingletonObject<GameManager>.Instance.raceMode = RacingMode.None;
             uiPanel.transform.Find("mode1panel").gameObject.active = true;
             uiPanel.transform.Find("mode2panel").gameObject.SetActiveRecursively(false);
-            for (int i = 0; i < _modeSetectTag.Length; i++)
+            for (int i = 0; i < _modeSelectTag.Length; i++)
             {
-                _modeSetectTag[i].SetActiveRecursively(false);
+                _modeSelectTag[i].SetActiveRecursively(false);
             }
 
-            int temp = DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID % 10;
-            if (temp == 0)
-                temp = 10;
+            int careerStep = DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID % 10;
+            if (careerStep == 0)
+                careerStep = 10;
 
-            SetCareerProcess(temp);
+            SetCareerProcess(careerStep);
 
             SingletonObject<UIManager>.Instance.k_onUiUpdate += updateUI;
             isCaUpdate = true;
@@ -673,7 +673,7 @@ namespace belviren
                 {
                     if (DataManager.Instance.dataCarInfo.carInfoNow.m_Damage >= 50)
                     {
-                        Singleton<UICourse>.Instance.ShowAssistent();
+                        Singleton<UICourse>.Instance.ShowAssistant();
                         uiPanel.transform.Find("mode1panel/mode1_mode1_repairman01").gameObject.SetActiveRecursively(true);
                         return;
                     }
@@ -711,7 +711,7 @@ namespace belviren
                     OnSelectRacingMode(RacingMode.Regular);
                     racingDiff = RacingDifficulty.Easy;
                     SingletonObject<GameManager>.Instance.m_regularDegree = 1;
-                    RefreshRacingDate(RacingMode.Regular);
+                    RefreshRacingData(RacingMode.Regular);
                     return;
                 }
 
@@ -720,7 +720,7 @@ namespace belviren
                 {
                     SingletonObject<LocalDataManager>.Instance.IsFinishDailyModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Daily);
-                    RefreshRacingDate(RacingMode.Daily);
+                    RefreshRacingData(RacingMode.Daily);
                     return;
                 }
 
@@ -730,7 +730,7 @@ namespace belviren
                 {
                     SingletonObject<LocalDataManager>.Instance.IsFinishUndergroundModeGuid = 2;
                     OnSelectRacingMode(RacingMode.Underground);
-                    RefreshRacingDate(RacingMode.Underground);
+                    RefreshRacingData(RacingMode.Underground);
                     return;
                 }
             }
@@ -743,18 +743,18 @@ namespace belviren
         private void AutoSelectMode()
         {
             float carTime = DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Time;
-            float carTime_ = 0;
+            float requiredScore = 0;
             if (carTime < 15.95f)
             {
-                carTime_ = 22 * Mathf.Pow((carTime - 15.95f), 2) + 200;
+                requiredScore = 22 * Mathf.Pow((carTime - 15.95f), 2) + 200;
             }
             if (carTime >= 15.95f)
             {
-                carTime_ = 177.2f;
+                requiredScore = 177.2f;
             }
             //200+（（m_Time-15.95）*（m_Time-15.95）*22);
             int carEnh = DataManager.Instance.dataVehicle.GetVehicleScoreByLevelUpdate(DataManager.Instance.dataPlayerInfo.m_Car_ID);
-            float score = (float)carEnh / (float)carTime_;
+            float score = (float)carEnh / requiredScore;
 
             bool isCarScore = false;
             if (score > 1.2f)
@@ -768,19 +768,19 @@ namespace belviren
             if (DataManager.Instance.dataPlayerInfo.m_Daily_Mode_TargetCDTime == 0)
             {
                 OnSelectRacingMode(RacingMode.Daily);
-                RefreshRacingDate(RacingMode.Daily);
+                RefreshRacingData(RacingMode.Daily);
             }
             else if (isCarScore)
             {
                 OnSelectRacingMode(RacingMode.Career);
-                RefreshRacingDate(RacingMode.Career);
+                RefreshRacingData(RacingMode.Career);
             }
             else
             {
                 OnSelectRacingMode(RacingMode.Regular);
                 racingDiff = RacingDifficulty.Normal;
                 SingletonObject<GameManager>.Instance.m_regularDegree = 2;
-                RefreshRacingDate(RacingMode.Regular);
+                RefreshRacingData(RacingMode.Regular);
             }
         }
 
@@ -826,13 +826,13 @@ namespace belviren
                 }
                 else
                 {
-                    long daliyTimer = cdtime / 10000000; 
-                    int hour = (int)daliyTimer / 3600;
-                    int mintue = (int)(daliyTimer / 60) % 60;
-                    int second = (int)daliyTimer % 60;
+                    long remainSeconds = cdtime / 10000000; 
+                    int hour = (int)remainSeconds / 3600;
+                    int minute = (int)(remainSeconds / 60) % 60;
+                    int second = (int)remainSeconds % 60;
 
                     m_mode_pmode[4].transform.Find("mode2_race_share").gameObject.SetActiveRecursively(false);
-                    m_mode_pmode[1].transform.Find("timeLabel").GetComponent<UILabel>().text = GameDefine.getTimeHMS(hour, mintue, second);
+                    m_mode_pmode[1].transform.Find("timeLabel").GetComponent<UILabel>().text = GameDefine.getTimeHMS(hour, minute, second);
                 }
             }
             else

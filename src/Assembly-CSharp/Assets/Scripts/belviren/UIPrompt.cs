@@ -423,7 +423,7 @@ namespace belviren
 			if ( SingletonObject<ServerManager>.Instance.request != null ) {
 				SingletonObject<ServerManager>.Instance.UpdataPlayerNameToServer();
 			}
-			Singleton<UIMode>.Instance.OnMatchePlayersAndConnectStateTest();
+			Singleton<UIMode>.Instance.OnMatchPlayersAndConnectStateTest();
 			SingletonObject<UIManager>.Instance.k_onUiUpdate -= new UIManager.OnUiUpdate( this.UpdateInput );
 		}
 

@@ -46,8 +46,8 @@ public class UIRacing : UIBase<UIRacing>
     public GameObject label_EL;
     public GameObject label_LL;
 
-    #region Promot
-    GameObject m_PromotGroup;
+    #region Prompt
+    GameObject m_PromptGroup;
     #endregion
 
     public int k_PointIndicator;
@@ -201,10 +201,10 @@ public class UIRacing : UIBase<UIRacing>
 					if (SingletonObject<LocalDataManager>.Instance.IsFinishNtoGuid == 3) {
 						Singleton<UICourse>.Instance.Hide();
 						Time.timeScale = 1f;
-						SingletonObject<LocalDataManager>.Instance.IsFinishNtoGuid = 4;
+						SingletonObject<LocalDataManager>.Instance.IsFinishNtoGuid = (int)GUIDState.FINISH;
 					}
 
-					if (SingletonObject<LocalDataManager>.Instance.IsFinishNtoGuid == 4 && SingletonObject<CarManager>.Instance.GetCarMove.RacingState == RacingState.Running
+					if (SingletonObject<LocalDataManager>.Instance.IsFinishNtoGuid == (int)GUIDState.FINISH && SingletonObject<CarManager>.Instance.GetCarMove.RacingState == RacingState.Running
 					&& SingletonObject<CarManager>.Instance.GetCarMove.IsCameraEndTime() == false 
 					&& SingletonObject<GameManager>.Instance.raceMode != RacingMode.Daily)
 					{
@@ -317,8 +317,7 @@ public class UIRacing : UIBase<UIRacing>
     //Notice
     private void setupToast(GameObject uiRoot)
     {
-        Transform toast_des = uiRoot.transform.Find("Racing-lauch_lauch_prompt");
-        m_PromotGroup = toast_des.gameObject;
+        m_PromptGroup = uiRoot.transform.Find("Racing-lauch_lauch_prompt").gameObject;
     }
 
     public void beginCountdown()
@@ -335,7 +334,7 @@ public class UIRacing : UIBase<UIRacing>
         }
     }
 
-    public void countdown(int t, float rpmRatio)
+    public void countdown(int t, float rpmOffset)
     {
         if (t < 3)
         {
@@ -347,18 +346,18 @@ public class UIRacing : UIBase<UIRacing>
             }
         }
 
-		int[] ara = new int[] {250, -250, -1250, -2250, -3250, int.MinValue};
+		int[] rpmThresholds = new int[] {250, -250, -1250, -2250, -3250, int.MinValue};
 
-        for (int index = 0; index < ara.Length; index++)
+        for (int index = 0; index < rpmThresholds.Length; index++)
         {
-            if (rpmRatio > ara[index]) {
-                changePoint(ara.Length - 1 - index);
+            if (rpmOffset > rpmThresholds[index]) {
+                changePoint(rpmThresholds.Length - 1 - index);
                 break;  
             }    
         }
     }
 
-    public void readyToGo(float rpmRatio)
+    public void readyToGo(float rpmOffset)
     {
         if (m_CountdownTime[3].active == false)
         {
@@ -375,10 +374,10 @@ public class UIRacing : UIBase<UIRacing>
 		button_gas.SetActiveRecursively(false);
         button_gears.active = true;
 
-        if (rpmRatio > 250f) {
-        }else if (rpmRatio > -250f) { //perfect
+        if (rpmOffset > 250f) {
+        }else if (rpmOffset > -250f) { //perfect
             showText(launch[1], 3f);
-        }else if (rpmRatio > -1250f) { //good
+        }else if (rpmOffset > -1250f) { //good
             showText(launch[0], 3f);
         }else {
         } 
