@@ -18,18 +18,18 @@ public class ServerManager : SingletonObject<ServerManager>
 
 	void Start()
 	{
-		SinUpToNet();
+		SignUpToNet();
 	}
 
 	//Init connection With Net 
-	public void SinUpToNet()
+	public void SignUpToNet()
 	{
 		request = new AsyncTcpRequest();
 		playerUuid = PlayerPrefs.GetString("uuid");
 	
 	    if(playerUuid == string.Empty)
 		{ 
-			StartCoroutine(SinUp());
+			StartCoroutine(SignUp());
 		}
 		else
 		{
@@ -59,10 +59,10 @@ public class ServerManager : SingletonObject<ServerManager>
 		{
             com.doodle.request.Reward reward = rewardHelp.Reward;
 			int cash  = reward.Reason == 2 ? reward.Award : 0;
-            int golde = reward.Reason == 1 ? reward.Award : 0; 
+            int gold = reward.Reason == 1 ? reward.Award : 0; 
             if(SingletonObject<GameManager>.Instance.m_currentScene == GameScene.MainPage)
             {
-                Singleton<UIPrompt>.Instance.ShowRankTips(cash,golde,rewardHelp.Rank,rewardHelp.Season,DataManager.Instance.dataPlayerInfo.m_Score);
+                Singleton<UIPrompt>.Instance.ShowRankTips(cash,gold,rewardHelp.Rank,rewardHelp.Season,DataManager.Instance.dataPlayerInfo.m_Score);
             }
 		}
 		else if(rewardHelp.Status == BasicClient.RequestStats.NoResult)
@@ -173,7 +173,7 @@ public class ServerManager : SingletonObject<ServerManager>
     /// </summary>
 	/// 
     /// <returns></returns>
-    IEnumerator SinUp()
+    IEnumerator SignUp()
     {
         register = request.signUp(DataManager.Instance.dataPlayerInfo.m_Player_name);
         while(register.isConnecting)
@@ -183,11 +183,11 @@ public class ServerManager : SingletonObject<ServerManager>
             playerUuid = register.getUuid();
             PlayerPrefs.SetString("uuid",playerUuid);
 
-            UpdataPlayerInfoToServer();
+            UpdatePlayerInfoToServer();
         }
     }
 
-    public void UpdataCarInfoToServer()
+    public void UpdateCarInfoToServer()
     {
         int carId = 0;
         string carID_String = DataManager.Instance.dataPlayerInfo.m_Car_ID;
@@ -251,12 +251,10 @@ public class ServerManager : SingletonObject<ServerManager>
 		{
 		}
 		
-        CarInfo carSereverInfo = new CarInfo(carId, license, license_text, score, color, hub, tail, carImproveArray);
-
-        request.updateCar(playerUuid, carSereverInfo);
+        request.updateCar(playerUuid, new CarInfo(carId, license, license_text, score, color, hub, tail, carImproveArray));
     }
 
-    public void UpdataPlayerNameToServer()
+    public void UpdatePlayerNameToServer()
     {
         UserInfo userInfo = new UserInfo(playerUuid);
         userInfo.Name = DataManager.Instance.dataPlayerInfo.m_Player_name;
@@ -264,7 +262,7 @@ public class ServerManager : SingletonObject<ServerManager>
         request.updateUser(userInfo);
     }
 
-    public void UpdataPlayerInfoToServer()
+    public void UpdatePlayerInfoToServer()
     {
         DataPlayerInfo dataPlayer = DataManager.Instance.dataPlayerInfo;
         dataPlayer.UpdateScore();
@@ -279,7 +277,7 @@ public class ServerManager : SingletonObject<ServerManager>
 
         request.updateUser(user);
 
-        UpdataCarInfoToServer();
+        UpdateCarInfoToServer();
     }
 
     void Update()

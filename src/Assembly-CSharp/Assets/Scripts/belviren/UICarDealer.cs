@@ -444,7 +444,7 @@ namespace belviren
 						Singleton<FlurryLogger>.Instance.Vehicle_Consume( dvo.m_Vehicle_ID , DataManager.Instance.dataModeCareer.m_ModeCareerNow.m_Mode_ID, "Cash"  );
 
                         startCar();
-                        SingletonObject<ServerManager>.Instance.UpdataCarInfoToServer();
+                        SingletonObject<ServerManager>.Instance.UpdateCarInfoToServer();
                     }
                     else
                     {
@@ -472,7 +472,7 @@ namespace belviren
                             Singleton<UICourse>.Instance.ShowCourse();
                         }
                         startCar();
-                        SingletonObject<ServerManager>.Instance.UpdataCarInfoToServer();
+                        SingletonObject<ServerManager>.Instance.UpdateCarInfoToServer();
                     }
                     else
                     {

@@ -421,7 +421,7 @@ namespace belviren
 			DataManager.Instance.dataPlayerInfo.m_Player_name = this.nameText.text;
 			DataManager.Instance.dataPlayerInfo.UpdatePlayerName();
 			if ( SingletonObject<ServerManager>.Instance.request != null ) {
-				SingletonObject<ServerManager>.Instance.UpdataPlayerNameToServer();
+				SingletonObject<ServerManager>.Instance.UpdatePlayerNameToServer();
 			}
 			Singleton<UIMode>.Instance.OnMatchPlayersAndConnectStateTest();
 			SingletonObject<UIManager>.Instance.k_onUiUpdate -= new UIManager.OnUiUpdate( this.UpdateInput );

@@ -143,8 +143,7 @@ public class AsyncTcpClient : ClientBase {
                     put(r.builder);
                     if (r.response != null) {
                         if (ret) {
-                            FlatBuffers.ByteBuffer receiveByteBuffer = Receive();
-                            r.response.fillResponse(receiveByteBuffer);
+                            r.response.fillResponse(Receive());
                         } else {
                             r.response.fillResponse(null);
                         }

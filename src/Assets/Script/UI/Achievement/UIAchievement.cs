@@ -87,7 +87,7 @@ namespace belviren{
                     DataManager.Instance.dataPlayerInfo.UpdatePlayerName();
                     if (SingletonObject<ServerManager>.Instance.request != null)
                     {
-                        SingletonObject<ServerManager>.Instance.UpdataPlayerNameToServer();
+                        SingletonObject<ServerManager>.Instance.UpdatePlayerNameToServer();
                     }
                     nameKey.text = string.Empty;
                 }

@@ -18,7 +18,7 @@ namespace belviren
         private GameObject _accumulCash;
         private GameObject _nextRaceCash;
         private GameObject _undergroundWinNum;
-        private GameObject _choseTip;
+        private GameObject _chooseTip;
         private GameObject _raceBtn;
         private int competitorIndex = -1;
         private UILabel timeLimit;
@@ -69,7 +69,7 @@ namespace belviren
             _accumulCash = panel.transform.Find("mode_underground_underground3/mode_underground_u3_cash_n1").gameObject;
             _nextRaceCash = panel.transform.Find("mode_underground_underground3/mode_underground_u3_cash_n2").gameObject;
             _undergroundWinNum = panel.transform.Find("mode_underground_underground3/mode_underground_win_number").gameObject;
-            _choseTip = panel.transform.Find("choose_n").gameObject;
+            _chooseTip = panel.transform.Find("choose_n").gameObject;
             timeLimit = panel.transform.Find("mode_underground_underground2/mode_underground_u2_05/mode_underground_u2_limits").GetComponent<UILabel>();
             uiPanel.SetActiveRecursively(false);
         }
@@ -161,7 +161,7 @@ namespace belviren
                     UISprite playerContestBg = _playerContest[competitorIndex].transform.parent.Find("mode_underground_u1_bt" + (competitorIndex + 1)).GetComponent<UISprite>();
                     playerContestBg.spriteName = "b_u1bg";
                 }
-                _choseTip.active = true;
+                _chooseTip.active = true;
                 _raceBtn.SetActiveRecursively(false);
                 competitorIndex = -1;
                 
@@ -176,7 +176,7 @@ namespace belviren
             }
             else
             {
-                Singleton<UIShop>.Instance.Show(0);
+                Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                 DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Refresh);
             }
         }
@@ -239,7 +239,7 @@ namespace belviren
             {
                 return;
             }
-            _choseTip.active = false;
+            _chooseTip.active = false;
             if (!_raceBtn.active)
             {
                 _raceBtn.SetActiveRecursively(true);
@@ -299,7 +299,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Underground);
                     }
                 }
@@ -323,7 +323,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Underground);
                     }
                 }
@@ -347,7 +347,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Underground);
                     }
                 }
@@ -371,7 +371,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Underground);
                     }
                 }
@@ -403,7 +403,7 @@ namespace belviren
                     }
                     else
                     {
-                        Singleton<UIShop>.Instance.Show(0);
+                        Singleton<UIShop>.Instance.Show((int)ShopUIType.Gold);
                         DataManager.Instance.SetGoldPurchaseStateInWait(UseGoldReason.Underground);
                     }
                 }
@@ -457,9 +457,9 @@ namespace belviren
                 _playerContest[i].active = false;
             }
 
-            InitUndergoundeRewardData();
+            InitUndergroundRewardData();
             InitUndergroundPropertyBuffData();
-            _choseTip.active = true;
+            _chooseTip.active = true;
             _raceBtn.SetActiveRecursively(false);
             competitorIndex = -1;
             isCanUpdateTime = false;
@@ -468,7 +468,7 @@ namespace belviren
         }
 
         //地下城奖励重置
-        private void InitUndergoundeRewardData()
+        private void InitUndergroundRewardData()
         {
             _undergroundWinNum.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_underNum + "/6";
             _accumulCash.GetComponent<UILabel>().text = DataManager.Instance.dataPlayerInfo.m_Player_underCash.ToString();
@@ -744,12 +744,9 @@ namespace belviren
                 }
                 if (rankHelper.Total != 0 && rankHelper.Rank <= rankHelper.Total)
                 {
-                    int myRank = rankHelper.Rank;
-                    int total = rankHelper.Total;
-                    float rate = myRank * 1.0f / total;
-                    Singleton<GameContext>.Instance.ac_underground_rank = rate;
+                    Singleton<GameContext>.Instance.ac_underground_rank = rankHelper.Rank * 1.0f / rankHelper.Total;
                 }
-                uiPanel.transform.Find("mode_underground_underground3/Rank_n").GetComponent<UILabel>().text = rank.ToString();
+                uiPanel.transform.Find("mode_underground_underground3/Rank_n").GetComponent<UILabel>().text = rank;
                 uiPanel.transform.Find("mode_underground_underground3/RP_n").GetComponent<UILabel>().text = rankHelper.RP.ToString();
                 DataManager.Instance.dataPlayerInfo.m_Score = rankHelper.RP;
                 DataManager.Instance.dataPlayerInfo.UpdateScore();

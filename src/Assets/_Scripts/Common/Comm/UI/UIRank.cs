@@ -79,7 +79,6 @@ namespace belviren
         void InitMyRankRange()
         {
             com.doodle.request.RewardList list = rankHelper.Rewards;
-            int length = list.RewardsLength;
 
             for (int i = 0; i < 7; i++)
             {
@@ -161,7 +160,7 @@ namespace belviren
             if (rankHelper.Status == BasicClient.RequestStats.Complete)
             {
                 this.isFinishGetRankPlayers = true;
-                this.delayRepositionTime = this.delayRepositionTimeOrigon;
+                this.delayRepositionTime = this.delayRepositionTimeOrigin;
                 this.isReposition = false;
 
                 List<com.doodle.request.User> rankUserListTemp = rankHelper.Users;
@@ -235,7 +234,7 @@ namespace belviren
             this.scrollView.ResetPosition();
         }
         bool isReposition = true;
-        float delayRepositionTimeOrigon = 2f;
+        float delayRepositionTimeOrigin = 2f;
         float delayRepositionTime = -1f;
         private bool isFinishGetRankPlayers;
         private int ss;
